@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SelriTra.Controls
+{
+    public partial class MatchCommentaryGrid : Grid    {
+    }
+}

@@ -1,0 +1,55 @@
+using Xamarin.CommunityToolkit.Behaviors;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SelriTra.Controls
+{
+    public partial class ScheduleScoresMatchTeamGrid : Grid
+    {
+        #region Private Objects
+
+        #endregion
+
+
+        #region Public Events
+
+        #endregion
+
+        #region Public Objects
+
+        #region Enums
+        #endregion
+
+        #region Properties
+        #endregion
+        #region Bindable Properties
+
+        /// <summary>
+        /// Defaults to false, so the grid starts as singles until a binding sets it; OneWay means
+        /// values flow from the bound source into this control and are never pushed back.
+        /// </summary>
+        public static readonly BindableProperty IsDoublesProperty = BindableProperty.Create(nameof(IsDoubles),
+            typeof(bool),
+            typeof(ScheduleScoresMatchTeamGrid),
+            false,
+            BindingMode.OneWay);
+        #endregion
+        #endregion
+
+        #region Constructors
+
+        #endregion
+
+        #region Event Handlers
+
+        #endregion
+
+        #region Private Methods
+
+        #endregion
+
+        #region Public Methods
+
+        #endregion
+    }
+}

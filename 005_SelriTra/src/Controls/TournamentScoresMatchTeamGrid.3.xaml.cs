@@ -1,0 +1,32 @@
+using Xamarin.Forms;
+
+namespace SelriTra.Controls
+{
+    public partial class TournamentScoresMatchTeamGrid : Grid
+    {
+        /// <summary>
+        /// Registers the bindable properties of this partial class when the type is first used. The
+        /// defaults make text white, layout singles, and the match complete with both sides marked
+        /// as winners until bindings supply real values.
+        /// </summary>
+        static TournamentScoresMatchTeamGrid()
+        {
+            TextColorProperty =
+                BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(TournamentScoresMatchTeamGrid), Color.White);
+
+            IsDoublesProperty =
+                BindableProperty.Create(nameof(IsDoubles), typeof(bool), typeof(TournamentScoresMatchTeamGrid), false);
+
+            // MatchComplete and both winner flags share the IsCompletedWinner callback, so a
+            // change to any one of the three re-runs the winner marking.
+            MatchCompleteProperty =
+                BindableProperty.Create(nameof(MatchComplete), typeof(bool), typeof(TournamentScoresMatchTeamGrid), true, BindingMode.OneWay, propertyChanged: IsCompletedWinner);
+
+            IsTeam1WinnerProperty =
+                BindableProperty.Create(nameof(IsTeam1Winner), typeof(bool), typeof(TournamentScoresMatchTeamGrid), true, BindingMode.OneWay, propertyChanged: IsCompletedWinner);
+
+            IsTeam2WinnerProperty =
+                BindableProperty.Create(nameof(IsTeam2Winner), typeof(bool), typeof(TournamentScoresMatchTeamGrid), true, BindingMode.OneWay, propertyChanged: IsCompletedWinner);
+        }
+    }
+}

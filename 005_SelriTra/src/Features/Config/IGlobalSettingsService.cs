@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace SelriTra.Features.Config
+{
+    public interface IGlobalSettingsService
+    {
+        Task<ApplicationSettings> GetAppSettingsAsync();
+    }
+
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace SelriTra.Features.Feedback
+{
+    public interface IFeedbackService
+    {
+        Task<string> SubmitFeedbackAsync(UserFeedback userFeedback);
+    }
+}

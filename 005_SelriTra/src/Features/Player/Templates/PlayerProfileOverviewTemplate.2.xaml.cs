@@ -1,0 +1,34 @@
+using SelriTra.Controls;
+using SelriTra.Features.Player.View;
+using SelriTra.Resources;
+using SelriTra.Services.API.Common;
+using SelriTra.Services.API.VideoPlaylist;
+using Device = Xamarin.Essentials.DeviceInfo;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using SelriTra.Features.Article;
+using SelriTra.Features.Article.Models;
+using SelriTra.Features.Article.ViewModel;
+using Plugin.Multilingual;
+using SelriTra.CustomRendererClasses;
+using SelriTra.Helpers;
+using Image = Xamarin.Forms.Image;
+
+namespace SelriTra.Features.Player.Templates
+{
+    public partial class PlayerProfileOverviewTemplate : ContentView
+    {
+        /// <summary>
+        /// Registered under "Org", TwoWay by default, so a binding that names no mode also writes
+        /// view changes back to the source; the default value is null until a binding supplies one.
+        /// </summary>
+        public static readonly BindableProperty OrgProperty = BindableProperty.Create(
+            "Org", typeof(string), typeof(PlayerProfileOverviewTemplate), null, BindingMode.TwoWay);
+
+        public PlayerProfileOverviewTemplate()
+        {
+            // Must run first so the XAML-defined children exist before any code touches them.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using SelriTra.Features.Config;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SelriTra.Features.Rankings.Templates
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RankingsTableHeaderTemplate : ContentView
+    {
+        public RankingsTableHeaderTemplate()
+        {
+            InitializeComponent();
+            // Any font other than OpenSans gets the 45 rank width that the XAML also declares;
+            // OpenSans narrows the column to 31.
+            if (AppConfig.PreferredFont != Fonts.OpenSans)
+            {
+                this.RankColumn.Width = 45;
+            }
+            else
+            {
+                this.RankColumn.Width = 31;
+            }
+        }
+    }
+}

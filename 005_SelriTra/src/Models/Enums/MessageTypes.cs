@@ -1,0 +1,13 @@
+namespace SelriTra.Models.Enums
+{
+	/// <summary>
+	/// ErrorMsg is the zero value and therefore the default.
+	/// </summary>
+	public enum MessageTypes
+	{
+		ErrorMsg,
+		InformationMsg,
+		WarningMsg,
+		SuccessMsg
+	}
+}

@@ -1,0 +1,17 @@
+using SelriTra.Extensions;
+
+namespace SelriTra.Models.Enums
+{
+	public enum VideoBy
+	{
+		/// <summary>
+		/// StringValue gives the lower-case word for each source kind.
+		/// </summary>
+		[StringValue("channel")]
+		Channel,
+		[StringValue("tournament")]
+		Tournament,
+		[StringValue("player")]
+		Player
+	}
+}

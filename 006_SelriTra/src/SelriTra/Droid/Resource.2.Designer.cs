@@ -1,0 +1,21 @@
+#pragma warning disable 1591
+
+namespace SelriTra.Droid
+{
+	public partial class Resource
+	{
+		public partial class Dimension
+		{
+			
+			static Dimension()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Dimension()
+			{
+			}
+		}
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,17 @@
+namespace SelriTra.Droid
+{
+	public partial class Resource
+	{
+		public partial class Style
+		{
+			static Style()
+			{
+				Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+
+			private Style()
+			{
+			}
+		}
+	}
+}
