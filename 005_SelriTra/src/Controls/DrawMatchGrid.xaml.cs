@@ -5,7 +5,6 @@ using System.Text.Json;
 using System.Windows.Input;
 using SelriTra.Features.Scores.Models;
 using SelriTra.Models;
-using SelriTra.Resources.Localization;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using SelriTra.Convertors;
-using SelriTra.Helpers;
 using SelriTra.Features.Scores.Models;
 using Xamarin.Forms;
 

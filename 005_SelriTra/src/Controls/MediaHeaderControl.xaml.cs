@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SelriTra.Models;
-using XamarinApp.Resx;
 
 namespace SelriTra.Controls
 {

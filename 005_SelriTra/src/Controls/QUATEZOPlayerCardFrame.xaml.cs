@@ -9,7 +9,6 @@ using System.Linq;
 using SelriTra.Utils;
 using SelriTra.Features.Favourites;
 using SelriTra.Features.Config;
-using SelriTra.Features.Extensions;
 using System.Threading.Tasks;
 using SelriTra.Features.Localization;
 using Xamarin.CommunityToolkit.ObjectModel;

@@ -1,5 +1,4 @@
 using System;
-using SelriTra.Constant;
 using SelriTra.Models.Enums;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
@@ -7,7 +6,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 using System.Linq;
-using SelriTra.Helper;
 using Rg.Plugins.Popup.Extensions;
 
 namespace SelriTra.Controls

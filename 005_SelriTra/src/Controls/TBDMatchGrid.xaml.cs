@@ -1,6 +1,4 @@
-using SelriTra.Classes;
 using SelriTra.Services;
-using SelriTra.Views;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using SelriTra.ViewModels;

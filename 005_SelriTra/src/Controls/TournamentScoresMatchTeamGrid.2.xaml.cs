@@ -1,7 +1,6 @@
 using System;
 using SelriTra.Controls;
 using SelriTra.Convertors;
-using SelriTra.Core;
 using SelriTra.Services;
 using FFImageLoading.Forms;
 using FFImageLoading.Transformations;

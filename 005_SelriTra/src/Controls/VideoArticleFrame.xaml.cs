@@ -1,4 +1,3 @@
-using SelriTra.Application;
 using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using SelriTra.Utilities;
 using System;
 using System.Globalization;
 using Xamarin.Forms;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using SelriTra.Models.Enums;
-using SelriTra.Models.Schedule;
 using Xamarin.Forms;
 
 namespace SelriTra.Convertors

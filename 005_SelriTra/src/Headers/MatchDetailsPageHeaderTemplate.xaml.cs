@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using SelriTra.CustomPopups;
 using SelriTra.Features.Config;
 using SelriTra.Features.MatchDetails.Models;
 using SelriTra.Models.Enums;

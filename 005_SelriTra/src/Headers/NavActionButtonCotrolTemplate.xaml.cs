@@ -4,7 +4,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using SelriTra.Custom_Controls;
 using SelriTra.Models.Enums;
 
 namespace SelriTra.Headers {

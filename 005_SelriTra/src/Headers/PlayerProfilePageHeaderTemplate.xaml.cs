@@ -1,7 +1,6 @@
 using SelriTra.Features.Config;
 using SelriTra.Features.Player.Models;
 using SelriTra.Models;
-using SelriTra.Models.Application;
 using SelriTra.Templates;
 using FFImageLoading.Forms;
 using System;

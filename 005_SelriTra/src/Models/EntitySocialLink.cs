@@ -1,4 +1,3 @@
-using SelriTra.Features.Api;
 using Xamarin.Forms;
 using System.Text.Json.Serialization;
 

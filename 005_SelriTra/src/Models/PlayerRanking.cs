@@ -1,7 +1,6 @@
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using SelriTra.Features.Config;
-using SelriTra.Features.Generic;
 using SelriTra.Features.Localization;
 using SelriTra.Services;
 using System;

@@ -1,6 +1,5 @@
 using SelriTra.Controls;
 using SelriTra.Enums.Models;
-using SelriTra.ViewModels.MoreMenu;
 
 namespace SelriTra.Models
 {

@@ -1,6 +1,5 @@
 using SelriTra.Controls;
 using SelriTra.Models.Enums;
-using SelriTra.ViewModels.MoreMenu;
 
 namespace SelriTra.Models
 {

@@ -1,4 +1,3 @@
-using SelriTra.Features.Api;
 using SelriTra.Features.Localization;
 using System;
 using Xamarin.Forms;

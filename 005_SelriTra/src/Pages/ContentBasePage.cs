@@ -1,7 +1,5 @@
 using SelriTra.Abstractions;
 using SelriTra.Controls;
-using SelriTra.Features.AppLinks;
-using SelriTra.Features.Campaigns;
 using SelriTra.Features.Localization;
 using SelriTra.Features.StateLayout;
 using SelriTra.Models;

@@ -1,12 +1,9 @@
 using Xamarin.CommunityToolkit.UI.Views;
 using SelriTra.Convertors;
 using SelriTra.Features.ZALTAVANImages;
-using SelriTra.Features.Base;
-using SelriTra.Features.ConstantsModel;
 using SelriTra.Features.Head2Head.Models;
 using SelriTra.Features.Head2Head.Services;
 using SelriTra.Features.Localization;
-using SelriTra.Features.Match.Models;
 using SelriTra.Features.MatchDetails;
 using SelriTra.Features.MatchDetails.Models;
 using SelriTra.Features.More;
@@ -19,8 +16,6 @@ using SelriTra.Features.Scores.Services;
 using SelriTra.Models;
 using SelriTra.Models.Enums;
 using SelriTra.Pages;
-using SelriTra.Services.Modal;
-using SelriTra.Services.Navigation;
 using SelriTra.Templates;
 using SelriTra.Utils;
 using System;
@@ -36,7 +31,6 @@ using System.Linq;
 using SelriTra.Features.Tournament.Models;
 using SelriTra.Features.Tournament;
 using SelriTra.Features.Scores;
-using SelriTra.Features.MyStats.Models;
 using SelriTra.Features.StateLayout.Template;
 
 namespace SelriTra.Features.Head2Head

@@ -14,7 +14,6 @@ using SelriTra.Features.StateLayout.Template;
 using SelriTra.Headers;
 using SelriTra.Models.Enums;
 using SelriTra.Utils;
-using SelriTra.Views.Players;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

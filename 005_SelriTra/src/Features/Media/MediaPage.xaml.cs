@@ -1,5 +1,4 @@
 using SelriTra.Controls;
-using SelriTra.Features.Cards.Models;
 using SelriTra.Features.Config;
 using SelriTra.Features.Favourites;
 using SelriTra.Features.Localization;
@@ -8,7 +7,6 @@ using SelriTra.Features.Media.Services;
 using SelriTra.Features.More;
 using SelriTra.Features.Player.Models;
 using SelriTra.Headers;
-using SelriTra.Helpers;
 using SelriTra.Models;
 using SelriTra.Models.Enums;
 using SelriTra.Pages;

@@ -12,7 +12,6 @@ using SelriTra.Features.Player.Models;
 using SelriTra.Features.Shell;
 using SelriTra.Features.Tournament;
 using SelriTra.Features.Tournament.Models;
-using SelriTra.Helpers.Abstraction;
 using SelriTra.Models;
 using SelriTra.Models.Enums;
 using SelriTra.Pages;

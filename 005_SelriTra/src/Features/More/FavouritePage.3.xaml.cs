@@ -1,16 +1,12 @@
 namespace SelriTra.Features.More;
 
 using System;
-using SelriTra.Constant;
 using FFImageLoading.Forms;
-using SelriTra.Helpers;
 using SelriTra.Controls;
 using Rg.Plugins.Popup.Pages;
 using SelriTra.Features.Localization;
 using System.Drawing;
 using SelriTra.Services;
-using SelriTra.Services.Interfaces;
-using SelriTra.Dialog;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using Device = Xamarin.Forms.Device;
@@ -20,7 +16,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.CommunityToolkit.UI.Views.Options;
 using SelriTra.Features.Tournament;
-using SelriTra.Features.Tournament.Pages;
 using SelriTra.Features.Tournament.Models;
 using SelriTra.Features.Player;
 using SelriTra.Features.Home;
@@ -28,7 +23,6 @@ using SelriTra.Features.Shell;
 using SelriTra.Utils;
 using Xamarin.CommunityToolkit.Helpers;
 using SelriTra.Models;
-using SelriTra.Models.NavParameters;
 using SelriTra.Models.Enums;
 
 public partial class FavouritePage : PopupPage

@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using SelriTra.Utils;
 using SelriTra.Models.Enums;
 using SelriTra.Abstractions;
-using SelriTra.Customisation.Handlers;
 using SelriTra.Templates;
 using SelriTra.Features.Favourites;
 using SelriTra.Features.Localization;

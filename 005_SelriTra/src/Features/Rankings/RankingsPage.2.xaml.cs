@@ -13,17 +13,13 @@ using System.Threading.Tasks;
 using Rg.Plugins.Popup.Services;
 using Rg.Plugins.Popup.Pages;
 using SelriTra.Features.Player;
-using SelriTra.Features.Tournaments.Models;
 using System.Linq;
 using SelriTra.Features.More;
 using SelriTra.Templates;
 using Xamarin.CommunityToolkit.UI.Views;
 using SelriTra.Utils;
-using SelriTra.Features.Account.Templates;
 using SelriTra.Features.Player.Models;
 using SelriTra.Controls;
-using SelriTra.CustomRenderer;
-using SelriTra.Features.Media.TourCompassV2;
 using FFImageLoading.Forms;
 using Plugin.Multilingual;
 

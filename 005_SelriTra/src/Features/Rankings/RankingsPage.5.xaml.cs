@@ -2,8 +2,6 @@ using System;
 using SelriTra.Features.Rankings.Models;
 using SelriTra.Features.StateLayout.Template;
 using SelriTra.Headers;
-using SelriTra.Helpers;
-using SelriTra.Helpers.Interfaces;
 using SelriTra.Pages;
 using SelriTra.Services;
 using Plugin.Multilingual;

@@ -21,7 +21,6 @@ using SelriTra.Features.Config;
 using static System.FormattableString;
 using SelriTra.Features.Localization;
 using Xamarin.CommunityToolkit.UI.Views;
-using SelriTra.Features.Statistics.Models;
 
 namespace SelriTra.Features.Scores
 {

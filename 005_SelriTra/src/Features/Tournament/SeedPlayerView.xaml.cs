@@ -1,5 +1,4 @@
 using SelriTra.Features.Config;
-using SelriTra.Model.Tournament;
 using System;
 using System.Windows.Input;
 using Xamarin.Forms;

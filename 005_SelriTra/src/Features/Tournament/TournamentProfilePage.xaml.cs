@@ -1,9 +1,7 @@
 using SelriTra.Abstractions;
 using SelriTra.Controls;
 using SelriTra.Convertors;
-using SelriTra.Errors;
 using SelriTra.Extensions;
-using SelriTra.Features.CareerSummary.Models;
 using SelriTra.Features.ChallengerTV;
 using SelriTra.Features.ChallengerTV.Models;
 using SelriTra.Features.Favourites;
@@ -19,7 +17,6 @@ using SelriTra.Headers;
 using SelriTra.Models;
 using SelriTra.Models.Enums;
 using SelriTra.Pages;
-using SelriTra.Services.AppSecurity;
 using SelriTra.Templates;
 using SelriTra.Utils;
 using FFImageLoading.Forms;

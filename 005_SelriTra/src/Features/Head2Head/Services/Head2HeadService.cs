@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using SelriTra.Features.Head2Head.Models;
-using SelriTra.Features.Templates.Services;
 using SelriTra.Models.Enums;
 using SelriTra.Services;
 using SelriTra.Extensions;

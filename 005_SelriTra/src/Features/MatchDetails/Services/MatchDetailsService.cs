@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using SelriTra.Features.MatchDetails.Models;
 using SelriTra.Services;
-using SelriTra.Services.Content.Models;
 
 namespace SelriTra.Features.MatchDetails.Services;
 

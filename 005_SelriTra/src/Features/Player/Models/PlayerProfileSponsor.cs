@@ -1,4 +1,3 @@
-using SelriTra.Features.Splash.Models;
 using SelriTra.Models;
 
 namespace SelriTra.Features.Player.Models

@@ -1,4 +1,3 @@
-using SelriTra.Features.Splash.Models;
 using System;
 
 namespace SelriTra.Features.Player.Models

@@ -1,4 +1,3 @@
-using SelriTra.Controls.PlayerProfile;
 using SelriTra.Extensions;
 using SelriTra.Features.Player.Models;
 using SelriTra.Models;

@@ -1,17 +1,8 @@
 using SelriTra.Controls;
-using SelriTra.Features.Player.View;
-using SelriTra.Resources;
-using SelriTra.Services.API.Common;
-using SelriTra.Services.API.VideoPlaylist;
 using Device = Xamarin.Essentials.DeviceInfo;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using SelriTra.Features.Article;
-using SelriTra.Features.Article.Models;
-using SelriTra.Features.Article.ViewModel;
 using Plugin.Multilingual;
-using SelriTra.CustomRendererClasses;
-using SelriTra.Helpers;
 using Image = Xamarin.Forms.Image;
 
 namespace SelriTra.Features.Player.Templates

@@ -2,7 +2,6 @@ using System;
 using SelriTra.Controls;
 using SelriTra.Features.Config;
 using SelriTra.Features.Localization;
-using SelriTra.Features.Personalization;
 using SelriTra.Features.Player.Models;
 using SelriTra.Models;
 using SelriTra.Models.Enums;

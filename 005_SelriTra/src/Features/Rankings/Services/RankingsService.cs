@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using SelriTra.Extensions;
 using SelriTra.Features.Rankings.Models;
 using SelriTra.Models.Enums;
-using SelriTra.Serializers;
 using SelriTra.Services;
 
 namespace SelriTra.Features.Rankings.Services

@@ -4,10 +4,8 @@ using System.Text.Json.Serialization;
 using SelriTra.Convertors;
 using SelriTra.Features.Config;
 using SelriTra.Features.Localization;
-using SelriTra.Helper;
 using SelriTra.Models;
 using SelriTra.Models.Enums;
-using SelriTra.Module.Home.ViewModels.Models;
 using Xamarin.Forms;
 
 namespace SelriTra.Features.Scores.Models

@@ -3,7 +3,6 @@ using SelriTra.Features.JaltaNixScores.Models;
 using SelriTra.Features.JaltaNixScores.Templates;
 using SelriTra.Features.Localization;
 using SelriTra.Features.Player.Models;
-using SelriTra.Features.Scores.Helpers;
 using SelriTra.Features.Scores.Models;
 using SelriTra.Features.Scores.Services;
 using SelriTra.Headers;

@@ -1,4 +1,3 @@
-using QUATEZO.Models.Content;
 using SelriTra.Features.Scores.Models;
 using SelriTra.Models;
 using System.Collections.Generic;

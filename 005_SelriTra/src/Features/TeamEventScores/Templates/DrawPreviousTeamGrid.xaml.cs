@@ -4,8 +4,6 @@ using CommunityToolkit.Mvvm.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SelriTra.ViewModels;
-using SelriTra.Resources.Strings;
-using SelriTra.Features.Shared.Views.Popups;
 
 namespace SelriTra.Features.TeamEventScores.Templates
 {

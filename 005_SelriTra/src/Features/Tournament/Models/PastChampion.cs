@@ -1,5 +1,4 @@
 using System;
-using SelriTra.Helpers;
 
 namespace SelriTra.Features.Tournament.Models
 {

@@ -5,8 +5,6 @@ using SelriTra.Controls;
 using SelriTra.Features.ChallengerTV.Models;
 using SelriTra.Features.Localization;
 using SelriTra.Features.Tournament.Models;
-using SelriTra.Features.Tournament.Services;
-using SelriTra.Features.Tournament.Utils;
 using SelriTra.Models.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,0 +1,9 @@
+namespace QUATEZO.Models.Enums
+{
+    public enum MatchType
+    {
+        Singles,
+        Doubles,
+        Team,
+    }
+}

@@ -1,0 +1,8 @@
+namespace QUATEZO.Models.Enums
+{
+    public enum MessageTypes
+    {
+        Info,
+        Error,
+    }
+}

@@ -1,0 +1,10 @@
+namespace QUATEZO.Models.Enums
+{
+    public enum PreferredFont
+    {
+        Default,
+        System,
+        Medium,
+        Large,
+    }
+}

@@ -1,0 +1,7 @@
+namespace QUATEZO.Models.Enums
+{
+    public enum PreferredTheme
+    {
+        Default,
+    }
+}

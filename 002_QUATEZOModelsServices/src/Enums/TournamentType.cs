@@ -1,0 +1,11 @@
+namespace QUATEZO.Models.Enums
+{
+    public enum TournamentType
+    {
+        Tour,
+        Challenger,
+        Lorvotix,
+        QUATEZO,
+        ITF,
+    }
+}

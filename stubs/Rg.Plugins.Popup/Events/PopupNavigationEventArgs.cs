@@ -1,0 +1,13 @@
+// Stand-in for Rg.Plugins.Popup.Events.PopupNavigationEventArgs: names the popup page being pushed or popped.
+using System;
+using Rg.Plugins.Popup.Pages;
+
+namespace Rg.Plugins.Popup.Events
+{
+    public class PopupNavigationEventArgs : EventArgs
+    {
+        public PopupNavigationEventArgs(PopupPage page) => Page = page;
+
+        public PopupPage Page { get; }
+    }
+}

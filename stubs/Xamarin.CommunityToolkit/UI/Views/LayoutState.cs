@@ -1,0 +1,14 @@
+// Stand-in for Xamarin.CommunityToolkit.UI.Views.LayoutState: the states a StateLayout can show (None shows the layout's own children).
+namespace Xamarin.CommunityToolkit.UI.Views
+{
+    public enum LayoutState
+    {
+        None,
+        Loading,
+        Saving,
+        Success,
+        Error,
+        Empty,
+        Custom
+    }
+}
