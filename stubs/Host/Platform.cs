@@ -18,9 +18,11 @@ using Xamarin.Forms.Internals;
 namespace Host
 {
     // The UI thread: runs queued work one item at a time; awaits started on it continue on it.
+    // Work that timers and animations start (and what it posts in turn) is background: it does not keep a step busy.
     class UiThread : SynchronizationContext
     {
-        readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        static readonly AsyncLocal<bool> background = new AsyncLocal<bool>();
+        readonly BlockingCollection<(Action Work, bool Background)> queue = new BlockingCollection<(Action, bool)>();
         readonly Thread thread;
         int running;
         long lastWorkTicks = Environment.TickCount64;
@@ -33,7 +35,7 @@ namespace Host
 
         public bool IsCurrent => Thread.CurrentThread == thread;
 
-        public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
+        public override void Post(SendOrPostCallback d, object state) => queue.Add((() => d(state), background.Value));
 
         public override void Send(SendOrPostCallback d, object state)
         {
@@ -45,43 +47,51 @@ namespace Host
 
         public override SynchronizationContext CreateCopy() => this;
 
+        public void PostBackground(Action action) => queue.Add((() =>
+        {
+            background.Value = true;
+            try { action(); }
+            finally { background.Value = false; }
+        }, true));
+
         // Runs the action on the UI thread; the task ends when it has run.
         public Task Run(Action action)
         {
             var done = new TaskCompletionSource<bool>();
-            queue.Add(() =>
+            queue.Add((() =>
             {
                 try { action(); done.SetResult(true); }
                 catch (Exception ex) { done.SetException(ex); }
-            });
+            }, false));
             return done.Task;
         }
 
         void Loop()
         {
             SetSynchronizationContext(this);
-            foreach (var work in queue.GetConsumingEnumerable())
+            foreach (var item in queue.GetConsumingEnumerable())
             {
-                Interlocked.Exchange(ref running, 1);
-                try { work(); }
+                Interlocked.Exchange(ref running, item.Background ? 0 : 1);
+                try { item.Work(); }
                 // On a phone an exception thrown on the UI thread ends the app; here it is shown and the app goes on.
                 catch (Exception ex) { Console.WriteLine("[crash] " + ex.GetType().Name + ": " + ex.Message + Environment.NewLine + ex.StackTrace); }
                 finally
                 {
-                    Interlocked.Exchange(ref lastWorkTicks, Environment.TickCount64);
+                    if (!item.Background)
+                        Interlocked.Exchange(ref lastWorkTicks, Environment.TickCount64);
                     Interlocked.Exchange(ref running, 0);
                 }
             }
         }
 
-        // Idle: nothing queued or running, no HTTP request under way, and no work for quietMs.
+        // Idle: no app work queued or running, no HTTP request under way, and none of either for quietMs.
         public void WaitIdle(int quietMs = 300, int maxMs = 10000)
         {
             var watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < maxMs)
             {
                 Thread.Sleep(20);
-                if (queue.Count == 0 && running == 0 && HttpWatch.InFlight == 0
+                if (!queue.Any(i => !i.Background) && running == 0 && HttpWatch.InFlight == 0
                     && Environment.TickCount64 - Math.Max(Interlocked.Read(ref lastWorkTicks), HttpWatch.LastTicks) >= quietMs)
                     return;
             }
@@ -134,13 +144,13 @@ namespace Host
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
             Timer timer = null;
-            timer = new Timer(_ => ui.Post(__ =>
+            timer = new Timer(_ => ui.PostBackground(() =>
             {
                 if (callback())
                     timer.Change(interval, Timeout.InfiniteTimeSpan);
                 else
                     timer.Dispose();
-            }, null));
+            }));
             timer.Change(interval, Timeout.InfiniteTimeSpan);
         }
 
@@ -200,13 +210,15 @@ namespace Host
         }
     }
 
-    // Drives animations: signals every 16 ms on the UI thread while enabled.
+    // Drives animations. There is no one to watch them, so the phone has animations switched off: Forms then
+    // gives each animation its end value at once.
     class UiTicker : Ticker
     {
         readonly UiThread ui;
         Timer timer;
         public UiTicker(UiThread ui) => this.ui = ui;
-        protected override void EnableTimer() => timer = new Timer(_ => ui.Post(__ => SendSignals(), null), null, 16, 16);
+        public override bool SystemEnabled => false;
+        protected override void EnableTimer() => timer = new Timer(_ => ui.PostBackground(() => SendSignals()), null, 16, 16);
         protected override void DisableTimer() => timer?.Dispose();
     }
 
@@ -234,6 +246,31 @@ namespace Host
             Add(Device.Styles.ListItemTextStyleKey, 16);
             Add(Device.Styles.ListItemDetailTextStyleKey, 14);
             return resources;
+        }
+    }
+
+    // AndroidAppLinks: the app's pages register links to themselves with the phone's search index.
+    class AppLinks : IAppIndexingProvider, IAppLinks
+    {
+        public readonly List<IAppLinkEntry> Registered = new List<IAppLinkEntry>();
+
+        IAppLinks IAppIndexingProvider.AppLinks => this;
+
+        public void RegisterLink(IAppLinkEntry link)
+        {
+            if (link == null)
+                return;
+            Registered.RemoveAll(l => l.AppLinkUri == link.AppLinkUri);
+            Registered.Add(link);
+            Console.WriteLine("[applinks] registered " + link.AppLinkUri + " " + link.Title);
+        }
+
+        public void DeregisterLink(IAppLinkEntry link) => DeregisterLink(link?.AppLinkUri);
+
+        public void DeregisterLink(Uri uri)
+        {
+            if (Registered.RemoveAll(l => l.AppLinkUri == uri) > 0)
+                Console.WriteLine("[applinks] deregistered " + uri);
         }
     }
 

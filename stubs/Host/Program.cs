@@ -38,6 +38,7 @@ namespace Host
             Step(() =>
             {
                 var app = createApp();
+                app.SetAppIndexingProvider(new AppLinks());
                 app.PropertyChanged += (s, e) => { if (e.PropertyName == nameof(Application.MainPage)) ui.Post(_ => Settle(), null); };
                 Settle();
                 app.SendStart();
