@@ -1,7 +1,7 @@
 // Host stand-in for the phone: does for the shared code what 006's MainActivity does (start the app, hand it links,
 // pushes and the back key, sleep and resume it), shows the screen as text after each step and takes the user's
 // hands from stdin, one command a line:
-//   tap TEXT | type TEXT | back | link URL | push JSON | sleep | resume | wait SECONDS | show | quit
+//   tap TEXT | tap outside (a popup's background) | type TEXT | back | link URL | push JSON | sleep | resume | wait SECONDS | show | quit
 using System;
 using System.Linq;
 using System.Text;
@@ -110,6 +110,9 @@ namespace Host
             var app = Application.Current;
             switch (verb)
             {
+                case "tap" when arg == "outside" && PopupNavigation.Instance.PopupStack.Count > 0:
+                    PopupNavigation.Instance.PopupStack.Last().SendBackgroundClick();
+                    break;
                 case "tap":
                     var lines = Screen.Read();
                     var target = Screen.Find(lines, arg);
@@ -141,7 +144,7 @@ namespace Host
                 case "wait":
                     break;
                 default:
-                    Console.WriteLine("[host] commands: tap TEXT, type TEXT, back, link URL, push JSON, sleep, resume, wait SECONDS, show, quit");
+                    Console.WriteLine("[host] commands: tap TEXT, tap outside, type TEXT, back, link URL, push JSON, sleep, resume, wait SECONDS, show, quit");
                     break;
             }
         }

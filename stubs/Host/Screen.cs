@@ -66,10 +66,12 @@ namespace Host
             if (main is Shell shell)
             {
                 var sections = shell.CurrentItem?.Items ?? new List<ShellSection>();
-                var tabs = new Line { Shown = "tabs: " + string.Join(" | ", sections.Select(s => s == shell.CurrentItem.CurrentItem ? "*" + s.Title + "*" : s.Title)) };
-                lines.Add(tabs);
-                foreach (var section in sections.Where(s => s.IsVisible))
-                    lines.Add(new Line { Element = section, Text = section.Title, Printed = false, Tap = () => SelectTab(shell, section) });
+                if (sections.Count > 1 && (shell.CurrentPage == null || Shell.GetTabBarIsVisible(shell.CurrentPage)))
+                {
+                    lines.Add(new Line { Shown = "tabs: " + string.Join(" | ", sections.Select(s => s == shell.CurrentItem.CurrentItem ? "*" + s.Title + "*" : s.Title)) });
+                    foreach (var section in sections.Where(s => s.IsVisible))
+                        lines.Add(new Line { Element = section, Text = section.Title, Printed = false, Tap = () => SelectTab(shell, section) });
+                }
                 if (shell.FlyoutIsPresented && shell.FlyoutContent is View flyout)
                 {
                     lines.Add(new Line { Shown = "-- flyout --" });
