@@ -46,5 +46,8 @@ namespace Rg.Plugins.Popup.Pages
 
         // Returns whether the page should close.
         protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
+
+        // Not handled unless a page overrides it: the back key then closes the popup.
+        protected override bool OnBackButtonPressed() => false;
     }
 }
