@@ -25,6 +25,7 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Match = SelriTra.Features.Scores.Models.Match;
 
 namespace SelriTra.Features.Scores
 {
@@ -243,7 +244,7 @@ namespace SelriTra.Features.Scores
             // The state is reset before loading so a previous empty or error state does not cover
             // the freshly loaded tab.
             stateLayoutManager.CurrentState = Xamarin.CommunityToolkit.UI.Views.LayoutState.None;
-            await OnTabItemChanged(setTopIndex: true, onRefresh: false);
+            await OnTabItemChanged(isJump: true, isRefresh: false);
         }
 
         #region private methods
@@ -351,7 +352,7 @@ namespace SelriTra.Features.Scores
                 await LoadScoreBanners();
 
             ActivityIndicator.ShowMessage = false;
-            await OnTabItemChanged(setTopIndex: false, onRefresh: true);
+            await OnTabItemChanged(isJump: false, isRefresh: true);
 
             stateLayoutManager.CurrentState = Xamarin.CommunityToolkit.UI.Views.LayoutState.None;
             isRefreshing = false;

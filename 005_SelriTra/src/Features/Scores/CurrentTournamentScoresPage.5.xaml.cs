@@ -1,4 +1,4 @@
-using SelriTra.Constants;
+using static SelriTra.Constants;
 using SelriTra.Controls;
 using SelriTra.Convertors;
 using SelriTra.Features.JaltaNixScores;
@@ -19,6 +19,22 @@ namespace SelriTra.Features.Scores
 {
     public partial class CurrentTournamentScoresPage : ContentBasePage
     {
+        // The views InitializeComponent creates (the page has no .xaml to generate them).
+        private CurrentTournamentScoresPage CurrentTournamentScoresPageName;
+        private ActivityStatusGrid ActivityIndicator;
+        private TournamentScoresLiveTemplate LiveTab;
+        private JaltaNixScoreLiveTemplate JaltaNixLiveTab;
+        private TournamentScoresCompletedTemplate CompleteTab;
+        private JaltaNixResultTemplate ResultTab;
+        private TournamentScoresScheduleTemplate ScheduleTab;
+        private TournamentScoresDrawsTemplate DrawsTab;
+        private JaltaNixScoresDrawTemplate JaltaNixDrawsTab;
+        private JaltaNixGroupStandingsTemplate JaltaNixGroupStandingTab;
+        private GroupStandingsTemplate FinalsGroupStandingTab;
+        private JaltaNixScoresScheduleTemplate QuatezoScheduleTab;
+        private Grid AdGrid;
+        private QUATEZOAdMobView QUATEZOAdMobViewName;
+
         /// <summary>
         /// Builds the page in code. QUATEZOAdMobViewName must exist before the AdGrid binding and the
         /// ad triggers, which read the field as their source when they are created. The state
@@ -48,29 +64,29 @@ namespace SelriTra.Features.Scores
             Resources = resources;
 
             var tournamentHeaderControl = new ControlTemplate();
-            ((IDataTemplate)tournamentHeaderControl).LoadTemplate = new TournamentHeaderControlLoader { parentValues = new object[] { tournamentHeaderControl, resources, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)tournamentHeaderControl).LoadTemplate = ((IDataTemplate)CreateTournamentHeaderTemplate()).LoadTemplate;
             resources.Add("TournamentHeaderControl", tournamentHeaderControl);
             resources.Add("InverseBoolConverter", new InverseBoolConverter());
             resources.Add("AdMobVisibilityConvertor", adMobVisibilityConvertor);
 
             var emptyMatchCardTemplate = new DataTemplate();
-            ((IDataTemplate)emptyMatchCardTemplate).LoadTemplate = new EmptyMatchCardLoader { parentValues = new object[] { emptyMatchCardTemplate, resources, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)emptyMatchCardTemplate).LoadTemplate = ((IDataTemplate)CreateEmptyMatchesTemplate()).LoadTemplate;
             resources.Add("EmptyMatchCardTemplateName", emptyMatchCardTemplate);
 
             var emptyTieResultTemplate = new DataTemplate();
-            ((IDataTemplate)emptyTieResultTemplate).LoadTemplate = new EmptyTieResultLoader { parentValues = new object[] { emptyTieResultTemplate, resources, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)emptyTieResultTemplate).LoadTemplate = ((IDataTemplate)CreateEmptyTieResultsTemplate()).LoadTemplate;
             resources.Add("EmptyTieResultTemplateName", emptyTieResultTemplate);
 
             var emptyGroupStandingTemplate = new DataTemplate();
-            ((IDataTemplate)emptyGroupStandingTemplate).LoadTemplate = new EmptyGroupStandingLoader { parentValues = new object[] { emptyGroupStandingTemplate, resources, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)emptyGroupStandingTemplate).LoadTemplate = ((IDataTemplate)CreateEmptyGroupStandingsTemplate()).LoadTemplate;
             resources.Add("EmptyGroupStandingTemplateName", emptyGroupStandingTemplate);
 
             var emptyDrawsTemplate = new DataTemplate();
-            ((IDataTemplate)emptyDrawsTemplate).LoadTemplate = new EmptyDrawsLoader { parentValues = new object[] { emptyDrawsTemplate, resources, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)emptyDrawsTemplate).LoadTemplate = ((IDataTemplate)CreateEmptyDrawsTemplate()).LoadTemplate;
             resources.Add("EmptyDrawsTemplateName", emptyDrawsTemplate);
 
             var emptyTeamDrawsTemplate = new DataTemplate();
-            ((IDataTemplate)emptyTeamDrawsTemplate).LoadTemplate = new EmptyTeamDrawsLoader { parentValues = new object[] { emptyTeamDrawsTemplate, resources, this }, root = this }.LoadDataTemplate;
+            ((IDataTemplate)emptyTeamDrawsTemplate).LoadTemplate = ((IDataTemplate)CreateEmptyTeamDrawsTemplate()).LoadTemplate;
             resources.Add("EmptyTeamDrawsTemplateName", emptyTeamDrawsTemplate);
 
             Shell.SetNavBarHasShadow(this, false);
@@ -137,10 +153,10 @@ namespace SelriTra.Features.Scores
             Grid.SetRow(LiveTab, 0);
             LiveTab.IsVisible = false;
             LiveTab.Refreshing += ListView_Refreshing;
-            LiveTab.MatchStatsTapped += OnMatchStatsTapped;
+            LiveTab.MatchStatsTapped += OnMatchTapped;
             LiveTab.H2HTapped += OnHead2HeadTapped;
             LiveTab.WatchTapped += OnWatchTapped;
-            LiveTab.LiveTvSponsorTapped += OnLiveTvSponsor_Tapped;
+            LiveTab.LiveTvSponsorTapped += (s, e) => OnLiveTVSponsorTapped();
             LiveTab.ItemAppeared += ListView_ItemAppeared;
             LiveTab.PlayerTapped += OnPlayer_Tapped;
             tabsGrid.Children.Add(LiveTab);
@@ -149,7 +165,7 @@ namespace SelriTra.Features.Scores
             JaltaNixLiveTab.IsVisible = false;
             JaltaNixLiveTab.Refreshing += RefreshView_Refreshing;
             JaltaNixLiveTab.TieSummaryTapped += OnTieSummaryTapped;
-            JaltaNixLiveTab.MatchStatsTapped += OnMatchStatsTapped;
+            JaltaNixLiveTab.MatchStatsTapped += OnMatchTapped;
             JaltaNixLiveTab.H2HTapped += OnHead2HeadTapped;
             JaltaNixLiveTab.WatchTapped += OnWatchTapped;
             JaltaNixLiveTab.PlayerTapped += OnPlayer_Tapped;
@@ -158,7 +174,7 @@ namespace SelriTra.Features.Scores
             Grid.SetRow(CompleteTab, 0);
             CompleteTab.Refreshing += ListView_Refreshing;
             CompleteTab.IsVisible = false;
-            CompleteTab.OnStatsTapped += OnMatchStatsTapped;
+            CompleteTab.OnStatsTapped += OnMatchTapped;
             CompleteTab.OnH2HTapped += OnHead2HeadTapped;
             CompleteTab.WatchTapped += OnWatchTapped;
             CompleteTab.CompletedScoresDateTapped += CompleteTab_CompletedScoresDateTapped;
@@ -170,7 +186,7 @@ namespace SelriTra.Features.Scores
             ResultTab.IsVisible = false;
             ResultTab.Refreshing += ListView_Refreshing;
             ResultTab.ItemAppeared += ListView_ItemAppeared;
-            ResultTab.MatchStatsTapped += OnMatchStatsTapped;
+            ResultTab.MatchStatsTapped += OnMatchTapped;
             ResultTab.H2HTapped += OnHead2HeadTapped;
             ResultTab.WatchTapped += OnWatchTapped;
             ResultTab.PlayerTapped += OnPlayer_Tapped;
@@ -181,7 +197,7 @@ namespace SelriTra.Features.Scores
             Grid.SetRow(ScheduleTab, 0);
             ScheduleTab.IsVisible = false;
             ScheduleTab.Refreshing += ListView_Refreshing;
-            ScheduleTab.MatchStatsTapped += OnMatchStatsTapped;
+            ScheduleTab.MatchStatsTapped += OnMatchTapped;
             ScheduleTab.H2HTapped += OnHead2HeadTapped;
             ScheduleTab.PlayerTapped += ScheduleTab_PlayerTapped;
             ScheduleTab.MatchScheduleDateTapped += ScheduleTab_MatchScheduleDateTapped;
@@ -219,7 +235,7 @@ namespace SelriTra.Features.Scores
             QuatezoScheduleTab.Refreshing += RefreshView_Refreshing;
             QuatezoScheduleTab.TieSummaryTapped += OnTieSummaryTapped;
             QuatezoScheduleTab.JaltaNixScheduleDateTapped += ScheduleTab_MatchScheduleDateTapped;
-            QuatezoScheduleTab.ScheduleMatchTapped += OnMatchStatsTapped;
+            QuatezoScheduleTab.ScheduleMatchTapped += OnMatchTapped;
             QuatezoScheduleTab.H2HTapped += OnHead2HeadTapped;
             QuatezoScheduleTab.PlayerTapped += ScheduleTab_PlayerTapped;
             tabsGrid.Children.Add(QuatezoScheduleTab);

@@ -210,18 +210,24 @@ namespace SelriTra.Features.Scores
                 // the jump parameter is kept.
                 _scoreCategoryType = _secondaryCurrentTab == null ? _scoreCategoryType : (ScoreCategoryType)_secondaryCurrentTab.Slot;
                 drawEventType = CurrentTournamentHeaderInfo?.EventType;
+                // A chosen tab loads by its Key, which fits every tab set; the category switch
+                // below serves a pending jump, before a tab is chosen.
+                if (_secondaryCurrentTab != null)
+                {
+                    await LoadTabData(isRefresh, isJump);
+                }
                 // "ATPC" and "UC" events use the team-cup tab views. All other event types use the
                 // standard views.
-                if (string.Compare(CurrentTournamentHeaderInfo?.EventType, "ATPC", true) == 0 || string.Compare(CurrentTournamentHeaderInfo?.EventType, "UC", true) == 0)
+                else if (string.Compare(CurrentTournamentHeaderInfo?.EventType, "ATPC", true) == 0 || string.Compare(CurrentTournamentHeaderInfo?.EventType, "UC", true) == 0)
                 {
                     switch (_scoreCategoryType)
                     {
-                        case ScoreCategoryType.LIVE:
+                        case ScoreCategoryType.Live:
                             await LoadLiveScoreById();
                             JaltaNixLiveTab.IsVisible = true;
                             break;
-                        case ScoreCategoryType.COMPLETED:
-                            await LoadMatchScoresById();
+                        case ScoreCategoryType.Completed:
+                            await LoadCompletedScores();
                             CompleteTab.IsVisible = true;
                             // Videos are fetched only once per page instance. Later visits to the
                             // completed tab reuse the stored list.
@@ -230,30 +236,29 @@ namespace SelriTra.Features.Scores
                                 // If the fetch returns no matches, the list stays null, so the
                                 // next visit to this tab fetches again.
                                 await LoadChallengerTvMatches(CurrentTournamentHeaderInfo.EventId.ToString());
-                                CompleteTab.ChallengerTvMatches = ChallengerTvMatches;
                             }
                             break;
                         case ScoreCategoryType.RESULTS:
-                            await LoadTeamResultById();
+                            await LoadCompletedScores();
                             ResultTab.IsVisible = true;
                             break;
-                        case ScoreCategoryType.DRAWS:
-                            await LoadJaltaNixDrawsInfoById();                           
+                        case ScoreCategoryType.Draws:
+                            await LoadScoresDraws();                           
                             JaltaNixDrawsTab.IsVisible = true;
                             break;
                         case ScoreCategoryType.GROUPSTANDINGS:                            
-                            await LoadJaltaNixGroupStandingsById();
+                            await LoadTeamGroupStandings();
                             JaltaNixGroupStandingTab.IsVisible = true;
                             break;
                         case ScoreCategoryType.FINALSGROUPSTANDINGS:
-                            await LoadFinalsGroupStandingsById();
+                            await LoadGroupStandings();
                             FinalsGroupStandingTab.IsVisible = true;
                             // The finals standings replace the group standings view, so that view
                             // is hidden explicitly.
                             JaltaNixGroupStandingTab.IsVisible = false;
                             break;
                         case ScoreCategoryType.ATPCUPSCHEDULE:
-                            await LoadJaltaNixSchedulesById();
+                            await LoadMatchSchedules(string.Empty);
                             QuatezoScheduleTab.IsVisible = true;
                             break;
                     }
@@ -262,37 +267,36 @@ namespace SelriTra.Features.Scores
                 {
                     switch (_scoreCategoryType)
                     {
-                        case ScoreCategoryType.LIVE:
+                        case ScoreCategoryType.Live:
                             await LoadLiveScoreById();
                             LiveTab.IsVisible = true;
                             break;
-                        case ScoreCategoryType.COMPLETED:
-                            await LoadMatchScoresById();
+                        case ScoreCategoryType.Completed:
+                            await LoadCompletedScores();
                             CompleteTab.IsVisible = true;
                             if (ChallengerTvMatches == null)
                             {
                                 await LoadChallengerTvMatches(CurrentTournamentHeaderInfo.EventId.ToString());
-                                CompleteTab.ChallengerTvMatches = ChallengerTvMatches;
                             }
                             break;
                         case ScoreCategoryType.RESULTS:
-                            await LoadTeamResultById();
+                            await LoadCompletedScores();
                             ResultTab.IsVisible = true;
                             break;
-                        case ScoreCategoryType.SCHEDULE:
-                            await LoadScheduleById();
+                        case ScoreCategoryType.Schedule:
+                            await LoadMatchSchedules(string.Empty);
                             ScheduleTab.IsVisible = true;
                             break;
-                        case ScoreCategoryType.DRAWS:
-                            await LoadDrawsInfoById();
+                        case ScoreCategoryType.Draws:
+                            await LoadScoresDraws();
                             DrawsTab.IsVisible = true;
                             break;
                         case ScoreCategoryType.GROUPSTANDINGS:
-                            await LoadJaltaNixGroupStandingsById();
+                            await LoadTeamGroupStandings();
                             JaltaNixGroupStandingTab.IsVisible = true;
                             break;
                         case ScoreCategoryType.FINALSGROUPSTANDINGS:
-                            await LoadFinalsGroupStandingsById();
+                            await LoadGroupStandings();
                             FinalsGroupStandingTab.IsVisible = true;
                             break;
                     }
@@ -310,31 +314,6 @@ namespace SelriTra.Features.Scores
                     string userID = default;
                     App.CurrentSettings?.CurrentUser?.TryGetValue("userId", out userID); 
                 });
-            }
-        }
-
-        private async void OnLiveTvSponsor_Tapped(object sender, EventArgs e)
-        {
-            var sponsorItem = await _scoringService.GetSponsorLogoDetailsAsync();
-            if (sponsorItem != null)
-            {
-                // The sponsor image height is passed to the sponsor page as a navigation parameter
-                // named "ImageHeight".
-                double imageHeight = sponsorItem.ImageHight;
-
-                var config = new Dictionary<string, double>();
-
-                config.Add("ImageHeight", imageHeight);
-
-                await Shell.Current.GoToAsync(nameof(LiveTvSponsorPage), config);
-            }
-            else
-            {
-                var sponsorMessage = await App.ShellPageInstance.DisplayAlert(AppResources.AlertTitleMsg, AppResources.SponsorMessage, AppResources.OpenMsg, AppResources.CloseMsg);
-                if (sponsorMessage)
-                {
-                    await Launcher.OpenAsync(new Uri("https://www.tennis-site.example/sponsors/tv-guide"));
-                }
             }
         }
 
