@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.DeviceStyles
 {
-    [XamlFilePath("DeviceStyles/StyleHandHeldSmall.xaml")]
     public partial class StyleHandHeldSmall : Xamarin.Forms.ResourceDictionary
     {
         public StyleHandHeldSmall()

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Headers
 {
-    [XamlFilePath("Headers/NavigationMenuControlTemplate .xaml")]
     public partial class NavigationMenuControlTemplate : Grid
     {
         /// <summary>

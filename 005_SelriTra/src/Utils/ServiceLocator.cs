@@ -54,9 +54,11 @@ namespace SelriTra.Utils
         {
             // These addresses must be set before HttpClientFactory first builds a client, because
             // each client reads its base address only once.
-            App.CurrentSettings.BaseSelriTraServiceUrl = "https://app.sports-hub.example";
-            App.CurrentSettings.BaseLORVOTIXSelriTraServiceUrl = "https://webapi-gateway.sports-hub.example";
-            App.CurrentSettings.BaseLORVOTIXContentServiceUrl = "https://content-api.sports-hub.example";
+            // SELRITRA_SERVER_URL (e.g. http://127.0.0.1:5080) points all three at the server stand-in.
+            var server = Environment.GetEnvironmentVariable("SELRITRA_SERVER_URL");
+            App.CurrentSettings.BaseSelriTraServiceUrl = string.IsNullOrEmpty(server) ? "https://app.sports-hub.example" : $"{server}/main";
+            App.CurrentSettings.BaseLORVOTIXSelriTraServiceUrl = string.IsNullOrEmpty(server) ? "https://webapi-gateway.sports-hub.example" : $"{server}/lorvotix";
+            App.CurrentSettings.BaseLORVOTIXContentServiceUrl = string.IsNullOrEmpty(server) ? "https://content-api.sports-hub.example" : $"{server}/content";
 
             // Platform implementations are fetched from DependencyService immediately, so the
             // platform projects must have registered them before this runs. The remaining services

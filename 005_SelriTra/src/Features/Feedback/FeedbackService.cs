@@ -24,7 +24,8 @@ namespace SelriTra.Features.Feedback
         {
             if (_httpClient is null)
             {
-                _httpClient = new HttpClient { BaseAddress = new Uri("https://doorbell.io"), Timeout = new TimeSpan(0, 0, 20) };
+                var server = Environment.GetEnvironmentVariable("SELRITRA_SERVER_URL");
+                _httpClient = new HttpClient { BaseAddress = new Uri(string.IsNullOrEmpty(server) ? "https://doorbell.io" : $"{server}/feedback"), Timeout = new TimeSpan(0, 0, 20) };
                 _httpClient.DefaultRequestHeaders.Accept.Clear();
                 _httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 _httpClient.DefaultRequestHeaders.Add("User-Agent", "SelriTraApp");

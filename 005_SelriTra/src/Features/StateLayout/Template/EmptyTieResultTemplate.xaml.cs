@@ -1,6 +1,5 @@
 namespace SelriTra.Features.StateLayout.Template
 {
-    [global::Xamarin.Forms.Xaml.XamlFilePath("Features/StateLayout/Template/EmptyTieResultTemplate.xaml")]
     public partial class EmptyTieResultTemplate : global::Xamarin.Forms.Grid
     {	
     	public EmptyTieResultTemplate ()

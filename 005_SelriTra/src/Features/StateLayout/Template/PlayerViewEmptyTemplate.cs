@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Features.StateLayout.Template
 {
-    [XamlFilePath("Features/StateLayout/Template/PlayerViewEmptyTemplate.xaml")]
     public partial class PlayerViewEmptyTemplate : Grid
     {
         /// <summary>
