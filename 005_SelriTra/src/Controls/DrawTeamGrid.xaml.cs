@@ -8,16 +8,16 @@ namespace SelriTra.Controls
 {
     public partial class DrawTeamGrid : Grid
     {
-        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Xamarin.Forms.Color), typeof(TitleTimeGrid), Color.Black);
-        public static readonly BindableProperty IsDoublesProperty = BindableProperty.Create(nameof(IsDoubles), typeof(bool), typeof(TitleTimeGrid), false);
-        public static readonly BindableProperty NotWinnersMatchProperty = BindableProperty.Create(nameof(NotWinnersMatch), typeof(bool), typeof(TitleTimeGrid), false);
-        public static readonly BindableProperty Team1Property = BindableProperty.Create(nameof(Team1), typeof(DrawMatchTeam), typeof(TitleTimeGrid));
-        public static readonly BindableProperty Team2Property = BindableProperty.Create(nameof(Team2), typeof(DrawMatchTeam), typeof(TitleTimeGrid));
-        public static readonly BindableProperty PlayerSelectedCommandProperty = BindableProperty.Create(nameof(PlayerSelectedCommand), typeof(ICommand), typeof(TitleTimeGrid));
+        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Xamarin.Forms.Color), typeof(DrawTeamGrid), Color.Black);
+        public static readonly BindableProperty IsDoublesProperty = BindableProperty.Create(nameof(IsDoubles), typeof(bool), typeof(DrawTeamGrid), false);
+        public static readonly BindableProperty NotWinnersMatchProperty = BindableProperty.Create(nameof(NotWinnersMatch), typeof(bool), typeof(DrawTeamGrid), false);
+        public static readonly BindableProperty Team1Property = BindableProperty.Create(nameof(Team1), typeof(DrawMatchTeam), typeof(DrawTeamGrid));
+        public static readonly BindableProperty Team2Property = BindableProperty.Create(nameof(Team2), typeof(DrawMatchTeam), typeof(DrawTeamGrid));
+        public static readonly BindableProperty PlayerSelectedCommandProperty = BindableProperty.Create(nameof(PlayerSelectedCommand), typeof(ICommand), typeof(DrawTeamGrid));
 
         public event EventHandler<PlayerEventArgs> PlayerTapped;
 
-        public static readonly BindableProperty MatchProperty = BindableProperty.Create(nameof(Match), typeof(DrawMatch), typeof(TitleTimeGrid));
+        public static readonly BindableProperty MatchProperty = BindableProperty.Create(nameof(Match), typeof(DrawMatch), typeof(DrawTeamGrid));
 
         public bool IsWinnerCard
         {

@@ -5,7 +5,6 @@ namespace SelriTra.Controls
     public partial class JaltaNixScoreDrawFrame : Grid
     {
         #region Binding Property
-        public string RoundTitle { get; set; } = string.Empty;
         /// <summary>
         /// Registered under the name RoundTitle, typed string, with an empty string as its default
         /// value.

@@ -32,6 +32,24 @@ namespace SelriTra.Controls
             get { return (string)GetValue(QUATEZOAdMobView.AdUnitIdProperty); }
             set { SetValue(QUATEZOAdMobView.AdUnitIdProperty, value); }
         }
+        /// <summary>
+        /// The ad units of the two associations; the slot uses the one of its AssociationType.
+        /// </summary>
+        public static readonly BindableProperty QUATEZOAdUnitProperty = BindableProperty.Create(nameof(QUATEZOAdUnit), typeof(string), typeof(QUATEZOAdMobView), string.Empty);
+        public static readonly BindableProperty LORVOTIXAdUnitProperty = BindableProperty.Create(nameof(LORVOTIXAdUnit), typeof(string), typeof(QUATEZOAdMobView), string.Empty);
+
+        public string QUATEZOAdUnit
+        {
+            get { return (string)GetValue(QUATEZOAdUnitProperty); }
+            set { SetValue(QUATEZOAdUnitProperty, value); }
+        }
+
+        public string LORVOTIXAdUnit
+        {
+            get { return (string)GetValue(LORVOTIXAdUnitProperty); }
+            set { SetValue(LORVOTIXAdUnitProperty, value); }
+        }
+
         public enum Sizes
         {
             Standardbanner,

@@ -7,7 +7,12 @@ namespace SelriTra.Controls
     public partial class ScheduleScoresMatchTeamGrid : Grid
     {
         #region Private Objects
-
+        // The views that InitializeComponent (.2) builds in code.
+        ScheduleScoresMatchTeamGrid ScheduleScoresMatchTeamGridName;
+        ColumnDefinition playerheadshotCol, opponetHeadshotCol;
+        PlayerHeadshotControl Player1Headshotimg, Player1DoublesHeadshotimg, Player2Headshotimg, Player2DoublesHeadshotimg;
+        FFImageLoading.Forms.CachedImage Player1Countryimg, Player1DoublesCountryimg, Player2Countryimg, Player2DoublesCountryimg;
+        Label Team1PlayerLabelName, Team1PartnerLabelName, Team2PlayerLabelName, Team2PartnerLabelName;
         #endregion
 
 

@@ -2,6 +2,8 @@ using SelriTra.Services;
 using System.Net.Http;
 using System.Runtime.CompilerServices;
 using SelriTra.ViewModels;
+using System.Linq;
+using SelriTra.Features.Scores.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -14,7 +16,60 @@ namespace SelriTra.Controls
         /// way, from the source to this control.
         /// </summary>
         public static readonly BindableProperty IsDoublesProperty =
-            BindableProperty.Create("IsDoubles", typeof(bool), typeof(TBDMatchGrid), false, BindingMode.OneWay);
+            BindableProperty.Create("IsDoubles", typeof(bool), typeof(TBDMatchGrid), false, BindingMode.OneWay, propertyChanged: (b, o, n) => ((TBDMatchGrid)b).ShowTeams());
+
+        public bool IsDoubles
+        {
+            get => (bool)GetValue(IsDoublesProperty);
+            set => SetValue(IsDoublesProperty, value);
+        }
+
+        /// <summary>
+        /// Raised by a tap on a named player: the sender is the name label, whose tap carries the
+        /// SchedulePlayerInfo as parameter.
+        /// </summary>
+        public event System.EventHandler PlayerTapped;
+
+        public TBDMatchGrid()
+        {
+            InitializeComponent();
+        }
+
+        private void OnPlayer_Tapped(object sender, System.EventArgs e)
+        {
+            PlayerTapped?.Invoke(sender, e);
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            ShowTeams();
+        }
+
+        /// <summary>
+        /// Each side shows its possible players ("A or B") when the draw has them, else its known
+        /// player; partners show only in doubles.
+        /// </summary>
+        private void ShowTeams()
+        {
+            if (!(BindingContext is ScheduleMatch match))
+                return;
+            ShowPlayer(Player1LabelName, match.PossiblePlayers?.ElementAtOrDefault(0) ?? match.Player, true);
+            ShowPlayer(Partner1LabelName, match.PossiblePartners?.ElementAtOrDefault(0) ?? match.Partner, IsDoubles);
+            ShowPlayer(Player2LabelName, match.PossiblePlayers?.ElementAtOrDefault(1), true);
+            ShowPlayer(Partner2LabelName, match.PossiblePartners?.ElementAtOrDefault(1), IsDoubles);
+            ShowPlayer(opponent1LabelName, match.PossibleOpponents?.ElementAtOrDefault(0) ?? match.Opponent, true);
+            ShowPlayer(OpponentPartner1LabelName, match.PossibleOpponentPartners?.ElementAtOrDefault(0) ?? match.OpponentPartner, IsDoubles);
+            ShowPlayer(opponent2LabelName, match.PossibleOpponents?.ElementAtOrDefault(1), true);
+            ShowPlayer(OpponentPartner2LabelName, match.PossibleOpponentPartners?.ElementAtOrDefault(1), IsDoubles);
+        }
+
+        private static void ShowPlayer(Label label, SchedulePlayerInfo player, bool show)
+        {
+            label.Text = player?.PlayerNameShort;
+            label.IsVisible = show && player != null;
+            ((TapGestureRecognizer)label.GestureRecognizers[0]).CommandParameter = player;
+        }
 
         /// <summary>
         /// Loads this control's XAML at runtime and caches its named elements in fields. Every name

@@ -13,7 +13,7 @@ namespace SelriTra.Controls
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TournamentScoresMatchTeamGrid : Grid
     {
-        public TournamentScoresMatchTeamGrid()
+        private void InitializeGrid()
         {
             InitializeComponent();
 

@@ -4,6 +4,14 @@ namespace SelriTra.Controls
 {
     public partial class TournamentScoresMatchTeamGrid : Grid
     {
+        // The views that InitializeComponent (.2) builds in code.
+        TournamentScoresMatchTeamGrid TournamentScoresMatchTeamGridName;
+        ColumnDefinition playerheadshotCol, opponetHeadshotCol;
+        Grid player1Grid, player2Grid, plyer1, plyer2;
+        PlayerHeadshotControl Player1Headshot, Player1DoublesHeadshot, Player2Headshot, Player2DoublesHeadshot;
+        FFImageLoading.Forms.CachedImage Player1Countryimg, Player1DoublesCountryimg, Player2Countryimg, Player2DoublesCountryimg;
+        Label Team1PlayerLabelName, Team1PartnerLabelName, Team2PlayerLabelName, Team2PartnerLabelName, seedPlayer1, seedPlayer2;
+
         /// <summary>
         /// Registers the bindable properties of this partial class when the type is first used. The
         /// defaults make text white, layout singles, and the match complete with both sides marked

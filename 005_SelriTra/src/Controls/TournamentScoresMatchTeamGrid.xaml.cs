@@ -97,7 +97,7 @@ namespace SelriTra.Controls
 
         public TournamentScoresMatchTeamGrid()
         {
-            InitializeComponent();
+            InitializeGrid();
             // Read once at construction. Grids already built keep their layout if reader view
             // changes later.
             if (Features.Config.AppConfig.IsReaderView)

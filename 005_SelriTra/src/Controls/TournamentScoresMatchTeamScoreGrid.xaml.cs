@@ -22,9 +22,9 @@ namespace SelriTra.Controls
         }
 
         public static readonly BindableProperty TextColorProperty =
-            BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(TournamentScoreTeamGrid));
+            BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(TournamentScoresMatchTeamScoreGrid));
         public static readonly BindableProperty IsDoublesProperty =
-            BindableProperty.Create(nameof(IsDoubles), typeof(bool), typeof(TournamentScoreTeamGrid));
+            BindableProperty.Create(nameof(IsDoubles), typeof(bool), typeof(TournamentScoresMatchTeamScoreGrid));
 
         public TournamentScoresMatchTeamScoreGrid()
         {
