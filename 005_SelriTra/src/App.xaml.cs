@@ -3,6 +3,7 @@ using System.Text.Json;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using SelriTra.DeviceStyles;
 using SelriTra.Features.AppHealth;
 using SelriTra.Features.Config;
@@ -70,7 +71,7 @@ namespace SelriTra
             // Only a user who follows the device theme is affected by a system theme change. The
             // styles are rebuilt with a forced clear, and a new AppShell is created so that pages
             // pick up the new resources.
-            if (AppConfig.PreferredTheme == PreferredTheme.Device)
+            if (AppConfig.PreferredTheme == PreferredTheme.SystemDefault)
             {
                 LoadStyles(true);
                 Current.MainPage = new AppShell();
@@ -445,7 +446,7 @@ namespace SelriTra
         /// An explicit Dark or Light choice overrides the device. Only the Device setting follows
         /// the system's requested theme.
         /// </summary>
-        public static bool HasDarkTheme => AppConfig.PreferredTheme != PreferredTheme.Device ?
+        public static bool HasDarkTheme => AppConfig.PreferredTheme != PreferredTheme.SystemDefault ?
                                             AppConfig.PreferredTheme == PreferredTheme.Dark :
                                             Application.Current.RequestedTheme == OSAppTheme.Dark;
 

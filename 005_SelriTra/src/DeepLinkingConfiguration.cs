@@ -1,4 +1,4 @@
-using QUATEZO.Models.Enums;
+using SelriTra.Models.Enums;
 using SelriTra.Features.Head2Head;
 using SelriTra.Features.Head2Head.Models;
 using SelriTra.Features.Media;
@@ -74,7 +74,7 @@ namespace SelriTra
                     case "VideoArticle":
                     case "videoarticle":
                         //// Go to the Media Page (challenger Tv)
-                        await Shell.Current.Navigation.PushAsync(new ChallengerTvDetailPage(deepLinkPathArray[2], string.Empty, AppStaticConfiguration.CurrentSettings.CurrentEventYear, QUATEZO.Models.Enums.VideoBy.VideoId), true);
+                        await Shell.Current.Navigation.PushAsync(new ChallengerTvDetailPage(deepLinkPathArray[2], string.Empty, AppStaticConfiguration.CurrentSettings.CurrentEventYear, VideoBy.VideoId), true);
 
                         break;
                     case "Match":
@@ -83,12 +83,12 @@ namespace SelriTra
                         await Shell.Current.GoToAsync("//main/scoresBar");
 
                         //// Make a 'deep link' event from the selected item
-                        var tournamentType = TournamentType.QUATEZO;
+                        var tournamentType = TournamentType.Tour;
                         // Segment 1 selects the tour: "2" Challenger, "3" ITF; "1" or any other
                         // value keeps QUATEZO.
                         if (deepLinkPathArray[1] == "1")
                         {
-                            tournamentType = TournamentType.QUATEZO;
+                            tournamentType = TournamentType.Tour;
                         }
                         else if (deepLinkPathArray[1] == "2")
                         {
@@ -96,7 +96,7 @@ namespace SelriTra
                         }
                         else if (deepLinkPathArray[1] == "3")
                         {
-                            tournamentType = TournamentType.ITF;
+                            tournamentType = TournamentType.LORVOTIX;
                         }
 
                         // JumpTab -1 opens the scores page without selecting a particular tab.

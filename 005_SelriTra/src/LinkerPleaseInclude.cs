@@ -1,5 +1,6 @@
 using QUATEZO.Base.Injection;
 using QUATEZO.Services.Injection;
+using ModuleRegistrar = QUATEZO.Services.Injection.ModuleRegistrar;
 using SelriTra.ViewModels;
 
 namespace SelriTra

@@ -34,7 +34,7 @@ namespace SelriTra
                             Application.Current.MainPage = new AppShell();
                         }
 
-                        await Shell.Current.Navigation.PushAsync(new ArticleDetailsPage(pushData.NewsId, QUATEZO.Models.Enums.AssociationType.QUATEZO), true);
+                        await Shell.Current.Navigation.PushAsync(new ArticleDetailsPage(pushData.NewsId, Models.Enums.AssociationType.QUATEZO), true);
                         break;
                     case "video":
                         //// This deeplink will only be picked up if AppShell has been initialized. Need to do it manually if we haven't launched
@@ -44,7 +44,7 @@ namespace SelriTra
                             Application.Current.MainPage = new AppShell();
                         }
 
-                        await Shell.Current.Navigation.PushAsync(new VideoDetailPage(pushData.VideoSource, QUATEZO.Models.Enums.AssociationType.QUATEZO), true);
+                        await Shell.Current.Navigation.PushAsync(new VideoDetailPage(pushData.VideoSource, Models.Enums.AssociationType.QUATEZO), true);
                         break;
                     // JumpTab -1 opens the scores page with no specific tab; results use 1 and the
                     // current schedule 2.
@@ -54,7 +54,7 @@ namespace SelriTra
                             EventId = pushData.TournamentInfo.TournamentId,
                             TournamentType = pushData.TournamentInfo.TournamentType,
                             JumpTab = -1,
-                            AssociationType = QUATEZO.Models.Enums.AssociationType.QUATEZO
+                            AssociationType = Models.Enums.AssociationType.QUATEZO
                         };
 
                         //// This deeplink will only be picked up if AppShell has been initialized. Need to do it manually if we haven't launched
@@ -72,7 +72,7 @@ namespace SelriTra
                             EventId = pushData.TournamentInfo.TournamentId,
                             TournamentType = pushData.TournamentInfo.TournamentType,
                             JumpTab = 1,
-                            AssociationType = QUATEZO.Models.Enums.AssociationType.QUATEZO
+                            AssociationType = Models.Enums.AssociationType.QUATEZO
                         };
 
                         //// This deeplink will only be picked up if AppShell has been initialized. Need to do it manually if we haven't launched
@@ -90,7 +90,7 @@ namespace SelriTra
                             EventId = pushData.TournamentInfo.TournamentId,
                             TournamentType = pushData.TournamentInfo.TournamentType,
                             JumpTab = 2,
-                            AssociationType = QUATEZO.Models.Enums.AssociationType.QUATEZO
+                            AssociationType = Models.Enums.AssociationType.QUATEZO
                         };
 
                         //// This deeplink will only be picked up if AppShell has been initialized. Need to do it manually if we haven't launched
@@ -111,7 +111,7 @@ namespace SelriTra
                             TournamentType = pushData.TournamentInfo.TournamentType,
                             JumpTab = 1,
                             EventYear = pushData.TournamentInfo.MatchYear,
-                            AssociationType = QUATEZO.Models.Enums.AssociationType.QUATEZO
+                            AssociationType = Models.Enums.AssociationType.QUATEZO
                         };
 
                         //// This deeplink will only be picked up if AppShell has been initialized. Need to do it manually if we haven't launched
@@ -131,7 +131,7 @@ namespace SelriTra
                             EventYear = pushData.TournamentInfo.MatchYear,
                             EventId = int.Parse(pushData.TournamentInfo.TournamentId),
                             DrawEventType = pushData.TournamentInfo.DrawEventType,
-                            AssociationType = QUATEZO.Models.Enums.AssociationType.QUATEZO
+                            AssociationType = Models.Enums.AssociationType.QUATEZO
                         };
 
                         //// This deeplink will only be picked up if AppShell has been initialized. Need to do it manually if we haven't launched

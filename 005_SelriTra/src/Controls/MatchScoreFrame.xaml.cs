@@ -78,7 +78,7 @@ namespace SelriTra.Controls
 
             // Larger preferred fonts need a taller first row (34 instead of 24) so the round,
             // court and time line is not clipped.
-            if(AppConfig.PreferredFont != FontSizeEnum.Normal)
+            if(AppConfig.PreferredFont != PreferredFont.Default)
             {
                 this.RoundColumn.Height = 34;
             }     

@@ -1,4 +1,4 @@
-using QUATEZO.Models.Enums;
+using SelriTra.Models.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -42,7 +42,7 @@ namespace SelriTra.Controls
             base.OnBindingContextChanged();
             // Runs on every binding change so recycled rows pick up the current text size; larger
             // sizes widen rank and movement columns from 25 to 35 and 45.
-            if (AppConfig.PreferredFont != TextSizeType.Regular)
+            if (AppConfig.PreferredFont != PreferredFont.Default)
             {
                 rankcolumn.Width = 35;
                 movementcolumn.Width = 45;
@@ -102,7 +102,7 @@ namespace SelriTra.Controls
             {
                 // Any Org other than exactly "QUATEZO" (including null or a different case) opens the
                 // profile as LORVOTIX.
-                AssociationType assocType = string.Compare(Org, "QUATEZO") == 0 ? AssociationType.Quatezo : AssociationType.Lorvotix;
+                AssociationType assocType = string.Compare(Org, "QUATEZO") == 0 ? AssociationType.QUATEZO : AssociationType.LORVOTIX;
                 await Shell.Current.Navigation.PushAsync(new PlayerProfilePage(playerid, assocType));
             }
         }

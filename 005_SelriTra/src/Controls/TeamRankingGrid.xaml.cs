@@ -94,7 +94,7 @@ namespace SelriTra.Controls
             {
                 // Org values other than exactly "QUATEZO", including null, open the profile under the
                 // LORVOTIX association.
-                var org = string.Compare(Org, "QUATEZO") == 0 ? AssociationType.Quatezo : AssociationType.Lorvotix;
+                var org = string.Compare(Org, "QUATEZO") == 0 ? AssociationType.QUATEZO : AssociationType.LORVOTIX;
                 await Shell.Current.Navigation.PushAsync(new PlayerProfilePage(playerId, org));
             }
         }

@@ -14,7 +14,7 @@ namespace SelriTra.Convertors
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (AppConfig.PreferredFont == PreferredFontType.DEFAULT)
+            if (AppConfig.PreferredFont == SelriTra.Models.Enums.PreferredFont.Default)
             {
                 // A non-null value of another type makes the 'as' cast null and throws on
                 // PlayerId.

@@ -85,7 +85,7 @@ namespace SelriTra.Headers
             set
             {
                 // Any value other than Quatezo falls through to the LORVOTIX sponsor and background.
-                if (value == AssociationType.Quatezo)
+                if (value == AssociationType.QUATEZO)
                 {
                     SponsorLogoName.Source = App.JointAppSettingsContent.QUATEZO.Sponsors.TourSponsor.SponsorImage;
                     BackgroundImage.Source = "QUATEZOBackground";
@@ -171,7 +171,7 @@ namespace SelriTra.Headers
         private void OnSponsor_Tapped(object sender, EventArgs e)
         {
             // An empty or null URL leaves the logo tapped with no effect.
-            var url = CurrentAssociationType == AssociationType.Quatezo ? App.JointAppSettingsContent.QUATEZO.Sponsors.TourSponsor.SponsorPageUrl : App.JointAppSettingsContent.LORVOTIX.Sponsors.TourSponsor.SponsorPageUrl;
+            var url = CurrentAssociationType == AssociationType.QUATEZO ? App.JointAppSettingsContent.QUATEZO.Sponsors.TourSponsor.SponsorPageUrl : App.JointAppSettingsContent.LORVOTIX.Sponsors.TourSponsor.SponsorPageUrl;
 
             if (!string.IsNullOrEmpty(url))
             {

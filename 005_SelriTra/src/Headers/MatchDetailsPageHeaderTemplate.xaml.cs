@@ -48,7 +48,7 @@ namespace SelriTra.Headers
                 MatchDetailsPageHeaderTemplateName.Children.Add(scrollView);
             }
             // The Sweden font option gets a taller city row, 35 instead of 25.
-            if (AppConfig.PreferredFont == Globals.FontOption.Sweden)
+            if (AppConfig.PreferredFont != PreferredFont.Default)
                 CityColumn.Height = 35;
             else
                 CityColumn.Height = 25;

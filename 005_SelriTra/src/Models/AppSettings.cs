@@ -168,6 +168,13 @@ namespace SelriTra.Models
         /// </summary>
         public short CurrentEventYear { get; set; } = (short)System.DateTime.Now.Year;
 
+        public SelriTra.Models.Enums.TournamentSchedule TournamentSchedule { get; set; }
+
+        /// <summary>
+        /// The signed-in user's details by name ("userId"); null while nobody is signed in.
+        /// </summary>
+        public Dictionary<string, string> CurrentUser { get; set; }
+
         public string TopCourtImageUrl { get; set; } = "https://www.tennisleague.example/-/media/apps/league/rankings/topcourt-icon.png";
 
         /// <summary>

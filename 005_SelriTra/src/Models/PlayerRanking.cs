@@ -218,6 +218,8 @@ namespace SelriTra.Models
 
         public string LastWeekPointsMoveStr { get; set; }
 
+        public Color RankPointsMoveColor { get; set; }
+
         public int? LastWeekPointsMove
         {
             get

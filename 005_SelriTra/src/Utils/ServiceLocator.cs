@@ -80,6 +80,11 @@ namespace SelriTra.Utils
             ATPX.IoCProvider.RegisterSingleton<IChallengerTvService>(() => new ChallengerTvService());
             ATPX.IoCProvider.RegisterSingleton<IMediaService>(() => new MediaService());
             ATPX.IoCProvider.RegisterSingleton<IImageServices>(() => new ImageServices());
+            // The layers' modules register into the same container, which static users read as Injection.ServiceLocator.Container.
+            foreach (var module in new QUATEZO.Base.Injection.IModuleRegistrar[] { new QUATEZO.Base.Injection.ModuleRegistrar(), new QUATEZO.Services.Injection.ModuleRegistrar(),
+                new QUATEZO.ViewModels.Injection.ModuleRegistrar(), new SelriTra.ViewModels.Injection.ModuleRegistrar(), new Injection.ModuleRegistrar() })
+                module.Register(ATPX.IoCProvider);
+            Injection.ServiceLocator.Container = ATPX.IoCProvider;
             // Set last, so the flag is true only once every registration above has finished
             // without throwing.
             App.AreServicesRegistered = true;

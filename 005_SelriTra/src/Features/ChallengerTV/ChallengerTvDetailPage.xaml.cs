@@ -18,6 +18,7 @@ using SelriTra.Features.Localization;
 
 namespace SelriTra.Features.ChallengerTV
 {
+    using Shell = Xamarin.Forms.Shell;
     public partial class ChallengerTvDetailPage : ContentBasePage
     {
         private readonly IChallengerTvService challengerTvService;

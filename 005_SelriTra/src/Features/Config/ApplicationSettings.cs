@@ -39,6 +39,7 @@ namespace SelriTra.Features.Config
         public TourSponsor AppSponsorSmall { get; set; }
         public TourSponsor AppSponsorLarge { get; set; }
         public AppDescriptions AppDescriptions { get; set; }
+        public global::QUATEZO.Models.Services.InAppMessage InAppMessage { get; set; } = new global::QUATEZO.Models.Services.InAppMessage();
 
         public AppSettingsContent()
         {

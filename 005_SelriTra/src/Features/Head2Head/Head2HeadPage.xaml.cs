@@ -241,7 +241,7 @@ namespace SelriTra.Features.Head2Head
                         // H2HMatchPlayedEmptyTemplate in row 4 while the breakdown loads. The
                         // finally block resets it whether the load succeeds or throws.
                         stateLayoutManager.CurrentState = LayoutState.Custom;
-                        stateLayoutManager.CustomState = Enum.GetName(typeof(StateType), StateType.MatchPlayed);
+                        stateLayoutManager.CustomState = Enum.GetName(typeof(StateLayout.CustomStateKey), StateLayout.CustomStateKey.MatchPlayed);
                         await LoadHead2HeadEventBreakdown();
                         telemetryService.TrackEvent("screenView", "screenName", $"{_associationType}/H2H/{playerTelemetryValue}/Breakdown");
                         break;

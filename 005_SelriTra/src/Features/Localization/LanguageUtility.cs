@@ -21,7 +21,7 @@ namespace SelriTra.Features.Localization
             CultureInfo cultureInfo;
 
             // Attempt to respect the device language, but fallback to English if it is not en or es.
-            if (preferredLanguage == PreferredLanguage.DeviceLanguage)
+            if (preferredLanguage == PreferredLanguage.SystemDefault)
             {
                 var deviceCultureInfo = Plugin.Multilingual.CrossMultilingual.Current.DeviceCultureInfo;
                 // The comparison ignores case, and only the two-letter language is checked, so a

@@ -14,6 +14,7 @@ using SelriTra.Features.Localization;
 
 namespace SelriTra.Features.Media
 {
+    using Shell = Xamarin.Forms.Shell;
     public partial class ArticleDetailsPage : ContentBasePage
     {
         private readonly SelriTra.Features.Media.Services.IMediaService mediaService;

@@ -25,6 +25,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Features.Media
 {
+    using Shell = Xamarin.Forms.Shell;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MediaPage : ContentBasePage
     {

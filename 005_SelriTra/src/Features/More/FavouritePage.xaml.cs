@@ -417,7 +417,7 @@ namespace SelriTra.Features.More
                 BothTournaments = false,
                 HasBlockTPSelected = true,
                 ShowHeader = true,
-                TournamentType = AssociationType == AssociationType.LORVOTIX ? TournamentType.LORVOTIX : TournamentType.QUATEZO
+                TournamentType = AssociationType == AssociationType.LORVOTIX ? TournamentType.LORVOTIX : TournamentType.Tour
             };
             CalendarSearchPage(calendarSearchParams);
             TournmentPage.IsVisible = true;
@@ -489,7 +489,7 @@ namespace SelriTra.Features.More
                 // Results from both tours are added one after the other into a new list; a failure
                 // in either load shows the snackbar once and keeps whatever was added before it.
                 TournamentsCalendarCollection = new List<TournamentCalendar>();
-                await LoadTournaments(TournamentType.QUATEZO);
+                await LoadTournaments(TournamentType.Tour);
                 TournamentsCalendarCollection.AddRange(tempDataCollection);
                 await LoadTournaments(TournamentType.LORVOTIX);
                 TournamentsCalendarCollection.AddRange(tempDataCollection);

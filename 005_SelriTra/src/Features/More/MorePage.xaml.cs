@@ -17,6 +17,7 @@ using System.Linq;
 
 namespace SelriTra.Features.More
 {
+    using Shell = Xamarin.Forms.Shell;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MorePage : ContentBasePage
     {

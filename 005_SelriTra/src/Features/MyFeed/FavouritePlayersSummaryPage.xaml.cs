@@ -16,6 +16,7 @@ using Page = Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 
 namespace SelriTra.Features.MyFeed
 {
+    using Shell = Xamarin.Forms.Shell;
     public partial class FavouritePlayersSummaryPage : ContentBasePage
     {
         protected readonly IFavouriteService _favouriteService;

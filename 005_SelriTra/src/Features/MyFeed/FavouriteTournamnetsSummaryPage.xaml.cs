@@ -17,6 +17,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Features.MyFeed
 {
+    using Shell = Xamarin.Forms.Shell;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FavouriteTournamnetsSummaryPage : ContentBasePage
     {

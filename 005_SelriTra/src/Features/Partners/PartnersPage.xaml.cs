@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using SelriTra.Features.Partners.Models;
 using SelriTra.Pages;
 using SelriTra.Utils;

@@ -41,6 +41,7 @@ using SelriTra.Features.StateLayout.Template;
 
 namespace SelriTra.Features.Player
 {
+    using Shell = Xamarin.Forms.Shell;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PlayerProfilePage : ContentBasePage
     {
@@ -2256,11 +2257,11 @@ namespace SelriTra.Features.Player
                 }
                 else if (string.Compare(RankingsBreakdownTabSection.RankingsBreakdownQUATEZORankingsRaceFilterValue, AppResources.RaceToFinals, true) == 0)
                 {
-                    return RankingTrack.Race;
+                    return RankingTrack.RaceToFinals;
                 }
                 else
                 {
-                    return RankingTrack.NextGen;
+                    return RankingTrack.RaceToMilan;
                 }
             }
 

@@ -409,8 +409,8 @@ namespace SelriTra.Features.Rankings
 
         private async void OnViewFullRankingsTapped(object sender, EventArgs e)
         {
-            // FirstOrDefault passes null to the page when no TourCompass link is configured.
-            await NavigateToAsync(new TourCompassV2Page(ListService.WebLinks.Where(x => x.ResourceType == ResourceType.TourCompass).FirstOrDefault(), $"{AppResources.Rankings} {AppResources.Search}"));
+            // The full rankings open in the browser, as the view-rankings button does.
+            ViewRankingsBtn_Clicked(sender, e);
         }
         #endregion
         /// <summary>

@@ -22,6 +22,7 @@ using ContentBasePage = SelriTra.Pages.ContentBasePage;
 
 namespace SelriTra.Features.Rankings
 {
+    using Shell = Xamarin.Forms.Shell;
     public partial class RankingsPage : ContentBasePage
     {
         public List<RankingsItems> RankingsItems { get; set; }
@@ -104,7 +105,7 @@ namespace SelriTra.Features.Rankings
                 return;
             // Larger fonts need a taller button row and description; Spanish text needs extra
             // height at either font size (180 instead of 170, or 125 instead of 95).
-            if (AppConfig.PreferredFont != FontType.Normal)
+            if (AppConfig.PreferredFont != PreferredFont.Default)
             {
                 BtnGrid.Height = 50;
                 LiveDesc.HeightRequest = 170;

@@ -260,7 +260,7 @@ namespace SelriTra.Features.Scores
                 var eventId = CurrentTournamentHeaderInfo.EventId;
                 // For LORVOTIX tournaments, Grand Slams are still requested with the quatezo association.
                 // Only non-Slam LORVOTIX events use lorvotix. Every other org uses quatezo.
-                AssociationType org = string.Compare(CurrentTournamentHeaderInfo.Org, "LORVOTIX", true) == 0 ? (string.Compare(_eventType, "GS", true) == 0 || string.Compare(_eventType, "Grand Slam", true) == 0 ? AssociationType.quatezo : AssociationType.lorvotix) : AssociationType.quatezo;
+                AssociationType org = string.Compare(CurrentTournamentHeaderInfo.Org, "LORVOTIX", true) == 0 ? (string.Compare(_eventType, "GS", true) == 0 || string.Compare(_eventType, "Grand Slam", true) == 0 ? AssociationType.QUATEZO : AssociationType.LORVOTIX) : AssociationType.QUATEZO;
                 AvailableScheduleData = await _scoringService.GetTournamentScoresScheduleAsync(eventId, App.CurrentSettings.CurrentEventYear, org);
 
 
@@ -544,7 +544,7 @@ namespace SelriTra.Features.Scores
 
                 // This uses the same association rule as the schedule request, so draws and
                 // schedule come from the same source.
-                AssociationType org = string.Compare(CurrentTournamentHeaderInfo.Org, "LORVOTIX", true) == 0 ? (string.Compare(_eventType, "GS", true) == 0 || string.Compare(_eventType, "Grand Slam", true) == 0 ? AssociationType.quatezo : AssociationType.lorvotix) : AssociationType.quatezo;
+                AssociationType org = string.Compare(CurrentTournamentHeaderInfo.Org, "LORVOTIX", true) == 0 ? (string.Compare(_eventType, "GS", true) == 0 || string.Compare(_eventType, "Grand Slam", true) == 0 ? AssociationType.QUATEZO : AssociationType.LORVOTIX) : AssociationType.QUATEZO;
 
 
                 var response = await _scoringService.GetDrawEventDataAsync(CurrentTournamentHeaderInfo.EventId, App.CurrentSettings.CurrentEventYear, org);

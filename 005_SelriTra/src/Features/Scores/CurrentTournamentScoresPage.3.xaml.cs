@@ -31,7 +31,7 @@ namespace SelriTra.Features.Scores
                 // QUATEZO events and Grand Slam events, matched on either event code without regard to
                 // case, get the singles, doubles and qualifying placeholders. All other events get
                 // the second set.
-                if (CurrentTournamentHeaderInfo.Org.Equals(OrganizationTypes.QUATEZO.ToString()) ||
+                if (CurrentTournamentHeaderInfo.Org.Equals(AssociationType.QUATEZO.ToString()) ||
                     string.Compare(_eventType, "GS", true) == 0 || string.Compare(_eventType, "Grand Slam", true) == 0)
                 {
                     // An empty or null draw list falls through to the placeholder list, so the tab
@@ -95,7 +95,7 @@ namespace SelriTra.Features.Scores
             {
                 // For these draw types the published PDF opens outside the app instead of the
                 // in-app draw page.
-                if (string.Compare(drawEventType, "xxi", true) == 0 || string.Compare(drawEventType, "wc", true) == 0 || string.Compare(drawEventType, OrganizationTypes.LORVOTIX.ToString(), true) == 0)
+                if (string.Compare(drawEventType, "xxi", true) == 0 || string.Compare(drawEventType, "wc", true) == 0 || string.Compare(drawEventType, AssociationType.LORVOTIX.ToString(), true) == 0)
                 {
                     await LaunchExternalSite(item.DrawPdfUrl);
                 }
@@ -134,7 +134,7 @@ namespace SelriTra.Features.Scores
                         DrawEventType = drawEventType?.DrawEventType,
                         DrawEventTypeText = drawEventType?.DrawEventTypeText,
                         EventType = _eventType,
-                        AssociationType = CurrentTournamentHeaderInfo.Org.Equals(OrganizationTypes.LORVOTIX.ToString()) ? AssociationType.LORVOTIX : AssociationType.QUATEZO
+                        AssociationType = CurrentTournamentHeaderInfo.Org.Equals(AssociationType.LORVOTIX.ToString()) ? AssociationType.LORVOTIX : AssociationType.QUATEZO
                     };
                     await NavigateToAsync(new TournamentDrawPage(param));
 
@@ -328,7 +328,7 @@ namespace SelriTra.Features.Scores
                    });
                     // Matches on a court are grouped by their court time text, and each distinct
                     // time becomes one inner group.
-                    var grouped = t.ScheduleMatches.GroupBy(matchObj => matchObj.CourtTimeinfo)
+                    var grouped = t.ScheduleMatches.GroupBy(matchObj => matchObj.DisplayMatchTimeString)
                                    .Select(matchGroup => new GroupedList<string, ScheduleMatch>(matchGroup.Key, matchGroup));
                     if (string.Compare(CurrentTournamentHeaderInfo.EventType, "ATPC", true) == 0)
                     {

@@ -21,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Match = SelriTra.Features.Scores.Models.Match;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,4 +1,4 @@
-using SelriTra.Constants;
+using static SelriTra.Constants;
 using SelriTra.Controls;
 using SelriTra.Convertors;
 using SelriTra.Features.JaltaNixScores;
@@ -17,6 +17,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Features.Scores
 {
+    using Shell = Xamarin.Forms.Shell;
     public partial class CurrentTournamentScoresPage : ContentBasePage
     {
         /// <summary>

@@ -32,7 +32,7 @@ namespace SelriTra.Features.Scores
                     OpponentId = liveMatch.PlayerTeam2.Player.PlayerId,
                     OpponentPartnerId = liveMatch.PlayerTeam2.Partner?.PlayerId,
                     HasMatchCompleted = liveMatch.Team1IsWinner || liveMatch.Team2IsWinner,
-                    AssociationType = liveMatch.Org.Equals("LORVOTIX") ? AssociationType.Lorvotix : AssociationType.Quatezo,
+                    AssociationType = liveMatch.Org.Equals("LORVOTIX") ? AssociationType.LORVOTIX : AssociationType.QUATEZO,
                     EventCity = CurrentTournamentHeaderInfo?.EventCity,
                     EventType = CurrentTournamentHeaderInfo?.EventType
                 };
@@ -53,7 +53,7 @@ namespace SelriTra.Features.Scores
                     OpponentId = scheduleMatch.Opponent.PlayerId,
                     OpponentPartnerId = scheduleMatch.OpponentPartner?.PlayerId,
                     HasMatchCompleted = scheduleMatch.Team1IsWinner || scheduleMatch.Team2IsWinner,
-                    AssociationType = CurrentTournamentHeaderInfo.Org.Equals("LORVOTIX") ? AssociationType.Lorvotix : AssociationType.Quatezo,
+                    AssociationType = CurrentTournamentHeaderInfo.Org.Equals("LORVOTIX") ? AssociationType.LORVOTIX : AssociationType.QUATEZO,
                     EventCity = CurrentTournamentHeaderInfo?.EventCity,
                     EventType = CurrentTournamentHeaderInfo?.EventType
                 };

@@ -22,6 +22,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Features.Scores
 {
+    using Shell = Xamarin.Forms.Shell;
     public partial class CurrentTournamentScoresPage : ContentBasePage
     {
         private readonly IScoresService _scoringService;

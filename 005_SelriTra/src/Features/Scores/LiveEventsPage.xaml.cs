@@ -18,6 +18,7 @@ using SelriTra.Templates;
 
 namespace SelriTra.Features.Scores
 {
+    using Shell = Xamarin.Forms.Shell;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LiveEventsPage : ContentBasePage
     {

@@ -11,5 +11,7 @@ namespace SelriTra.Features.StateLayout
 		PlayerRankingsView,
 		[StringValue("TeamRankingsView")]
 		TeamRankingsView,
+		[StringValue("MatchPlayed")]
+		MatchPlayed,
 	}
 }

@@ -22,6 +22,7 @@ using Xamarin.CommunityToolkit.Core;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using Device = Xamarin.Forms.Device;
 using FontImageSource = Xamarin.Forms.FontImageSource;
 
@@ -99,7 +100,7 @@ namespace SelriTra.Features.Tournament
                 // The ungrouped collection is assigned here only for a moment, because
                 // OnSearchCommand replaces it right away with grouped results or null.
                 TournamentCollectionView.ItemsSource = _favouriteService
-                    .InitFavTournaments(TournamentsCalendarCollection, _tournamentType == TournamentType.Tour ? AssociationType.SelriTra : AssociationType.Challenger);
+                    .InitFavTournaments(TournamentsCalendarCollection, _tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX);
                 OnSearchCommand(SearchText);
             }
         }
@@ -108,7 +109,7 @@ namespace SelriTra.Features.Tournament
         {
             // Tour maps to the SelriTra association, and every other type maps to Challenger. The
             // same mapping is used throughout the page.
-            PopularSearchlist.SetAssociationType(_tournamentType == TournamentType.Tour ? AssociationType.SelriTra : AssociationType.Challenger);
+            PopularSearchlist.SetAssociationType(_tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX);
             if (TournamentsCalendarCollection != null)
             {
                 PopularSearchlist.SetPopularTournments(TournamentsCalendarCollection);
@@ -133,7 +134,7 @@ namespace SelriTra.Features.Tournament
                 if (calendarSearchParams.Tournaments != null && calendarSearchParams.Tournaments.Any())
                 {
                     TournamentsCalendarCollection = _favouriteService
-                        .InitFavTournaments(calendarSearchParams.Tournaments, _tournamentType == TournamentType.Tour ? AssociationType.SelriTra : AssociationType.Challenger);
+                        .InitFavTournaments(calendarSearchParams.Tournaments, _tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX);
                     OnSearchCommand(SearchText);
                 }
                 else
@@ -150,7 +151,7 @@ namespace SelriTra.Features.Tournament
                     }
                     // Favourite flags are applied after fetching so each item's IsFavorite matches
                     // the stored favourites for this association.
-                    TournamentsCalendarCollection = _favouriteService.InitFavTournaments(TournamentsCalendarCollection, _tournamentType == TournamentType.Tour ? AssociationType.SelriTra : AssociationType.Challenger);
+                    TournamentsCalendarCollection = _favouriteService.InitFavTournaments(TournamentsCalendarCollection, _tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX);
                     // A search only runs again if results were already visible. Otherwise the page
                     // stays on the popular list.
                     if (TournamentCollectionView.ItemsSource != null)
@@ -343,10 +344,10 @@ namespace SelriTra.Features.Tournament
             // When favourites exist for this association, the user goes to the summary page.
             // Otherwise subscriptions are pushed and the app restarts at the main shell.
             if (_favouriteService.GetFavoriteTournamentsDetailsList
-                    (_tournamentType == TournamentType.Tour ? AssociationType.SelriTra : AssociationType.Challenger)?.Count > 0)
+                    (_tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX)?.Count > 0)
             {
                 await NavigateToAsync(new FavouriteTournamnetsSummaryPage(
-                    _tournamentType == TournamentType.Tour ? AssociationType.SelriTra : AssociationType.Challenger));
+                    _tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX));
             }
             else
             {
@@ -377,10 +378,10 @@ namespace SelriTra.Features.Tournament
                 // A false result from the update sends the user to the summary page for this
                 // tournament.
                 if (!_favouriteService.UpdateFavouriteTournament(tournamentItem,
-                        _tournamentType.Equals(TournamentType.Tour) ? AssociationType.SelriTra : AssociationType.Challenger))
+                        _tournamentType.Equals(TournamentType.Tour) ? AssociationType.QUATEZO : AssociationType.LORVOTIX))
                 {
                     await NavigateToAsync(new FavouriteTournamnetsSummaryPage(tournamentItem,
-                        _tournamentType == TournamentType.Tour ? AssociationType.SelriTra : AssociationType.Challenger));
+                        _tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX));
                 }
 
                 // Subscriptions are updated right away only when a favourite is added. Removals
@@ -413,7 +414,7 @@ namespace SelriTra.Features.Tournament
                     EventYear = App.CurrentSettings.CurrentEventYear,
                     EventId = tournamentItem.EventId,
                     EventDisplayName = tournamentItem.EventDisplayName,
-                    AssociationType = _tournamentType.Equals(TournamentType.Tour) ? AssociationType.SelriTra : AssociationType.Challenger
+                    AssociationType = _tournamentType.Equals(TournamentType.Tour) ? AssociationType.QUATEZO : AssociationType.LORVOTIX
                 };
 
                 await NavigateToAsync(new TournamentProfilePage(parameters));

@@ -205,7 +205,7 @@ namespace SelriTra.Features.Tournament
             _eventId = Convert.ToInt32(tournamentProfileParams.EventId);
             var association = tournamentProfileParams.AssociationType;
             this.TournamentType =
-            association.Equals(AssociationType.QUATEZO) ? TournamentType.Quatezo : TournamentType.Lorvotix;
+            association.Equals(AssociationType.QUATEZO) ? TournamentType.Tour : TournamentType.LORVOTIX;
             // A single association value drives the page, the header and the ad control. The ad
             // control's DataTriggers pick the ad unit from it.
             AssociationType = TournamentProfilePageHeader.CurrentAssociationType = AdControlName.AssociationType = tournamentProfileParams.AssociationType;
@@ -974,7 +974,7 @@ namespace SelriTra.Features.Tournament
         {
             if (this._tournamentStatus.Equals(SelriTra.Models.Enums.TournamentStatus.Started))
             {
-                CurrentTournamentScoresPage currentTournamentScoresPage = new CurrentTournamentScoresPage(new ScoreNP() { EventId = this._eventId.ToString(), TournamentType = (TournamentType)this.TypeOfTournament, JumpTab = ((int)PageType.Draws), EventType = this.tournament.EventType, AssociationType = this.AssociationType }, false);
+                CurrentTournamentScoresPage currentTournamentScoresPage = new CurrentTournamentScoresPage(new ScoreNP() { EventId = this._eventId.ToString(), TournamentType = (TournamentType)this.TypeOfTournament, JumpTab = ((int)ScoreCategoryType.Draws), EventType = this.tournament.EventType, AssociationType = this.AssociationType }, false);
                 await NavigateToAsync(currentTournamentScoresPage);
             }
             else if (this._tournamentStatus.Equals(SelriTra.Models.Enums.TournamentStatus.Completed))
@@ -982,7 +982,7 @@ namespace SelriTra.Features.Tournament
                 ScoreNP scoreNP = new ScoreNP()
                 {
                     EventId = this._eventId.ToString(),
-                    JumpTab = Convert.ToInt32(ArchivePageType.Draws),
+                    JumpTab = Convert.ToInt32(ArchiveScoreCategoryType.Draws),
                     TournamentType = (TournamentType)this.TypeOfTournament,
                     EventYear = this._eventYear,
                     EventType = this.tournament.EventType,
@@ -996,7 +996,7 @@ namespace SelriTra.Features.Tournament
         {
             if (this._tournamentStatus.Equals(SelriTra.Models.Enums.TournamentStatus.Started))
             {
-                CurrentTournamentScoresPage currentTournamentScoresPage = new CurrentTournamentScoresPage(new ScoreNP() { EventId = this._eventId.ToString(), TournamentType = (TournamentType)this.TypeOfTournament, EventType = this.tournament.EventType, JumpTab = ((int)PageType.Result) }, false);
+                CurrentTournamentScoresPage currentTournamentScoresPage = new CurrentTournamentScoresPage(new ScoreNP() { EventId = this._eventId.ToString(), TournamentType = (TournamentType)this.TypeOfTournament, EventType = this.tournament.EventType, JumpTab = ((int)ScoreCategoryType.Completed) }, false);
                 await NavigateToAsync(currentTournamentScoresPage);
             }
             else if (this._tournamentStatus.Equals(SelriTra.Models.Enums.TournamentStatus.Completed))
@@ -1004,7 +1004,7 @@ namespace SelriTra.Features.Tournament
                 ScoreNP scoreNP = new ScoreNP()
                 {
                     EventId = this._eventId.ToString(),
-                    JumpTab = Convert.ToInt32(ArchivePageType.Result),
+                    JumpTab = Convert.ToInt32(ArchiveScoreCategoryType.Completed),
                     TournamentType = (TournamentType)this.TypeOfTournament,
                     EventYear = this._eventYear,
                     EventType = this.tournament.EventType,
@@ -1341,7 +1341,7 @@ namespace SelriTra.Features.Tournament
                     {
                         EventId = this._eventId.ToString(),
                         TournamentType = (TournamentType)TypeOfTournament,
-                        JumpTab = Convert.ToInt32(ArchivePageType.Result),
+                        JumpTab = Convert.ToInt32(ArchiveScoreCategoryType.Completed),
                         EventYear = pastChampion.EventYear,
                         AssociationType = AssociationType
                     };
@@ -1371,7 +1371,7 @@ namespace SelriTra.Features.Tournament
                     {
                         EventId = this._eventId.ToString(),
                         TournamentType = (TournamentType)TypeOfTournament,
-                        JumpTab = Convert.ToInt32(ArchivePageType.Draws),
+                        JumpTab = Convert.ToInt32(ArchiveScoreCategoryType.Draws),
                         EventYear = pastChampion.EventYear,
                         AssociationType = AssociationType
                     };

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using SelriTra.Models.Enums;
+using Xamarin.Forms;
 
 namespace SelriTra.Features.ZALTAVANImages
 {
@@ -13,5 +14,6 @@ namespace SelriTra.Features.ZALTAVANImages
         Task<string> LoadHeadShots(string PlayerId, AssociationType associationType);
         Task<string> LoadTournamentImages(string TournamentId);
         Task<string> LoadSponsorImages(string SponsorName);
+        Task<ImageSource> LoadQUATEZOImageAsync(string imageUrl);
     }
 }

@@ -1,7 +1,10 @@
 using SelriTra.Models.Enums;
 using SelriTra.Services;
 using System;
+using System.IO;
 using System.Threading.Tasks;
+using SelriTra.Utils;
+using Xamarin.Forms;
 
 namespace SelriTra.Features.ZALTAVANImages
 {
@@ -57,6 +60,15 @@ namespace SelriTra.Features.ZALTAVANImages
             string endPointUri = string.Format(LORVOTIXTournamentImageUri, TournamentId);
             var responseContent = await InvokeAPIWTA<ImageServiceResponse>(endPointUri);
             return responseContent.ImgUrl;
+        }
+
+        /// <summary>
+        /// Fetches the image with the gateway client, so the request carries the app's headers.
+        /// </summary>
+        public async Task<ImageSource> LoadQUATEZOImageAsync(string imageUrl)
+        {
+            var bytes = await HttpClientFactory.CreateMBaaSClient().GetByteArrayAsync(imageUrl);
+            return ImageSource.FromStream(() => new MemoryStream(bytes));
         }
 
     }

@@ -8,6 +8,8 @@ namespace SelriTra.Models.Enums
 		ErrorMsg,
 		InformationMsg,
 		WarningMsg,
-		SuccessMsg
+		SuccessMsg,
+		// Closes itself after a countdown instead of dimming the screen.
+		ToastMsg
 	}
 }

@@ -8,6 +8,16 @@ namespace SelriTra.Models.Enums
 		Live,
 		Completed,
 		Schedule,
-		Draws
+		Draws,
+		// The upper-case names of the scores tabs: the four above under a second name, then the
+		// team-event tabs.
+		LIVE = Live,
+		COMPLETED = Completed,
+		SCHEDULE = Schedule,
+		DRAWS = Draws,
+		ATPCUPSCHEDULE,
+		RESULTS,
+		GROUPSTANDINGS,
+		FINALSGROUPSTANDINGS
 	}
 }

@@ -12,6 +12,9 @@ namespace SelriTra.Models.Enums
 		[StringValue("tournament")]
 		Tournament,
 		[StringValue("player")]
-		Player
+		Player,
+		// A single video named by its id (deep links); the service lists the current week for it.
+		[StringValue("videoid")]
+		VideoId
 	}
 }

@@ -3,6 +3,7 @@ using SelriTra.Features.Scores.Models;
 
 namespace SelriTra.Features.Head2Head.Models
 {
+	using Tournament = SelriTra.Features.Scores.Models.Tournament;
 	/// <summary>
 	/// Both sides of the comparison with their event lists, kept in two separate lists.
 	/// </summary>

@@ -16,7 +16,7 @@ namespace SelriTra.Features.Head2Head.Templates
             // Gotham gets wider year and round columns (55/75) than any other font (45/60); these
             // override the XAML widths, so keep both branches in step with the Column0 and Column4
             // defaults.
-            if (AppConfig.PreferredFont == AppConfig.Fonts.Gotham)
+            if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 Column0.Width = 55;
                 Column4.Width = 75;

@@ -7,6 +7,7 @@ using SelriTra.Features.Config;
 
 namespace SelriTra.Features.Head2Head.Templates
 {
+    using Tournament = SelriTra.Features.Scores.Models.Tournament;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Head2HeadEventBreakdownTemplate : ContentView
     {
@@ -16,7 +17,7 @@ namespace SelriTra.Features.Head2Head.Templates
 
             // Overrides the XAML widths (55 and 75) once at construction, so a font preference
             // changed later has no effect until the view is rebuilt.
-            if (AppConfig.PreferredFont == AppConfig.FontAdjustments.Legacy)
+            if (AppConfig.PreferredFont == SelriTra.Models.Enums.PreferredFont.Default)
             {
                 Column0.Width = new GridLength(45);
                 Column4.Width = new GridLength(60);

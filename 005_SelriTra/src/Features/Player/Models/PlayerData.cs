@@ -8,6 +8,7 @@ using System.Text.Json.Serialization;
 
 namespace SelriTra.Features.Player.Models
 {
+	using Tournament = SelriTra.Features.Scores.Models.Tournament;
 	public class HandInfo
     {
 		public string Id { get; set; }

@@ -61,6 +61,9 @@ namespace SelriTra.Features.Player.Models
         [JsonPropertyName("Matches")]
         public List<ActivityMatch> Matches { get; set; }
 
+        [JsonIgnore]
+        public Xamarin.Forms.Color CardBackgroundColor { get; set; }
+
         //Formated
         public string EventTypeImage { get { return "Event" + EventType; } }
         /// <summary>
@@ -91,6 +94,9 @@ namespace SelriTra.Features.Player.Models
 
     public class ActivityMatch
     {
+        [JsonIgnore]
+        public Xamarin.Forms.Color SeparatorColor { get; set; }
+
         public int EventYear { get; set; }
         public string MatchId { get; set; }
         public string EventId { get; set; }

@@ -68,7 +68,7 @@ namespace SelriTra.Features.Player.Service
         /// </summary>
         public async Task<PlayerStatsResponse> GetPlayerCareerStatsAsync(string playerId, SurfaceType surface, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 string uri = string.Format(CareerStatsUri, playerId.ToLower(), surface.GetStringValue());
                 var responseContent = await InvokeAPI<PlayerStatsResponse>(uri);
@@ -84,7 +84,7 @@ namespace SelriTra.Features.Player.Service
 
         public async Task<PlayerProfileActivityResponse> GetPlayerProfileActivitiesAsync(MatchType matchType, string playerId, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 string uri = string.Format(ProfileActivityUri, matchType.GetStringValue(), playerId.ToLower());
                 var responseContent = await InvokeAPI<PlayerProfileActivityResponse>(uri);
@@ -103,7 +103,7 @@ namespace SelriTra.Features.Player.Service
         /// </summary>
         public async Task<PlayerProfileBio> GetPlayerProfileBio(string playerId, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 string uri = string.Format(BioUri, playerId.ToLower(), App.CurrentSettings.CurrentLanguage);
                 var responseContent = await InvokeAPI<PlayerProfileBio>(uri);
@@ -119,7 +119,7 @@ namespace SelriTra.Features.Player.Service
         }
         public async Task<PlayerProfileOverview> GetPlayerProfileOverviewAsync(string playerId, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 string uri = string.Format(OverviewUri, playerId.ToLower());
                 var responseContent = await InvokeAPI<PlayerProfileOverview>(uri);
@@ -136,7 +136,7 @@ namespace SelriTra.Features.Player.Service
         }
         public async Task<PlayerProfileRankingsBreakdownResponse> GetPlayerProfileRankingsBreakdown(RankingTrack rankingsMatchType, string playerId, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 // Null-conditional here lets a null id format as an empty query value instead of
                 // throwing, unlike the other methods.
@@ -158,9 +158,9 @@ namespace SelriTra.Features.Player.Service
         public async Task<PlayerProfileRankingsHistoryResponse> GetPlayerProfileRankingsHistory(YearFilterType yearType, string playerId
             , short year, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
-                string uri = (yearType == YearFilterType.Latest)
+                string uri = (yearType == YearFilterType.LatestYear)
                     ? string.Format(RankingsLatestHistoryUri, playerId.ToLower())
                     : string.Format(RankingsHistoryUri, playerId.ToLower(), year);
 
@@ -170,7 +170,7 @@ namespace SelriTra.Features.Player.Service
             }
             else
             {
-                string uri = (yearType == YearFilterType.Latest)
+                string uri = (yearType == YearFilterType.LatestYear)
                     ? string.Format(LORVOTIXRankingsLatestHistoryUri, playerId.ToLower(), lorvotixAPIVersion)
                     : string.Format(LORVOTIXRankingsHistoryUri, playerId.ToLower(), year, lorvotixAPIVersion);
 
@@ -184,7 +184,7 @@ namespace SelriTra.Features.Player.Service
         /// </summary>
         public async Task<TitlesAndFinalsData> GetPlayerProfileTitlesAndFinalsAsync(string playerId, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 string uri = string.Format(ProfileTitlesAndFinalsUri, playerId.ToLower());
                 var responseContent = await InvokeAPI<TitlesAndFinalsResponse>(uri);
@@ -204,7 +204,7 @@ namespace SelriTra.Features.Player.Service
         public async Task<PlayerProfileTitlesWinLossesResponse> GetPlayerProfileTitlesWinLossAsync(WinLossType winLossType
             , EventType eventLevel, string playerId, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 // eventLevel is formatted with the enum's default ToString, not GetStringValue, so
                 // the enum member name is sent.
@@ -225,7 +225,7 @@ namespace SelriTra.Features.Player.Service
         public async Task<PlayerProfileWinLossResponse> GetPlayerProfileWinLossAsync(WinLossType winLossType
             , EventType eventLevel, string playerId, AssociationType associationType)
         {
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 string uri = string.Format(ProfileWinLossUri, winLossType.GetStringValue(), playerId.ToLower(), eventLevel);
                 var responseContent = await InvokeAPI<PlayerProfileWinLossResponse>(uri);
@@ -256,7 +256,7 @@ namespace SelriTra.Features.Player.Service
         public async Task<List<PlayerInfo>> SearchPlayers(string playerName, AssociationType associationType)
         {
             //collapse repeated whitespace within words into a single space
-            if (associationType == AssociationType.SelriTra)
+            if (associationType == AssociationType.QUATEZO)
             {
                 playerName = playerName.ToLower();
                 playerName = Regex.Replace(playerName, @"\s+", " ");

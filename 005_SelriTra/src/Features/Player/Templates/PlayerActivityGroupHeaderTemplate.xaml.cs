@@ -16,7 +16,7 @@ namespace SelriTra.Features.Player.Templates
 
             // Any font other than Roboto gets the 75-unit row, so a newly added font also gets the
             // taller row. ColumnHeight is the single grid row holding both city and date labels.
-            if (AppConfig.PreferredFont != AppConfig.AppFont.Roboto)
+            if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 ColumnHeight.Height = 75;
             }

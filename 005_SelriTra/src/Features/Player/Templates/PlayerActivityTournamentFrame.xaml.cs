@@ -15,7 +15,7 @@ namespace SelriTra.Features.Player.Templates
 
             // Any non-System font gets the wider round and rank columns; the else branch restores
             // the 42/48 widths declared in the XAML, so both places must change together.
-            if (AppConfig.PreferredFont != PreferredFont.System)
+            if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 ColumnRound.Width = 60;
                 ColumnRank.Width = 60;

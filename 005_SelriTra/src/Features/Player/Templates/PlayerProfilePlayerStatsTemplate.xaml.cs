@@ -27,7 +27,7 @@ namespace SelriTra.Features.Player.Templates
 
             // Any font size other than the default needs a taller header row so the column titles
             // still fit.
-            if (AppConfig.PreferredFont != FontPreferredState.Default)
+            if (AppConfig.PreferredFont != PreferredFont.Default)
             {
                 ColumnHeader.Height = 50;
             }

@@ -29,7 +29,7 @@ namespace SelriTra.Features.Player.Templates
 
             // Any tour other than Quatezo, including values added to the enum later, falls back to
             // the LORVOTIX sponsor settings.
-            if (_associationType == AssociationType.Quatezo)
+            if (_associationType == AssociationType.QUATEZO)
             {
                 // The theme is read once per call, so switching between light and dark needs
                 // another call to pick the other logo.

@@ -87,6 +87,8 @@ namespace SelriTra.Features.Rankings.Models
             }
         }
         public string LiveRankPosMoveValue { get; set; }
+        public Color RankPosColor { get; set; }
+        public Color RankPointsMoveColor { get; set; }
         public string ChangeInPointsValue
         {
             get { return changeInPointsValue; }

@@ -190,6 +190,8 @@ namespace SelriTra.Features.Rankings.Models
         public bool HasAds { get; set; }
 
         public string LastWeekPointsMoveStr { get; set; }
+
+        public Color RankPointsMoveColor { get; set; }
         private int? lastWeekPointsMove;
 
         public int? LastWeekPointsMove

@@ -30,7 +30,7 @@ namespace SelriTra.Features.Rankings.Templates
             base.OnBindingContextChanged();
             // Runs on every rebind, so recycled rows pick up a font change; only TRAJAN keeps the
             // XAML widths 31 and 30, other fonts widen both columns by 10.
-            if(AppConfig.PreferredFont != Config.Enums.TennisFonts.TRAJAN)
+            if(AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 rankcolumn.Width = new GridLength(41);
                 movementcolumn.Width = new GridLength(40);

@@ -33,7 +33,7 @@ namespace SelriTra.Features.Rankings.Templates
             }
 
             // Bariol gets ten extra units in both rank columns: 41 and 36 instead of 31 and 26.
-            if (AppConfig.PreferredFont == FontEnum.Bariol)
+            if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 RankColumn.Width = 41;
                 RankMoveColumn.Width = 36;

@@ -12,7 +12,7 @@ namespace SelriTra.Features.Rankings.Templates
             InitializeComponent();
             // Any font other than OpenSans gets the 45 rank width that the XAML also declares;
             // OpenSans narrows the column to 31.
-            if (AppConfig.PreferredFont != Fonts.OpenSans)
+            if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 this.RankColumn.Width = 45;
             }

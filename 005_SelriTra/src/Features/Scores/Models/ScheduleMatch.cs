@@ -38,6 +38,9 @@ namespace SelriTra.Features.Scores.Models
 
         public SchedulePlayerInfo Player { get; set; }
         public SchedulePlayerInfo Partner { get; set; }
+
+        [JsonIgnore]
+        public Color CardBackgroundColor { get; set; }
         public SchedulePlayerInfo Opponent { get; set; }
         public SchedulePlayerInfo OpponentPartner { get; set; }
 

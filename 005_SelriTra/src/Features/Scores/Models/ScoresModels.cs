@@ -452,6 +452,9 @@ namespace SelriTra.Features.Scores.Models
     public class JointLiveMatch
     {
         public string Org { get; set; }
+
+        [JsonIgnore]
+        public Color CardBackgroundColor { get; set; }
         public string EventType { get; set; }
 
         [JsonPropertyName("TeamTieResults")]

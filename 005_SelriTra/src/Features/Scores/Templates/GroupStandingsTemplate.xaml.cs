@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SelriTra.Features.Scores.Models;
+using Data = SelriTra.Features.Scores.Models.Data;
 using SelriTra.Models;
 using FFImageLoading.Forms;
 using Xamarin.CommunityToolkit.ObjectModel;

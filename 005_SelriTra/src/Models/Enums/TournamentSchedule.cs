@@ -1,0 +1,10 @@
+namespace SelriTra.Models.Enums
+{
+    /// <summary>
+    /// How the tournament calendar is ordered.
+    /// </summary>
+    public enum TournamentSchedule
+    {
+        BySchedule
+    }
+}
