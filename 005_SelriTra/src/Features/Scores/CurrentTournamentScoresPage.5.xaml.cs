@@ -17,6 +17,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Features.Scores
 {
+    using Shell = Xamarin.Forms.Shell;
     public partial class CurrentTournamentScoresPage : ContentBasePage
     {
         // The views InitializeComponent creates (the page has no .xaml to generate them).
