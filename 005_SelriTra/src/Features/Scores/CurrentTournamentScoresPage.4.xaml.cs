@@ -26,7 +26,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Match = SelriTra.Features.Scores.Models.Match;
 
 namespace SelriTra.Features.Scores
 {
