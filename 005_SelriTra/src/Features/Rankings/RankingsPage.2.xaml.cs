@@ -407,10 +407,10 @@ namespace SelriTra.Features.Rankings
             }
         }
 
-        private async void OnViewFullRankingsTapped(object sender, EventArgs e)
+        private void OnViewFullRankingsTapped(object sender, EventArgs e)
         {
-            // FirstOrDefault passes null to the page when no TourCompass link is configured.
-            await NavigateToAsync(new TourCompassV2Page(ListService.WebLinks.Where(x => x.ResourceType == ResourceType.TourCompass).FirstOrDefault(), $"{AppResources.Rankings} {AppResources.Search}"));
+            // Opens FullRankingsUrl in the browser (RankingsPage.5).
+            ViewRankingsBtn_Clicked(sender, e);
         }
         #endregion
         /// <summary>

@@ -1,3 +1,4 @@
+using SelriTra.Extensions;
 using SelriTra.Features.Config;
 using SelriTra.Features.Rankings.Models;
 using SelriTra.Framework;

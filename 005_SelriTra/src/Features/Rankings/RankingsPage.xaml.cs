@@ -52,24 +52,6 @@ namespace SelriTra.Features.Rankings
         ListView listView;
 
 #pragma warning disable 0169, 0649
-        ContentBasePage RankingsPageName;
-        Grid mainGrid;
-        Grid stackSponsor;
-        FFImageLoading.Forms.CachedImage RankingSponsorImg;
-        Image SearchIcon;
-        ActivityStatusGrid ActivityIndicator;
-        StackLayout RankingsStack;
-        Frame RankingsSegmentControl;
-        RowDefinition BtnGrid;
-        Button OfficialBtn;
-        Button LiveBtn;
-        Label LiveDesc;
-        Span Desc1;
-        HyperlinkSpan Desc1Link;
-        Span Desc2;
-        HyperlinkSpan Desc2Link;
-        RankingsListTemplate RankingsListTemplate;
-        JaltaNixRankingsTemplate JaltaNixTemplate;
 #pragma warning disable 0169, 0649
         public RankingsPage()
         {
