@@ -64,6 +64,7 @@ namespace SelriTra.Features.More
             _tournamentProfileService = ServiceLocator.Instance.Resolve<ITournamentService>();
             TournamentSearchBar.SearchCommand = new Command<string>(OnSearchCommand);
             PlayerSearchBar.SearchCommand = new AsyncCommand<string>(OnSearchPlayerCommand);
+            PlayerSearchCollectionView.ItemTemplate = CreatePlayerCardTemplate();
         }
 
         /// <summary>
@@ -481,27 +482,6 @@ namespace SelriTra.Features.More
             // Popular tournaments are filled only after loading ends, and are skipped if no
             // calendar list was ever loaded.
             LoadTopTourments();
-        }
-        private async Task LoadBothTournamentTypeCalendar()
-        {
-            try
-            {
-                // Results from both tours are added one after the other into a new list; a failure
-                // in either load shows the snackbar once and keeps whatever was added before it.
-                TournamentsCalendarCollection = new List<TournamentCalendar>();
-                await LoadTournaments(TournamentType.QUATEZO);
-                TournamentsCalendarCollection.AddRange(tempDataCollection);
-                await LoadTournaments(TournamentType.LORVOTIX);
-                TournamentsCalendarCollection.AddRange(tempDataCollection);
-            }
-            catch (Exception e)
-            {
-                if (!Constants.IsMessagePopopOpen)
-                {
-                    await PopupNavigation.Instance.PushAsync(new SnackBar(MessageTypes.ErrorMsg, Localization.AppResources.ErrorMsg, true));
-                }
-                _telemetryService.TrackException(e);
-            }
         }
         private async Task LoadTournaments(TournamentType tournamentType)
         {
