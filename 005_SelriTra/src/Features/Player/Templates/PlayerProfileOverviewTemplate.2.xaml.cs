@@ -16,6 +16,12 @@ namespace SelriTra.Features.Player.Templates
         public static readonly BindableProperty OrgProperty = BindableProperty.Create(
             "Org", typeof(string), typeof(PlayerProfileOverviewTemplate), null, BindingMode.TwoWay);
 
+        public string Org
+        {
+            get => (string)GetValue(OrgProperty);
+            set => SetValue(OrgProperty, value);
+        }
+
         public PlayerProfileOverviewTemplate()
         {
             // Must run first so the XAML-defined children exist before any code touches them.

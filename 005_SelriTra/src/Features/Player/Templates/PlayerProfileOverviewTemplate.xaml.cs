@@ -211,11 +211,13 @@ namespace SelriTra.Features.Player.Templates
         /// The handlers below forward the original sender and arguments unchanged, and the page
         /// decides what each tap does.
         /// </summary>
+        public event EventHandler TournamentNameTapped;
         private void PlayerProfileMatchScoreFrame_TournamentNameTapped(object sender, EventArgs e)
         {
             TournamentNameTapped?.Invoke(sender, e);
         }
 
+        public event EventHandler ViewFullPlayerProfileTapped;
         private void RightImageButton_Tapped(object sender, EventArgs e)
         {
             ViewFullPlayerProfileTapped?.Invoke(sender, e);
@@ -252,14 +254,38 @@ namespace SelriTra.Features.Player.Templates
             BindableLayout.SetItemsSource(this.SocialLinks, null);
         }
 
+        public event EventHandler WatchTapped;
         private void OnWatchTapped(object sender, EventArgs e)
         {
             WatchTapped?.Invoke(sender, e);
         }
 
+        public event EventHandler PlayerTapped;
         private void MatchFrame_PlayerTapped(object sender, EventArgs e)
         {
             PlayerTapped?.Invoke(sender,e);
+        }
+
+        /// <summary>
+        /// Social links pass the tapped ImageButton, whose BindingContext is the link; the match
+        /// frame passes its match and the video frame its video.
+        /// </summary>
+        public event EventHandler SocialLinkTapped;
+        private void OnSocialLinkTapped(object sender, EventArgs e)
+        {
+            SocialLinkTapped?.Invoke(sender, e);
+        }
+
+        public event EventHandler MatchScoreTapped;
+        private void OnMatchScoreTapped(object sender, EventArgs e)
+        {
+            MatchScoreTapped?.Invoke(sender, e);
+        }
+
+        public event EventHandler VideoItemTapped;
+        private void OnVideoItemTapped(object sender, EventArgs e)
+        {
+            VideoItemTapped?.Invoke(videoFrame.BindingContext, e);
         }
     }
 }
