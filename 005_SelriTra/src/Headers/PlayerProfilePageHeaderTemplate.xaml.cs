@@ -32,7 +32,7 @@ namespace SelriTra.Headers
             CachedImage.InvalidateCache(playerImage.Source, FFImageLoading.Cache.CacheType.All, true);
             // Any non-default preferred font gets taller rows: 5 points more per detail row, 10
             // for the title and 20 for Column6.
-            if (AppConfig.PreferredFont != default(PreferredFont))
+            if (AppConfig.PreferredFont != default(Models.Enums.PreferredFont))
             {
                 TitleColumn.Height = 50;
                 Column6.Height = 120;

@@ -451,7 +451,7 @@ namespace SelriTra.Features.Media
         {
             try
             {
-                VideoArticleResponse _videoArticalResponse = await VideosService.GetVideosAsync(SourceId, VideoType);               
+                var _videoArticalResponse = await VideosService.GetVideosAsync(SourceId, VideoType);               
                 if (_videoArticalResponse?.VideoContent?.VideoChannels != null && _videoArticalResponse.VideoContent.VideoChannels.Any())
                 {
                     var videoChannel = _videoArticalResponse.VideoContent.VideoChannels.FirstOrDefault();

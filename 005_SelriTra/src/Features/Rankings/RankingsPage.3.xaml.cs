@@ -100,7 +100,7 @@ namespace SelriTra.Features.Rankings
                     if (LiveDesc.HeightRequest == 0)
                     {
                         LiveDesc.Margin = new Thickness(20, 10);
-                        if (AppConfig.PreferredFont == PreferredFont.SYSTEM)
+                        if (AppConfig.PreferredFont == SelriTra.Models.Enums.PreferredFont.Default)
                         {
                             // Inside this non-Android branch both choices give 150, so the height
                             // is 150 whatever the language.
