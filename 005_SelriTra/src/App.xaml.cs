@@ -42,6 +42,11 @@ namespace SelriTra
 
         public static AppSettings CurrentSettings { get; set; } = new AppSettings();
 
+        /// <summary>
+        /// The page shown now (the shell once started), for alerts raised outside a page.
+        /// </summary>
+        public static Page ShellPageInstance => Current.MainPage;
+
         public App()
         {
             InitApp();
