@@ -407,7 +407,7 @@ namespace SelriTra.Features.Rankings
             }
         }
 
-        private async void OnViewFullRankingsTapped(object sender, EventArgs e)
+        private void OnViewFullRankingsTapped(object sender, EventArgs e)
         {
             // The full rankings open in the browser, as the view-rankings button does.
             ViewRankingsBtn_Clicked(sender, e);
