@@ -51,7 +51,7 @@ namespace SelriTra.Controls
             set => SetValue(SetWhiteThemeProperty, value);
         }
 
-        public int ListHeight { get; set; }
+        public double ListHeight { get; set; }
 
         public string FlagImageSource { get; set; }
 

@@ -63,6 +63,7 @@ namespace SelriTra.Features.Localization {
         internal static string Bio => ResourceManager.GetString("Bio", resourceCulture);
         internal static string Bye => ResourceManager.GetString("Bye", resourceCulture);
         internal static string CalendarPageTitle => ResourceManager.GetString("CalendarPageTitle", resourceCulture);
+        internal static string CancelTitle => ResourceManager.GetString("CancelTitle", resourceCulture);
         internal static string Career => ResourceManager.GetString("Career", resourceCulture);
         internal static string CareerWinLoss => ResourceManager.GetString("CareerWinLoss", resourceCulture);
         internal static string Challenger => ResourceManager.GetString("Challenger", resourceCulture);
@@ -154,6 +155,7 @@ namespace SelriTra.Features.Localization {
         internal static string NoVideoAvailableMessage => ResourceManager.GetString("NoVideoAvailableMessage", resourceCulture);
         internal static string NoVideoMsg => ResourceManager.GetString("NoVideoMsg", resourceCulture);
         internal static string OffCourt => ResourceManager.GetString("OffCourt", resourceCulture);
+        internal static string OkTitle => ResourceManager.GetString("OkTitle", resourceCulture);
         internal static string OnCourt => ResourceManager.GetString("OnCourt", resourceCulture);
         internal static string OpenMsg => ResourceManager.GetString("OpenMsg", resourceCulture);
         internal static string Overview => ResourceManager.GetString("Overview", resourceCulture);

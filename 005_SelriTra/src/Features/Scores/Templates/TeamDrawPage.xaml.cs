@@ -314,7 +314,7 @@ namespace SelriTra.Features.Scores.Templates
             }
             catch (Exception ex)
             {
-                await OpenErrorPopup(MessageTypes.ErrorMsg, AppResources.ErrorMsg, errorMessage: false);
+                await OpenErrorPopup(MessageTypes.ErrorMsg, AppResources.ErrorMsg, hasBottomTab: false);
                 telemetryService.TrackException(ex);
             }
             finally

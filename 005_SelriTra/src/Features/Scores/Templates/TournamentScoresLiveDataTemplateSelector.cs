@@ -10,7 +10,7 @@ namespace SelriTra.Features.Scores.Templates
         public DataTemplate PromotionTemplate { get; set; }
         /// <summary>
         /// Returns the live-match layout for JointLiveMatch, the promotion layout for
-        /// TrackedBoxPromotion, and the base selection for anything else.
+        /// Promotion, and the base selection for anything else.
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
@@ -19,7 +19,7 @@ namespace SelriTra.Features.Scores.Templates
                 case JointLiveMatch _:
                     return JointLiveMatchTemplate;
                 
-                case TrackedBoxPromotion _:
+                case Promotion _:
                     return PromotionTemplate;
 
                 default:
