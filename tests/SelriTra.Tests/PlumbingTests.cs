@@ -4,6 +4,7 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using QUATEZO.Base.Injection;
+using SelriTra.Abstractions;
 using SelriTra.Features.AppHealth;
 using SelriTra.Framework.IoC;
 using SelriTra.Services;
