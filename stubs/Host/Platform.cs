@@ -186,7 +186,7 @@ namespace Host
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) =>
             new HttpClient().GetStreamAsync(uri, cancellationToken);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on the host");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStore();
 
         public void OpenUriAction(Uri uri) => Console.WriteLine("[open] " + uri);
 
@@ -287,6 +287,23 @@ namespace Host
             DependencyService.Register<ISystemResourcesProvider, SystemResources>();
             HttpWatch.Start();
             return ui;
+        }
+    }
+
+    // The app's isolated storage (image cache): a folder in the temp directory.
+    class FolderStore : IIsolatedStorageFile
+    {
+        readonly string root = Path.Combine(Path.GetTempPath(), "selritra-host-store");
+        string Full(string path) => Path.Combine(root, path);
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Full(path)));
+            return Task.FromResult<Stream>(new FileStream(Full(path), mode, access, share));
         }
     }
 }
