@@ -161,6 +161,8 @@ namespace Host
                 return file.File;
             if (source is UriImageSource uri)
                 return uri.Uri?.Segments.LastOrDefault();
+            if (source is FontImageSource font)
+                return font.Glyph;
             return NearLabel(v) ?? v.GetType().Name;
         }
 
