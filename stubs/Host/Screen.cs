@@ -291,8 +291,14 @@ namespace Host
                 lines = lines.Skip(popupAt).ToList();
             else if (flyoutAt >= 0)
                 lines = lines.Skip(flyoutAt).TakeWhile(l => !(l.Element is Page)).ToList();
+            // "TEXT #N": the Nth tappable element reading TEXT, where the screen shows it more than once.
+            var nth = System.Text.RegularExpressions.Regex.Match(text, @"^(.+) #(\d+)$");
+            if (nth.Success)
+                text = nth.Groups[1].Value;
             var matches = lines.Where(l => string.Equals(l.Text, text, StringComparison.OrdinalIgnoreCase))
                 .Concat(lines.Where(l => l.Text != null && l.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            if (nth.Success)
+                return matches.Where(l => ActionOf(l) != null).Distinct().Skip(int.Parse(nth.Groups[2].Value) - 1).FirstOrDefault();
             return matches.FirstOrDefault(l => ActionOf(l) != null) ?? matches.FirstOrDefault();
         }
 

@@ -626,7 +626,7 @@ public sealed class Api
                 ["BirthPlace"] = x.S("BirthCity") + ", " + x.S("Nationality"), ["BirthCity"] = x.S("BirthCity"), ["Residence"] = x.S("Residence"),
                 ["HeightCm"] = x.I("HeightCm"), ["WeightKg"] = x.I("WeightKg"), ["HeightIn"] = (int)Math.Round(x.I("HeightCm") / 2.54),
                 ["HeightFt"] = $"{x.I("HeightCm") * 100 / 3048}'{(int)Math.Round(x.I("HeightCm") / 2.54) % 12}\"", ["WeightLb"] = (int)Math.Round(x.I("WeightKg") * 2.2046),
-                ["PlayHand"] = x.O("PlayHand")?.S("Description"), ["BackHand"] = x.O("BackHand")?.Copy(), ["ProYear"] = x.I("ProYear"),
+                ["PlayHand"] = x.O("PlayHand")?.S("Id"), ["BackHand"] = x.O("BackHand")?.Copy(), ["ProYear"] = x.I("ProYear"),
                 ["YearToDateWins"] = ytd.w, ["YearToDateLosses"] = ytd.l, ["YearToDateTitles"] = ytd.titles, ["CareerTitles"] = x.I("SglCareerTitles"),
                 ["CareerPrizeMoney"] = x.I("CareerPrize"), ["CareerPrizeMoneyFormatted"] = Money("$", x.I("CareerPrize")),
                 ["SglCareerWon"] = x.I("SglCareerWon"), ["SglCareerLost"] = x.I("SglCareerLost")
@@ -652,7 +652,7 @@ public sealed class Api
             {
                 ["EventYear"] = g.Key.Item2, ["EventId"] = g.Key.Item1, ["EventDisplayName"] = e?.S("EventDisplayName"), ["EventType"] = e?.S("EventType"),
                 ["EventLevel"] = e?.S("EventLevel"), ["EventCity"] = e?.O("Location")?.S("EventCity"), ["EventLocation"] = e?.O("Location")?.S("EventLocation"),
-                ["Surface"] = e?.S("Surface"), ["InOutdoor"] = e?.S("InOutdoor"), ["PlayStartDate"] = e?.S("MainDrawStartDate"),
+                ["Surface"] = e?.S("Surface"), ["InOutdoor"] = e?.S("InOutdoor"), ["InOutdoorDisplay"] = e?.S("InOutdoor") == "I" ? "Indoor" : "Outdoor", ["PlayStartDate"] = e?.S("MainDrawStartDate"),
                 ["TournamentLogo"] = e?.S("TournamentLogo"), ["Matches"] = g.Select(ToMatch).Arr()
             };
         });

@@ -230,7 +230,7 @@ namespace SelriTra.Features.MatchDetails
         {
             try
             {
-                _tournamentMatchStats = await _matchDetailsService.GetMatchStatsAsync("2022", _navParams.EventId, _navParams.MatchId);
+                _tournamentMatchStats = await _matchDetailsService.GetMatchStatsAsync(_navParams.EventYear, _navParams.EventId, _navParams.MatchId);
 
                 // A response without team 1 sets counts as no stats available and shows an
                 // information message instead of an error.
