@@ -115,6 +115,7 @@ namespace Host
                 case SearchBar sb: shown = "[search: " + (text ?? "(" + sb.Placeholder + ")") + "]"; text = text ?? sb.Placeholder; break;
                 case ActivityIndicator ai when ai.IsRunning: shown = "(busy)"; break;
                 case WebView wv: shown = "[web: " + ((wv.Source as UrlWebViewSource)?.Url ?? "html") + "]"; break;
+                case SelriTra.Features.Video.FormsVideoLibrary.VideoPlayer vp: shown = "[video: " + vp.VideoTitle + " " + vp.Source + "]"; break;
             }
             // A tappable view that shows no text (icon, custom switch): named, and not entered.
             if (shown == null && e is View v && (v is Switch || v is CheckBox || v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) && !HasText(v))
@@ -195,6 +196,9 @@ namespace Host
             }
             realised.TryGetValue(list, out var cache);
 
+            // The list's header and footer belong to it, as the renderer adds them to the list.
+            foreach (var part in new[] { header, footer }.OfType<View>().Where(p => p.Parent == null))
+                part.Parent = list;
             AddHeaderFooter(header, depth, lines);
             var groups = source == null ? new List<IEnumerable>() : grouped ? source.Cast<object>().Select(g => g as IEnumerable ?? new object[0]).ToList() : new List<IEnumerable> { source };
             var count = 0;

@@ -93,7 +93,9 @@ namespace SelriTra.Features.ChallengerTV
             controlTemplate = GetTemplateChild("BasicNavigationControlTemplateName") as BasicNavigationControlTemplate;
             (controlTemplate.FindByName("CloseBtn") as Button).Clicked += Backbtn_Clicked;
             TitleLabel = controlTemplate.FindByName("TitleName") as Label;
-            QUATEZOAdMobViewControl.AssociationType = controlTemplate.CurrentAssociationType = AssociationType.QUATEZO;
+            // The page's XAML is loaded at run time, which sets the x:Name fields only after the
+            // template is applied here, so the ad view is looked up by its name.
+            this.FindByName<QUATEZOAdMobView>("QUATEZOAdMobViewControl").AssociationType = controlTemplate.CurrentAssociationType = AssociationType.QUATEZO;
         }
 
         /// <summary>
