@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
@@ -114,7 +115,9 @@ namespace Host
                 case Editor ed: shown = "[editor: " + (text ?? "(" + ed.Placeholder + ")") + "]"; text = text ?? ed.Placeholder; break;
                 case SearchBar sb: shown = "[search: " + (text ?? "(" + sb.Placeholder + ")") + "]"; text = text ?? sb.Placeholder; break;
                 case ActivityIndicator ai when ai.IsRunning: shown = "(busy)"; break;
-                case WebView wv: shown = "[web: " + ((wv.Source as UrlWebViewSource)?.Url ?? "html") + "]"; break;
+                case WebView wv: shown = "[web: " + ((wv.Source as UrlWebViewSource)?.Url ?? PageText((wv.Source as HtmlWebViewSource)?.Html) ?? "html") + "]"; break;
+                case SelriTra.Features.Video.FormsVideoLibrary.VideoPlayer vp: shown = "[video: " + vp.VideoTitle + " " + vp.Source + "]"; break;
+                case SelriTra.Controls.QUATEZOAdMobView _: shown = "[ad]"; break;
             }
             // A tappable view that shows no text (icon, custom switch): named, and not entered.
             if (shown == null && e is View v && (v is Switch || v is CheckBox || v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()) && !HasText(v))
@@ -133,6 +136,10 @@ namespace Host
                 foreach (var child in ((IElementController)e).LogicalChildren)
                     Walk(child, e is Frame ? depth + 1 : depth, lines);
         }
+
+        // The text a web view shows of an HTML page: without its style, script and tags.
+        static string PageText(string html) => html == null ? null
+            : Clean(System.Net.WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(html, @"<(style|script)[^>]*>.*?</\1>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase), "<[^>]*>", " ")));
 
         static bool HasText(Element e) => TextOf(e) != null || ((IElementController)e).LogicalChildren.Any(c => !(c is VisualElement cv && !cv.IsVisible) && HasText(c));
 

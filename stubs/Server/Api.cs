@@ -1291,14 +1291,15 @@ public sealed class Api
         db.Media.A("Videos").OfType<JsonObject>().Where(pick).OrderByDescending(v => v.D("AuthoredDate"))
             .Select(v => (JsonNode)v.Without("Org", "PlayerIds", "EventIds")).Arr();
 
-    JsonArray Channels(IEnumerable<JsonNode> videos) =>
-        videos.GroupBy(v => v.S("Channel")).Select((g, i) => (JsonNode)new JsonObject { ["ChannelName"] = g.Key, ["Slot"] = i, ["Videos"] = g.Select(v => v.Copy()).Arr() }).Arr();
+    static JsonNode Channel(string name, int slot, IEnumerable<JsonNode> videos) =>
+        new JsonObject { ["ChannelName"] = name, ["Slot"] = slot, ["Videos"] = videos.Select(v => v.Copy()).Arr() };
 
-    /// content/video: the association's videos by channel, newest first.
+    /// content/video: the association's videos newest first, all of them in channel "Latest", then by channel.
     public JsonObject Videos(string org)
     {
         var list = VideoList(v => v.S("Org") == org);
-        return new JsonObject { ["Content"] = new JsonObject { ["FeaturedVideoArticle"] = list.FirstOrDefault()?.Copy(), ["VideoChannels"] = Channels(list) }, ["Data"] = null };
+        var channels = list.GroupBy(v => v.S("Channel")).Select((g, i) => Channel(g.Key, i + 1, g)).Prepend(Channel("Latest", 0, list));
+        return new JsonObject { ["Content"] = new JsonObject { ["FeaturedVideoArticle"] = list.FirstOrDefault()?.Copy(), ["VideoChannels"] = channels.Arr() }, ["Data"] = null };
     }
 
     /// content/video/search/by{Player|Tournament|Channel}.
@@ -1311,14 +1312,14 @@ public sealed class Api
             _ => v => v.S("Channel").Is(id) && v.S("Org") == "QUATEZO"
         };
         var list = VideoList(pick);
-        return new JsonObject { ["Content"] = new JsonObject { ["FeaturedVideoArticle"] = list.FirstOrDefault()?.Copy(), ["VideoChannels"] = Channels(list) } };
+        return new JsonObject { ["Content"] = new JsonObject { ["FeaturedVideoArticle"] = list.FirstOrDefault()?.Copy(), ["VideoChannels"] = new JsonArray(Channel("Videos", 0, list)) } };
     }
 
     /// Content API videos/search/channel/{name}: LORVOTIX videos of a channel ("Latest" = all).
     public JsonObject LorvotixChannel(string channel)
     {
         var list = VideoList(v => v.S("Org") == "LORVOTIX" && (channel.Is("Latest") || v.S("Channel").Is(channel)));
-        return new JsonObject { ["Content"] = new JsonObject { ["FeaturedVideoArticle"] = list.Take(1).Select(v => v.Copy()).Arr(), ["VideoChannels"] = Channels(list) } };
+        return new JsonObject { ["Content"] = new JsonObject { ["FeaturedVideoArticle"] = list.Take(1).Select(v => v.Copy()).Arr(), ["VideoChannels"] = new JsonArray(Channel(channel, 0, list)) } };
     }
 
     // ---------- Challenger TV ----------
