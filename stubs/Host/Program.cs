@@ -1,7 +1,7 @@
 // Host stand-in for the phone: does for the shared code what 006's MainActivity does (start the app, hand it links,
 // pushes and the back key, sleep and resume it), shows the screen as text after each step and takes the user's
 // hands from stdin, one command a line:
-//   tap TEXT | tap outside (a popup's background) | type TEXT | back | link URL | push JSON | sleep | resume | wait SECONDS | show | quit
+//   tap TEXT | tap outside (a popup's background) | type TEXT | pull | back | link URL | push JSON | sleep | resume | wait SECONDS | show | quit
 using System;
 using System.Linq;
 using System.Text;
@@ -78,6 +78,9 @@ namespace Host
                 ui.WaitIdle();
                 ui.Run(() => changed = Settle()).Wait();
             }
+            // The rows drawn raise their appearing events first, as on the phone, before the screen is printed.
+            ui.Run(() => Screen.Read()).Wait();
+            ui.WaitIdle();
             ui.Run(() => Console.Write(Screen.Render(Screen.Read()))).Wait();
         }
 
@@ -125,6 +128,9 @@ namespace Host
                 case "type":
                     Type(arg);
                     break;
+                case "pull":
+                    Pull(Screen.CurrentPage);
+                    break;
                 case "back":
                     Back();
                     break;
@@ -144,7 +150,7 @@ namespace Host
                 case "wait":
                     break;
                 default:
-                    Console.WriteLine("[host] commands: tap TEXT, tap outside, type TEXT, back, link URL, push JSON, sleep, resume, wait SECONDS, show, quit");
+                    Console.WriteLine("[host] commands: tap TEXT, tap outside, type TEXT, pull, back, link URL, push JSON, sleep, resume, wait SECONDS, show, quit");
                     break;
             }
         }
@@ -172,6 +178,24 @@ namespace Host
                     Console.WriteLine("[host] no text box on the screen");
                     break;
             }
+        }
+
+        // A pull down on the first shown list that refreshes (RefreshView, or ListView with pull-to-refresh), as its renderer reports it.
+        static bool Pull(Element e)
+        {
+            if (e is VisualElement ve && (!ve.IsVisible || !ve.IsEnabled))
+                return false;
+            if (e is RefreshView rv)
+            {
+                ((IElementController)rv).SetValueFromRenderer(RefreshView.IsRefreshingProperty, true);
+                return true;
+            }
+            if (e is ListView lv && lv.IsPullToRefreshEnabled)
+            {
+                ((IListViewController)lv).SendRefreshing();
+                return true;
+            }
+            return ((IElementController)e)?.LogicalChildren.Any(Pull) == true;
         }
 
         // MainActivity.OnBackPressed: the top popup gets the key and is popped unless it handles it; with no popup,

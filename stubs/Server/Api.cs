@@ -200,7 +200,8 @@ public sealed class Api
         {
             ["EventId"] = e.I("EventId"), ["EventType"] = e.S("EventType"), ["EventDisplayName"] = e.S("EventDisplayName"),
             ["EventSponsorTitle"] = e.S("EventSponsorTitle"), ["EventCity"] = e.O("Location")?.S("EventCity"),
-            ["Matches"] = ms.Select(Live).Arr(), ["MatchCountries"] = Countries(e),
+            // Results are dated by day, so a team tie's matches of one day make one row.
+            ["Matches"] = ms.Select(m => { var c = Live(m); c["MatchDate"] = Day(m.D("MatchDate")); return (JsonNode)c; }).Arr(), ["MatchCountries"] = Countries(e),
             ["MatchDates"] = ms.Select(m => m.D("MatchDate").Date).Distinct().Select(d => (JsonNode)Day(d)).Arr()
         }, ScoresContent(e));
     }
