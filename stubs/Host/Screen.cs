@@ -109,7 +109,7 @@ namespace Host
             {
                 case Label _: shown = text; break;
                 case Button b: shown = "[" + (text ?? NameOf(b)) + "]"; break;
-                case ImageButton ib: shown = "[" + NameOf(ib) + "]"; break;
+                case ImageButton ib: shown = "[" + NameOf(ib) + IconOf(ib.Source) + "]"; break;
                 case Entry en: shown = "[entry: " + (text ?? "(" + en.Placeholder + ")") + "]"; text = text ?? en.Placeholder; break;
                 case Editor ed: shown = "[editor: " + (text ?? "(" + ed.Placeholder + ")") + "]"; text = text ?? ed.Placeholder; break;
                 case SearchBar sb: shown = "[search: " + (text ?? "(" + sb.Placeholder + ")") + "]"; text = text ?? sb.Placeholder; break;
@@ -162,6 +162,14 @@ namespace Host
             if (source is UriImageSource uri)
                 return uri.Uri?.Segments.LastOrDefault();
             return NearLabel(v) ?? v.GetType().Name;
+        }
+
+        // The app's icon an image button shows, by its resource key (": HeartSelectIconDark"), so a star or bell shows its state.
+        static string IconOf(ImageSource source)
+        {
+            string KeyIn(ResourceDictionary d) => d.FirstOrDefault(p => ReferenceEquals(p.Value, source)).Key ?? d.MergedDictionaries.Select(KeyIn).FirstOrDefault(k => k != null);
+            var key = source == null || Application.Current == null ? null : KeyIn(Application.Current.Resources);
+            return key == null ? "" : ": " + key;
         }
 
         static string NearLabel(Element v)
@@ -282,18 +290,21 @@ namespace Host
             return text.ToString();
         }
 
-        // Where a tap on TEXT lands: only the top popup takes touches while one is shown; the flyout covers the page.
+        // Where a tap on TEXT lands: only the top popup takes touches while one is shown (what lies under it too when
+        // its background lets touches through); the flyout covers the page.
         public static Line Find(List<Line> lines, string text)
         {
             var popupAt = lines.FindLastIndex(l => l.Element is Rg.Plugins.Popup.Pages.PopupPage);
             var flyoutAt = lines.FindIndex(l => l.Shown == "-- flyout --");
             if (popupAt >= 0)
-                lines = lines.Skip(popupAt).ToList();
+                lines = lines.Skip(popupAt).Concat(((Rg.Plugins.Popup.Pages.PopupPage)lines[popupAt].Element).BackgroundInputTransparent ? lines.Take(popupAt) : new Line[0]).ToList();
             else if (flyoutAt >= 0)
                 lines = lines.Skip(flyoutAt).TakeWhile(l => !(l.Element is Page)).ToList();
             var matches = lines.Where(l => string.Equals(l.Text, text, StringComparison.OrdinalIgnoreCase))
                 .Concat(lines.Where(l => l.Text != null && l.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
-            return matches.FirstOrDefault(l => ActionOf(l) != null) ?? matches.FirstOrDefault();
+            // A switch reads its label's text: the tap toggles it rather than the list row the label sits in.
+            return matches.FirstOrDefault(l => l.Element is View v && StateOf(v) != null && ActionOf(l) != null)
+                ?? matches.FirstOrDefault(l => ActionOf(l) != null) ?? matches.FirstOrDefault();
         }
 
         // What a tap on the line does, or null when nothing reacts to it.

@@ -372,7 +372,7 @@ namespace SelriTra.Features.Tournament
 
         async void OnFavoriteSelectedTapped(object sender, EventArgs e)
         {
-            TournamentCalendar tournamentItem = (sender as CachedImage).BindingContext as TournamentCalendar;
+            TournamentCalendar tournamentItem = (sender as ImageButton).BindingContext as TournamentCalendar;
             if (tournamentItem != null)
             {
                 // A false result from the update sends the user to the summary page for this
