@@ -102,7 +102,10 @@ namespace Host
             foreach (var page in PopupNavigation.Instance.PopupStack.Prepend(Screen.CurrentPage))
                 if (page != null && page.Bounds.Size != new Size(Phone.Width, Phone.Height))
                     page.Layout(new Rectangle(0, 0, Phone.Width, Phone.Height));
-            return changed;
+            // The lists are drawn: a first row that comes into view is told to the list.
+            Screen.RowAppeared = false;
+            Screen.Read();
+            return changed || Screen.RowAppeared;
         }
 
         static void Do(string verb, string arg)

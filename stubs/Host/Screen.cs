@@ -39,6 +39,7 @@ namespace Host
         static readonly ConditionalWeakTable<Element, Dictionary<object, View>> realised = new ConditionalWeakTable<Element, Dictionary<object, View>>();
         static readonly ConditionalWeakTable<Element, object> realisedFrom = new ConditionalWeakTable<Element, object>();
         public static VisualElement Focused;
+        public static bool RowAppeared;
 
         public static string TextOf(Element e)
         {
@@ -241,6 +242,12 @@ namespace Host
                 view = Realise(list, item, template, out var cell);
                 if (index >= 0)
                     cache[key] = view;
+                // The list's first row comes into view: the renderer tells the list it appears.
+                if (index == 0 && group == 0 && list is ListView shownList && cell != null)
+                {
+                    shownList.SendCellAppearing(cell);
+                    RowAppeared = true;
+                }
                 items.AddOrUpdate(view, new ItemInfo { List = list, Item = item, Cell = cell, Group = group, Index = index });
             }
             var inner = new List<Line>();

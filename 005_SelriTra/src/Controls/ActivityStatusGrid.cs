@@ -10,7 +10,7 @@ namespace SelriTra.Controls
     {
         public static readonly BindableProperty IsBusyProperty = BindableProperty.Create(nameof(IsBusy), typeof(bool), typeof(ActivityStatusGrid), false, propertyChanged: OnStatusChanged);
         public static readonly BindableProperty ShowMessageProperty = BindableProperty.Create(nameof(ShowMessage), typeof(bool), typeof(ActivityStatusGrid), false, propertyChanged: OnStatusChanged);
-        public static readonly BindableProperty MessageProperty = BindableProperty.Create(nameof(Message), typeof(string), typeof(ActivityStatusGrid), null, propertyChanged: OnStatusChanged);
+        public static readonly BindableProperty MessageProperty = BindableProperty.Create(nameof(Message), typeof(string), typeof(ActivityStatusGrid), string.Empty, propertyChanged: OnStatusChanged);
         public static readonly BindableProperty MessageTypeProperty = BindableProperty.Create(nameof(MessageType), typeof(MessageTypes), typeof(ActivityStatusGrid), MessageTypes.ErrorMsg);
         public static readonly BindableProperty MessageTextStyleProperty = BindableProperty.Create(nameof(MessageTextStyle), typeof(Style), typeof(ActivityStatusGrid), null, propertyChanged: (b, o, n) => ((ActivityStatusGrid)b).messageLabel.Style = (Style)n);
 

@@ -197,7 +197,7 @@ namespace SelriTra.Features.Tournament.Templates
 
         public void SetShowButtons(bool value)
         {
-            ResultsBtn.IsVisible = DrawsBtn.IsVisible = value;
+            ResultsBtn.IsVisible = DrawsBtn.IsVisible = ResultsBtn.IsEnabled = DrawsBtn.IsEnabled = value;
 
             // The row height is only raised here, never lowered, so hiding the buttons after
             // showing them leaves the 80-unit row in place.
