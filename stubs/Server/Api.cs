@@ -13,6 +13,7 @@ public sealed class Api
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
     static readonly string[] Internal = { "Type", "DrawEvents", "Draws", "PointsPrize", "Details", "TeamCup" };
     static readonly string[] NextRound = { "R16", "QF", "SF", "F", "W" };
+    static readonly string[] KnockoutRounds = { "F", "SF", "QF" };
 
     public static JsonObject Wrap(JsonNode data, JsonNode content = null) => new JsonObject { ["Content"] = content, ["Data"] = data };
     static string Day(DateTime d) => d.ToString("yyyy-MM-ddT00:00:00", Inv);
@@ -553,8 +554,10 @@ public sealed class Api
     {
         var e = Edition(id, year);
         if (!IsTeam(e)) return Wrap(null);
+        // Final first, then the semi-finals and quarter-finals; each tie's TieNumber is its round's number of ties (1, 2, 4).
         var ties = e.O("TeamCup").A("Ties").OfType<JsonObject>().Where(t => t.S("IsRoundRobin") != "true")
-            .Select(t => (JsonNode)new JsonObject { ["TieNumber"] = t.I("TieNumber"), ["TeamTieResults"] = Tie(e, t.I("TieNumber")) });
+            .OrderBy(t => Array.IndexOf(KnockoutRounds, t.S("KnockoutRoundId"))).ThenBy(t => t.I("TieNumber"))
+            .Select(t => (JsonNode)new JsonObject { ["TieNumber"] = 1 << Array.IndexOf(KnockoutRounds, t.S("KnockoutRoundId")), ["TeamTieResults"] = Tie(e, t.I("TieNumber")) });
         return Wrap(new JsonObject { ["KODrawPdfUrl"] = e.O("TeamCup").S("KODrawPdfUrl"), ["KnockOutDrawTeamTieResults"] = ties.Arr() });
     }
 

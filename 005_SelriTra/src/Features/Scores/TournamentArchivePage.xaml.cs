@@ -191,7 +191,7 @@ namespace SelriTra.Features.Scores
                         MatchesRepository = tournamentInfo.Matches;
                         CompletedScoresTemplate.CompletedMatchDates = GetQUATEZOCheckMenuItems(tournamentInfo.MatchDates);
 
-                        TournamentHeaderInfo headerInfo = new TournamentHeaderInfo()
+                        TournamentHeaderInfo headerInfo = _headerInfo = new TournamentHeaderInfo()
                         {
                             EventDisplayName = tournamentInfo.EventCity,
                             EventType = tournamentInfo.EventType,
@@ -356,9 +356,9 @@ namespace SelriTra.Features.Scores
                 // month, a two-digit day and a four-digit year.
                 var grouped = matches.OrderByDescending(tournamentCalendarItems => tournamentCalendarItems.MatchDate).GroupBy(tournamentCalendarItems => tournamentCalendarItems.MatchDate).Select(tournamentCalenderGroup => new GroupedList<string, JointLiveMatch>(tournamentCalenderGroup.Key.ToString("dddd, MMM dd, yyyy"), tournamentCalenderGroup));
 
-                // Only the first tie of each date group is flagged as QUATEZO Cup.
+                // Only the first tie of each date group is flagged as QUATEZO Cup, and shows its tie summary.
                 if (String.Compare(_eventType, "ATPC", true) == 0)
-                    grouped.ToList().ForEach(item => { item.FirstOrDefault().TeamTieResults.IsJaltaNix = true; });
+                    grouped.ToList().ForEach(item => { item.FirstOrDefault().TeamTieResults.IsJaltaNix = item.FirstOrDefault().TeamTieResults.IsFirstItem = true; });
 
                 //Assign Data source
                 ResultTab.JaltaNixScoreResultMatchs = new List<GroupedList<string, JointLiveMatch>>(grouped);
@@ -508,7 +508,7 @@ namespace SelriTra.Features.Scores
         }
         private async void TeamDrawsTab_DrawItemTapped(object sender, EventArgs e)
         {
-            // _headerInfo is set only by LoadArchiveDraws, so this handler relies on the Draws tab
+            // _headerInfo is set by LoadArchiveDraws (and LoadCompleteArchive), so this handler relies on the Draws tab
             // having loaded first.
             var navParams = new TournamentDrawNP()
             {
@@ -841,7 +841,7 @@ namespace SelriTra.Features.Scores
         }
         private async void OnPlayer_Tapped(object sender, EventArgs e)
         {
-            var playerId = (e as TappedEventArgs).Parameter as string;
+            var playerId = ((e as TappedEventArgs).Parameter as JointPlayerInfo)?.PlayerId;
             // An empty player id is ignored. The association comes from the draws header, and
             // anything other than QUATEZO is treated as LORVOTIX.
             if (playerId != null && !string.IsNullOrEmpty(playerId))
@@ -859,7 +859,7 @@ namespace SelriTra.Features.Scores
                 var tieDetails = new TieDetailsNP
                 {
                     EventYear = App.CurrentSettings.CurrentEventYear,
-                    EventId = _headerInfo.EventId,
+                    EventId = _eventId,
                     TeamCountryCode = teamTieResult.TeamCountryCode,
                     OpponentTeamCountryCode = teamTieResult.OpponentTeamCountryCode,
                     IsRoundRobin = teamTieResult.IsRoundRobin
@@ -871,6 +871,7 @@ namespace SelriTra.Features.Scores
         {
             var selectedItem = (sender as FilterTextControl).SelectedItem;
             ResultTab.ResultFilterTextValue = selectedItem.Title;
+            LoadResultScore(selectedItem.Key);
         }
 
         /// <summary>
