@@ -242,7 +242,7 @@ public sealed class Api
             ["EventYear"] = e.I("EventYear"), ["EventId"] = e.I("EventId"), ["PreviousEventId"] = null, ["NextEventId"] = null,
             ["TournamentImage"] = e.S("TournamentImage"), ["TournamentLogo"] = e.S("TournamentLogo"),
             ["EventDisplayName"] = e.S("EventDisplayName"), ["EventType"] = e.S("EventType"), ["EventSponsorTitle"] = e.S("EventSponsorTitle"),
-            ["EventCity"] = e.O("Location")?.S("EventCity"), ["TournamentDrawEventsItem"] = e.A("DrawEvents").Copy()
+            ["EventCity"] = e.O("Location")?.S("EventCity"), ["TournamentDrawEventsItem"] = e.A("DrawEvents").OfType<JsonObject>().Select(d => { var c = d.Copy(); c["DrawPdfUrl"] = "{server}" + d.S("DrawPdfUrl"); return (JsonNode)c; }).Arr()
         }, DrawContent(e));
     }
 
@@ -265,7 +265,7 @@ public sealed class Api
         var loc = e.O("Location");
         var ev = new JsonObject
         {
-            ["Location"] = loc?.S("EventLocation"), ["DrawPdfUrl"] = e.A("DrawEvents").OfType<JsonObject>().FirstOrDefault(d => d.S("DrawEventType").Is(type))?.S("DrawPdfUrl"),
+            ["Location"] = loc?.S("EventLocation"), ["DrawPdfUrl"] = "{server}" + e.A("DrawEvents").OfType<JsonObject>().FirstOrDefault(d => d.S("DrawEventType").Is(type))?.S("DrawPdfUrl"),
             ["EventDrawCurrentRound"] = current?.O("Round")?.Without("ScRoundName"),
             ["EventYear"] = year, ["EventId"] = id, ["EventType"] = e.S("EventType"), ["EventTypeCode"] = e.S("EventType"),
             ["EventDisplayName"] = e.S("EventDisplayName"), ["EventName"] = e.S("EventName"), ["EventTitle"] = e.S("EventTitle"),
@@ -558,7 +558,7 @@ public sealed class Api
         var ties = e.O("TeamCup").A("Ties").OfType<JsonObject>().Where(t => t.S("IsRoundRobin") != "true")
             .OrderBy(t => Array.IndexOf(KnockoutRounds, t.S("KnockoutRoundId"))).ThenBy(t => t.I("TieNumber"))
             .Select(t => (JsonNode)new JsonObject { ["TieNumber"] = 1 << Array.IndexOf(KnockoutRounds, t.S("KnockoutRoundId")), ["TeamTieResults"] = Tie(e, t.I("TieNumber")) });
-        return Wrap(new JsonObject { ["KODrawPdfUrl"] = e.O("TeamCup").S("KODrawPdfUrl"), ["KnockOutDrawTeamTieResults"] = ties.Arr() });
+        return Wrap(new JsonObject { ["KODrawPdfUrl"] = "{server}" + e.O("TeamCup").S("KODrawPdfUrl"), ["KnockOutDrawTeamTieResults"] = ties.Arr() });
     }
 
     // ---------- match details and head to head ----------

@@ -1,0 +1,31 @@
+using Xunit;
+
+namespace SelriTra.Tests
+{
+    public class DrawsTests
+    {
+        [Fact]
+        public void DrawMovesBetweenRoundsArchiveDateAndCountryFiltersNarrowResultsTieShowsItsMatches()
+        {
+            var data = HostRun.NewDataFolder();
+            var draw = HostRun.Run("tap I Agree\ntap Done\ntap Harbour City Open\ntap Draws\ntap Singles Main Draw\ntap QF\ntap 6", data);
+            Assert.Contains("== TournamentDrawPage", draw);
+            Assert.Contains("Quarter-Finals", draw);
+            Assert.Contains("- Marco Bellini | 6 | 6 | Sam Whitfield | 3 | 4 |", draw);
+            Assert.Contains("screenName=QUATEZO/MatchDetails/580/MS0042026", draw);
+
+            var archive = HostRun.Run("tap Calendar\ntap Spring Masters\ntap ResultsBtn\ntap Sat, Apr 18th\ntap Sun, Apr 19th", data);
+            var lastDay = archive.Substring(archive.LastIndexOf("> tap Sun, Apr 19th"));
+            Assert.Contains("== TournamentArchivePage", archive);
+            Assert.Contains("- Final | Centre Court |", lastDay);
+            Assert.DoesNotContain("Semi-Finals", lastDay);
+
+            var tie = HostRun.Run("tap Calendar\ntap Winter Nations Cup\ntap ResultsBtn\ntap Select a Country\ntap Italy\ntap Spain", data);
+            var italy = tie.Substring(tie.LastIndexOf("> tap Italy"), tie.LastIndexOf("> tap Spain") - tie.LastIndexOf("> tap Italy"));
+            Assert.Contains("Spain | 1 | 0 | Italy", italy);
+            Assert.DoesNotContain("Great Britain", italy);
+            Assert.Contains("== TieDetailsPage", tie);
+            Assert.Contains("- Centre Court | P. Ruiz | M. Bellini | 6 | 7 | 4 | 5 |", tie);
+        }
+    }
+}
