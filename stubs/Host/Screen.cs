@@ -269,9 +269,6 @@ namespace Host
                     RowAppeared = true;
                 }
                 items.AddOrUpdate(view, new ItemInfo { List = list, Item = item, Cell = cell, Group = group, Index = index });
-                // A row the ListView draws raises its ItemAppearing, as the renderer's adapter does.
-                if (index >= 0 && prefix != null && cell != null && list is ListView lv)
-                    lv.SendCellAppearing(cell);
             }
             var inner = new List<Line>();
             Walk(view, depth + 2, inner);

@@ -14,13 +14,13 @@ namespace SelriTra.Tests
             Assert.Contains("- Marco Bellini | 6 | 6 | Sam Whitfield | 3 | 4 |", draw);
             Assert.Contains("screenName=QUATEZO/MatchDetails/580/MS0042026", draw);
 
-            var archive = HostRun.Run("tap Calendar\ntap Spring Masters\ntap ResultsBtn\ntap Sat, Apr 18th\ntap Sun, Apr 19th", data);
+            var archive = HostRun.Run("tap Calendar\ntap Spring Masters\ntap Results\ntap Sat, Apr 18th\ntap Sun, Apr 19th", data);
             var lastDay = archive.Substring(archive.LastIndexOf("> tap Sun, Apr 19th"));
             Assert.Contains("== TournamentArchivePage", archive);
             Assert.Contains("- Final | Centre Court |", lastDay);
             Assert.DoesNotContain("Semi-Finals", lastDay);
 
-            var tie = HostRun.Run("tap Calendar\ntap Winter Nations Cup\ntap ResultsBtn\ntap Select a Country\ntap Italy\ntap Spain", data);
+            var tie = HostRun.Run("tap Calendar\ntap Winter Nations Cup\ntap Results\ntap Select a Country\ntap Italy\ntap Spain", data);
             var italy = tie.Substring(tie.LastIndexOf("> tap Italy"), tie.LastIndexOf("> tap Spain") - tie.LastIndexOf("> tap Italy"));
             Assert.Contains("Spain | 1 | 0 | Italy", italy);
             Assert.DoesNotContain("Great Britain", italy);

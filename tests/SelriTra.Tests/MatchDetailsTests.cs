@@ -16,7 +16,7 @@ namespace SelriTra.Tests
         public void CompletedMatchShowsItsStatsAndHead2HeadShowsTheRecordOfEachPairPicked()
         {
             var run = HostRun.Run("tap I Agree\ntap Done\ntap Harbour City Open\ntap Completed\ntap STATS\nback\nback\n" +
-                "tap More\ntap Head2Head\ntap Search #2\ntap Lucas Moreau\ntap Search #2\ntap Pablo Ruiz\ntap Matches Played");
+                "tap More\ntap Head2Head\ntap Search #2\ntap Lucas Moreau\ntap Search #2\ntap Erik Lindqvist\ntap Matches Played");
 
             // Lindqvist v Okafor, this year's quarter-final: its sets' tabs and Lindqvist's 12 aces.
             var stats = After(run, "tap STATS");
@@ -30,7 +30,7 @@ namespace SelriTra.Tests
             // Another opponent: Moreau won their one match.
             Assert.Contains("BELLINI\n  0\n  0%", After(run, "tap Lucas Moreau"));
             Assert.Contains("MOREAU\n  1\n  100%", After(run, "tap Lucas Moreau"));
-            // Bellini and Ruiz never met.
+            // Bellini and Lindqvist never met.
             Assert.Contains("These players have not played each other yet.", After(run, "tap Matches Played"));
             Assert.DoesNotContain("[crash]", run);
         }
