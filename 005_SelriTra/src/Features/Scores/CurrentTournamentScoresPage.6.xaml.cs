@@ -169,10 +169,11 @@ namespace SelriTra.Features.Scores
                                 stateLayoutManager.CustomState = (string.Compare(CurrentTournamentHeaderInfo?.EventType, "ATPC", true) == 0 || string.Compare(CurrentTournamentHeaderInfo?.EventType, "UC", true) == 0 || string.Compare(CurrentTournamentHeaderInfo?.EventType, "DCR", true) == 0) ? "TeamDraw" : "Draw";
                             }
 
-                            // ATPC and UC draws are not loaded here; JaltaNixDrawsTab is only made
-                            // visible, and the two draw tabs are kept mutually exclusive.
+                            // ATPC and UC draws load into JaltaNixDrawsTab, and the two draw tabs are
+                            // kept mutually exclusive.
                             if (string.Compare(CurrentTournamentHeaderInfo?.EventType, "ATPC", StringComparison.OrdinalIgnoreCase) == 0 || string.Compare(CurrentTournamentHeaderInfo?.EventType, "UC", true) == 0)
                             {
+                                await LoadScoresDraws();
                                 JaltaNixDrawsTab.IsVisible = true;
                                 DrawsTab.IsVisible = false;
                             }
