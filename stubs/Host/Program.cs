@@ -1,7 +1,7 @@
 // Host stand-in for the phone: does for the shared code what 006's MainActivity does (start the app, hand it links,
 // pushes and the back key, sleep and resume it), shows the screen as text after each step and takes the user's
 // hands from stdin, one command a line:
-//   tap TEXT | tap outside (a popup's background) | type TEXT | back | link URL | push JSON | sleep | resume | wait SECONDS | show | quit
+//   tap TEXT | tap outside (a popup's background) | look TEXT (its font size and colours) | type TEXT | back | link URL | push JSON | sleep | resume | wait SECONDS | show | quit
 using System;
 using System.Linq;
 using System.Text;
@@ -22,6 +22,7 @@ namespace Host
         static partial void Wire();
 
         static UiThread ui;
+        static readonly System.Reflection.PropertyInfo platformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
         static Page shown;
 
         static int Main()
@@ -29,6 +30,8 @@ namespace Host
             Console.OutputEncoding = Encoding.UTF8;
             ui = Platform.Init();
             Wire();
+            // The platform shows Page.DisplayAlert's dialog; Screen prints it and a tap on a button answers it.
+            MessagingCenter.Subscribe<Page, Xamarin.Forms.Internals.AlertArguments>(ui, Page.AlertSignalName, (page, alert) => Screen.Alert = alert);
             if (createApp == null)
             {
                 Console.Error.WriteLine("[host] no app: AppWiring.cs is not compiled in (see Host.csproj)");
@@ -102,6 +105,10 @@ namespace Host
             foreach (var page in PopupNavigation.Instance.PopupStack.Prepend(Screen.CurrentPage))
                 if (page != null && page.Bounds.Size != new Size(Phone.Width, Phone.Height))
                     page.Layout(new Rectangle(0, 0, Phone.Width, Phone.Height));
+            // A shown page has its renderer: what it put off until then (an alert) happens now.
+            foreach (var page in PopupNavigation.Instance.PopupStack.Prepend(Screen.CurrentPage).Prepend(main))
+                if (page != null && !(bool)platformEnabled.GetValue(page))
+                    platformEnabled.SetValue(page, true);
             return changed;
         }
 
@@ -121,6 +128,10 @@ namespace Host
                         Console.WriteLine(target == null ? $"[host] nothing on the screen reads \"{arg}\"" : $"[host] \"{target.Text}\" does not react to a tap");
                     else
                         action();
+                    break;
+                case "look":
+                    var seen = Screen.Find(Screen.Read(), arg)?.Element as VisualElement;
+                    Console.WriteLine(seen == null ? $"[host] nothing on the screen reads \"{arg}\"" : $"[look] {arg}: " + Screen.Look(seen));
                     break;
                 case "type":
                     Type(arg);
@@ -144,7 +155,7 @@ namespace Host
                 case "wait":
                     break;
                 default:
-                    Console.WriteLine("[host] commands: tap TEXT, tap outside, type TEXT, back, link URL, push JSON, sleep, resume, wait SECONDS, show, quit");
+                    Console.WriteLine("[host] commands: tap TEXT, tap outside, look TEXT, type TEXT, back, link URL, push JSON, sleep, resume, wait SECONDS, show, quit");
                     break;
             }
         }
@@ -174,11 +185,17 @@ namespace Host
             }
         }
 
-        // MainActivity.OnBackPressed: the top popup gets the key and is popped unless it handles it; with no popup,
+        // MainActivity.OnBackPressed: an alert is cancelled; else the top popup gets the key and is popped unless it handles it; with no popup,
         // Forms gives it to the main page (unhandled, the activity finishes and the app goes to the background),
         // and the top page of the main page's navigation stack is told.
         static void Back()
         {
+            if (Screen.Alert is Xamarin.Forms.Internals.AlertArguments alert)
+            {
+                Screen.Alert = null;
+                alert.SetResult(false);
+                return;
+            }
             var popups = PopupNavigation.Instance.PopupStack;
             if (popups.Count > 0)
             {

@@ -39,6 +39,8 @@ namespace Host
         static readonly ConditionalWeakTable<Element, Dictionary<object, View>> realised = new ConditionalWeakTable<Element, Dictionary<object, View>>();
         static readonly ConditionalWeakTable<Element, object> realisedFrom = new ConditionalWeakTable<Element, object>();
         public static VisualElement Focused;
+        // The alert dialog over everything (Page.DisplayAlert), until one of its buttons closes it.
+        public static Xamarin.Forms.Internals.AlertArguments Alert;
 
         public static string TextOf(Element e)
         {
@@ -83,6 +85,15 @@ namespace Host
                 ReadPage(page, lines);
             foreach (var popup in PopupNavigation.Instance.PopupStack)
                 ReadPage(popup, lines);
+            var alert = Alert;
+            if (alert != null)
+            {
+                lines.Add(new Line { Shown = "-- alert: " + alert.Title + " --" });
+                lines.Add(new Line { Depth = 1, Shown = Clean(alert.Message) });
+                foreach (var (text, result) in new[] { (alert.Accept, true), (alert.Cancel, false) })
+                    if (text != null)
+                        lines.Add(new Line { Depth = 1, Shown = "[" + text + "]", Text = text, Tap = () => { Alert = null; alert.SetResult(result); } });
+            }
             return lines;
         }
 
@@ -274,6 +285,18 @@ namespace Host
             return view;
         }
 
+        // How the element is drawn: its font size, its text colour and the colour behind it.
+        public static string Look(VisualElement e)
+        {
+            var background = Color.Default;
+            for (var v = (Element)e; v != null && background.IsDefault; v = v.Parent)
+                background = (v as VisualElement)?.BackgroundColor ?? Color.Default;
+            var font = (e as Label)?.FontSize ?? (e as Button)?.FontSize ?? (e as InputView as Entry)?.FontSize;
+            var text = (e as Label)?.TextColor ?? (e as Button)?.TextColor ?? (e as Entry)?.TextColor ?? Color.Default;
+            string Hex(Color c) => c.IsDefault ? "default" : c.ToHex();
+            return $"font {font}, text {Hex(text)}, background {Hex(background)}";
+        }
+
         public static string Render(List<Line> lines)
         {
             var text = new StringBuilder();
@@ -282,12 +305,15 @@ namespace Host
             return text.ToString();
         }
 
-        // Where a tap on TEXT lands: only the top popup takes touches while one is shown; the flyout covers the page.
+        // Where a tap on TEXT lands: only an alert, else the top popup takes touches while one is shown; the flyout covers the page.
         public static Line Find(List<Line> lines, string text)
         {
+            var alertAt = lines.FindIndex(l => l.Shown != null && l.Shown.StartsWith("-- alert"));
             var popupAt = lines.FindLastIndex(l => l.Element is Rg.Plugins.Popup.Pages.PopupPage);
             var flyoutAt = lines.FindIndex(l => l.Shown == "-- flyout --");
-            if (popupAt >= 0)
+            if (alertAt >= 0)
+                lines = lines.Skip(alertAt).ToList();
+            else if (popupAt >= 0)
                 lines = lines.Skip(popupAt).ToList();
             else if (flyoutAt >= 0)
                 lines = lines.Skip(flyoutAt).TakeWhile(l => !(l.Element is Page)).ToList();

@@ -20,11 +20,15 @@ namespace Plugin.Multilingual
         // The device's language: the UI culture the process started with, taken before the app changes it.
         public CultureInfo DeviceCultureInfo { get; } = CultureInfo.CurrentUICulture;
 
+        // The chosen culture is kept for the whole app, not only for the async flow that set it.
+        CultureInfo current;
+
         public CultureInfo CurrentCultureInfo
         {
-            get => CultureInfo.CurrentUICulture;
+            get => current ?? CultureInfo.CurrentUICulture;
             set
             {
+                current = value;
                 CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = value;
                 CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = value;
             }

@@ -10,9 +10,11 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Color = Xamarin.Forms.Color;
 using Grid = Xamarin.Forms.Grid;
 using View = Xamarin.Forms.View;
+using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Features.Localization;
 
+[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class LanguageSettingsPage
 {
     private QUATEZOCheckMenuItem quatezoPreviousLanguageItem;

@@ -175,7 +175,7 @@ namespace SelriTra.Features.Shell
                         // default channels and leaves IsBreakingNewsStatus unchanged. Turning it
                         // off in that state does nothing. After registration, the stored status
                         // follows the switch and the subscription is updated.
-                        if (!AppConfig.HasRegisteredForRemoteNotifications)
+                        if (!notificationService.HasRegisteredForRemoteNotifications())
                         {
                             if (selectedView.SwitchState)
                             {
