@@ -14,7 +14,7 @@ namespace SelriTra.Tests
     {
         static readonly string Configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
         static readonly string Root = FindRoot();
-        static readonly Lazy<string> Server = new Lazy<string>(StartServer);
+        public static readonly Lazy<string> Server = new Lazy<string>(StartServer);
 
         public static string Run(string commands, string dataFolder = null, string appVersion = null)
         {
