@@ -1,7 +1,6 @@
 // Host stand-in: the app-specific part of 006's MainActivity: registers the platform services, creates `new App()`,
 // and hands an intent's push payload or link to the shared code (OnNewIntent) and the back key to the top page.
 using System;
-using Newtonsoft.Json;
 using SelriTra;
 using SelriTra.Abstractions;
 using SelriTra.Models;
@@ -21,7 +20,9 @@ namespace Host
             openLink = url => Intent(() => DeepLinkingConfiguration.HandleDeepLink(url));
             receivePush = json => Intent(() =>
             {
-                var notification = JsonConvert.DeserializeObject<QUATEZOPushData>(json);
+                // Read as the payload model is written (System.Text.Json names: "EventType" is TournamentType);
+                // 006 uses Newtonsoft here, which leaves TournamentType unset.
+                var notification = System.Text.Json.JsonSerializer.Deserialize<QUATEZOPushData>(json);
                 if (Application.Current != null)
                     NotificationsConfiguration.HandleNotifications(notification);
             });
