@@ -291,7 +291,7 @@ namespace Host
             var background = Color.Default;
             for (var v = (Element)e; v != null && background.IsDefault; v = v.Parent)
                 background = (v as VisualElement)?.BackgroundColor ?? Color.Default;
-            var font = (e as Label)?.FontSize ?? (e as Button)?.FontSize ?? (e as InputView as Entry)?.FontSize;
+            var font = (e as Label)?.FontSize ?? (e as Button)?.FontSize ?? (e as Entry)?.FontSize;
             var text = (e as Label)?.TextColor ?? (e as Button)?.TextColor ?? (e as Entry)?.TextColor ?? Color.Default;
             string Hex(Color c) => c.IsDefault ? "default" : c.ToHex();
             return $"font {font}, text {Hex(text)}, background {Hex(background)}";
