@@ -15,7 +15,7 @@ look This Week
 look Harbour City Open
 tap CloseBtn
 tap LORVOTIXTourStackedDark
-tap App Preferences
+tap ✕
 tap Calendar
 tap CloseBtn
 tap Feedback
