@@ -156,7 +156,8 @@ namespace Host
 
         public Ticker CreateTicker() => new UiTicker(ui);
 
-        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+        // With the XAML reader's (its resource loader reads ResourceDictionary Source files), loaded or not yet.
+        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies().Union(new[] { typeof(Xamarin.Forms.Xaml.Extensions).Assembly }).ToArray();
 
         public string GetHash(string input) => GetMD5Hash(input);
 

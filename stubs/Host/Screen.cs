@@ -286,15 +286,23 @@ namespace Host
         public static Line Find(List<Line> lines, string text)
         {
             var popupAt = lines.FindLastIndex(l => l.Element is Rg.Plugins.Popup.Pages.PopupPage);
+            // A popup whose background lets touches through (a snack bar) takes only the touches on its own content.
+            while (popupAt >= 0 && ((Rg.Plugins.Popup.Pages.PopupPage)lines[popupAt].Element).BackgroundInputTransparent && Matches(lines.Skip(popupAt), text).Count == 0)
+                popupAt = popupAt == 0 ? -1 : lines.FindLastIndex(popupAt - 1, l => l.Element is Rg.Plugins.Popup.Pages.PopupPage);
             var flyoutAt = lines.FindIndex(l => l.Shown == "-- flyout --");
             if (popupAt >= 0)
                 lines = lines.Skip(popupAt).ToList();
             else if (flyoutAt >= 0)
                 lines = lines.Skip(flyoutAt).TakeWhile(l => !(l.Element is Page)).ToList();
-            var matches = lines.Where(l => string.Equals(l.Text, text, StringComparison.OrdinalIgnoreCase))
-                .Concat(lines.Where(l => l.Text != null && l.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            var matches = Matches(lines, text);
             return matches.FirstOrDefault(l => ActionOf(l) != null) ?? matches.FirstOrDefault();
         }
+
+        // The line as printed ("[off] Match Start"), then its text, exact, then contained.
+        static List<Line> Matches(IEnumerable<Line> lines, string text) =>
+            lines.Where(l => string.Equals(l.Shown, text, StringComparison.OrdinalIgnoreCase))
+                .Concat(lines.Where(l => string.Equals(l.Text, text, StringComparison.OrdinalIgnoreCase)))
+                .Concat(lines.Where(l => l.Text != null && l.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
 
         // What a tap on the line does, or null when nothing reacts to it.
         public static Action ActionOf(Line line)
@@ -310,10 +318,15 @@ namespace Host
                 case InputView _:
                     return () => Focus((VisualElement)line.Element);
             }
-            for (var e = line.Element; e != null && !(e is Page); e = e.Parent)
+            for (Element e = line.Element, child = null; e != null && !(e is Page); child = e, e = e.Parent)
             {
                 if (e is View v && !v.IsEnabled)
                     return null;
+                // A later child of a grid laid over the cell of the one tapped is drawn on top and takes the touch.
+                var over = e is Grid grid && child is View under ? grid.Children.SkipWhile(c => c != under).Skip(1)
+                    .LastOrDefault(c => c.IsVisible && c.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && Covers(c, under)) : null;
+                if (over != null)
+                    return () => over.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(over);
                 var tap = (e as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
                 if (tap != null)
                     return () => tap.SendTapped((View)e);
@@ -322,6 +335,10 @@ namespace Host
             }
             return null;
         }
+
+        static bool Covers(View top, View under) =>
+            Grid.GetRow(top) <= Grid.GetRow(under) && Grid.GetRow(under) < Grid.GetRow(top) + Grid.GetRowSpan(top) &&
+            Grid.GetColumn(top) <= Grid.GetColumn(under) && Grid.GetColumn(under) < Grid.GetColumn(top) + Grid.GetColumnSpan(top);
 
         static void Select(ItemInfo info)
         {

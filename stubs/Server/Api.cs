@@ -759,7 +759,8 @@ public sealed class Api
                 ["MaxPossiblePointsThisWeek"] = reached.alive ? r.I("Points") + PointsFor(e, "W") : r.I("Points") + gain,
                 ["PlayerProgressMessage"] = reached.round == null ? null : reached.alive ? $"Playing {reached.round} at {city}" : $"Out in {reached.round} at {city}",
                 ["IsPlayerStillInContention"] = reached.alive, ["ShowTopCourtIcon"] = false,
-                ["LiveRankingsPlayer"] = new JsonObject { ["PlayerId"] = pid, ["FirstName"] = p?.S("FirstName"), ["LastName"] = p?.S("LastName"), ["NatlId"] = p?.S("NatlId"), ["PlayerAgeAtRankDate"] = p == null ? null : Age(p) }
+                ["LiveRankingsPlayer"] = new JsonObject { ["PlayerId"] = pid, ["FirstName"] = p?.S("FirstName"), ["LastName"] = p?.S("LastName"), ["NatlId"] = p?.S("NatlId"), ["PlayerAgeAtRankDate"] = p == null ? null : Age(p) },
+                ["LiveRankingsPartner"] = P(r.S("PartnerId")) is JsonObject q ? new JsonObject { ["PlayerId"] = r.S("PartnerId"), ["FirstName"] = q.S("FirstName"), ["LastName"] = q.S("LastName"), ["NatlId"] = q.S("NatlId"), ["PlayerAgeAtRankDate"] = Age(q) } : null
             };
         }).OrderByDescending(r => r.I("LivePoints")).ThenBy(r => r.I("OfficialRank")).ToList();
         for (int i = 0; i < rows.Count; i++)
@@ -799,7 +800,8 @@ public sealed class Api
     // ---------- player profile ----------
     JsonObject ProfileContent(string pid) => new JsonObject
     {
-        ["PlayerDetails"] = new JsonObject { ["PlayerHeadshotUrl"] = Headshot(pid), ["PlayerGladiatorUrl"] = null, ["HasGladiator"] = false, ["TopCourtUri"] = null },
+        // The gateway gives QUATEZO headshots as a path under the site's base URL; the joint API gives full addresses.
+        ["PlayerDetails"] = new JsonObject { ["PlayerHeadshotUrl"] = P(pid)?.S("Org") == "LORVOTIX" ? Headshot(pid) : "/images/headshots/" + pid + ".png", ["PlayerGladiatorUrl"] = null, ["HasGladiator"] = false, ["TopCourtUri"] = null },
         ["Sponsor"] = new JsonObject { ["SponsorImage"] = "{server}/images/sponsors/player-light.png" }
     };
 
@@ -826,8 +828,9 @@ public sealed class Api
         var ytd = Record(pid, false, db.Season);
         var dytd = Record(pid, true, db.Season);
         int cm = p.I("HeightCm");
-        d["Age"] = Age(p); d["HeightIn"] = (int)Math.Round(cm / 2.54); d["HeightFt"] = $"{cm * 100 / 3048}'{(int)Math.Round(cm / 2.54) % 12}\"";
+        d["Age"] = Age(p); d["HeightIn"] = (int)Math.Round(cm / 2.54); d["HeightFt"] = $"{(int)Math.Round(cm / 2.54) / 12}'{(int)Math.Round(cm / 2.54) % 12}\"";
         d["WeightLb"] = (int)Math.Round(p.I("WeightKg") * 2.2046); d["CountryCode"] = p.S("NatlId"); d["HeadshotUrl"] = Headshot(pid);
+        d["BirthPlace"] = p.S("BirthCity") + ", " + p.S("Nationality");
         d["Active"] = new JsonObject { ["Id"] = "A", ["Description"] = "Active" };
         d["SglRank"] = sgl?["Rank"]?.Copy(); d["SglRankTie"] = sgl?.S("IsTie") == "true"; d["SglRankMove"] = sgl?["PrevRank"] == null ? null : sgl.I("PrevRank") - sgl.I("Rank");
         d["DblRank"] = dbl?["Rank"]?.Copy(); d["DblRankTie"] = dbl?.S("IsTie") == "true"; d["DblRankMove"] = dbl?["PrevRank"] == null ? 0 : dbl.I("PrevRank") - dbl.I("Rank");
@@ -837,6 +840,14 @@ public sealed class Api
         d["SglCareerPrizeFormatted"] = Money("$", p.I("CareerPrize"));
         d["CareerPrizeFormatted"] = Money("$", p.I("CareerPrize"));
         d["ScRelativeUrlPlayerProfile"] = $"/players/{pid}/overview";
+        // The player's latest match, under its tournament.
+        var last = PlayedBy(pid).Where(m => St(m) != "U").OrderByDescending(m => m.D("MatchDate")).FirstOrDefault();
+        var le = last == null ? null : EditionOf(last);
+        d["Results"] = le == null ? new JsonArray() : new JsonArray(new JsonObject
+        {
+            ["EventYear"] = le.I("EventYear"), ["EventId"] = le.S("EventId"), ["EventType"] = le.S("EventType"), ["EventLevel"] = le.S("EventLevel"),
+            ["EventDisplayName"] = le.S("EventDisplayName"), ["Matches"] = new JsonArray(ToMatch(last))
+        });
         return Wrap(d, content);
     }
 
@@ -1120,7 +1131,7 @@ public sealed class Api
             ["HeroRank"] = RankOf(pid, "sglroll")?["Rank"]?.Copy(), ["DblSpecialist"] = false, ["HasNextGenRank"] = RankOf(pid, "sglrace/nextgen") != null,
             ["Rank"] = r?["Rank"]?.Copy(), ["Points"] = r?["Points"]?.Copy(), ["PointsFormatted"] = r == null ? null : r.I("Points").ToString("N0", Inv),
             ["YtdWon"] = ytd.w, ["YtdLost"] = ytd.l, ["YtdTitles"] = ytd.titles,
-            ["Breakdown"] = new JsonArray(new JsonObject { ["EventClass"] = "Tour", ["EventType"] = "Tour", ["TournamentEvents"] = events.Arr() })
+            ["Breakdown"] = new JsonArray(new JsonObject { ["EventClass"] = "Tour", ["EventType"] = "Tour", ["Events"] = events.Arr() })
         }, ProfileContent(pid));
     }
 

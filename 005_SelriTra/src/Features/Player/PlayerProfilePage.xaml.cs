@@ -2290,7 +2290,7 @@ namespace SelriTra.Features.Player
 
         async void OnRankingsBreakdownItemTapped(object sender, EventArgs e)
         {
-            var tournamentEvent = (sender as Label).BindingContext as TournamentEvent;
+            var tournamentEvent = (sender as View).BindingContext as TournamentEvent;
             var tournamentProfileNP = new TournamentProfileNP
             {
                 EventYear = CurrentEventYear,
