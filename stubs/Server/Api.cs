@@ -812,6 +812,10 @@ public sealed class Api
         return (w, ms.Count - w, ms.Count(m => RoundOf(m) == "F" && Winner(m) == Side(m, pid)));
     }
 
+    /// Prize money of this season's tournaments, by the round the player reached in each.
+    string YtdPrize(string pid, bool doubles) => Money("$", PlayedBy(pid).Where(m => Doubles(m) == doubles && m.I("EventYear") == db.Season && St(m) != "U")
+        .GroupBy(EditionOf).Where(g => g.Key != null).Sum(g => PrizeFor(g.Key, Reached(pid, g).round)));
+
     public JsonObject Overview(string pid)
     {
         var p = FindPlayer(pid);
@@ -835,7 +839,7 @@ public sealed class Api
         d["SglRank"] = sgl?["Rank"]?.Copy(); d["SglRankTie"] = sgl?.S("IsTie") == "true"; d["SglRankMove"] = sgl?["PrevRank"] == null ? null : sgl.I("PrevRank") - sgl.I("Rank");
         d["DblRank"] = dbl?["Rank"]?.Copy(); d["DblRankTie"] = dbl?.S("IsTie") == "true"; d["DblRankMove"] = dbl?["PrevRank"] == null ? 0 : dbl.I("PrevRank") - dbl.I("Rank");
         d["HeroRank"] = (sgl ?? dbl)?["Rank"]?.Copy(); d["DblSpecialist"] = sgl == null && dbl != null;
-        d["SglYtdWon"] = ytd.w; d["SglYtdLost"] = ytd.l; d["SglYtdTitles"] = ytd.titles;
+        d["SglYtdWon"] = ytd.w; d["SglYtdLost"] = ytd.l; d["SglYtdTitles"] = ytd.titles; d["SglYtdPrizeFormatted"] = YtdPrize(pid, false);
         d["DblYtdWon"] = dytd.w; d["DblYtdLost"] = dytd.l; d["DblYtdTitles"] = dytd.titles;
         d["SglCareerPrizeFormatted"] = Money("$", p.I("CareerPrize"));
         d["CareerPrizeFormatted"] = Money("$", p.I("CareerPrize"));
@@ -1130,7 +1134,7 @@ public sealed class Api
             ["PlayerId"] = pid, ["LastName"] = p.S("LastName"), ["FirstName"] = p.S("FirstName"), ["NatlId"] = p.S("NatlId"),
             ["HeroRank"] = RankOf(pid, "sglroll")?["Rank"]?.Copy(), ["DblSpecialist"] = false, ["HasNextGenRank"] = RankOf(pid, "sglrace/nextgen") != null,
             ["Rank"] = r?["Rank"]?.Copy(), ["Points"] = r?["Points"]?.Copy(), ["PointsFormatted"] = r == null ? null : r.I("Points").ToString("N0", Inv),
-            ["YtdWon"] = ytd.w, ["YtdLost"] = ytd.l, ["YtdTitles"] = ytd.titles,
+            ["YtdWon"] = ytd.w, ["YtdLost"] = ytd.l, ["YtdTitles"] = ytd.titles, ["YtdPrizeFormatted"] = YtdPrize(pid, doubles),
             ["Breakdown"] = new JsonArray(new JsonObject { ["EventClass"] = "Tour", ["EventType"] = "Tour", ["Events"] = events.Arr() })
         }, ProfileContent(pid));
     }

@@ -124,7 +124,7 @@ namespace SelriTra.Features.Rankings
             var BackBtn = ((Button)controlTemplate.FindByName("CloseBtn"));
             BackBtn.ImageSource = (FontImageSource)Xamarin.Forms.Application.Current.Resources["SettingsIconDark"];
             BackBtn.Clicked += OnFlyoutbtnClicked;
-            ((Label)controlTemplate.FindByName("TitleName")).Text = Localization.AppResources.CalendarPageTitle;
+            ((Label)controlTemplate.FindByName("TitleName")).Text = Localization.AppResources.Rankings;
             ToggleView = (QUATEZOToggleView)controlTemplate.FindByName("QUATEZOToggleViewName");
             ToggleView.ItemTapped += OnQUATEZOToggleViewTapped;
         }
