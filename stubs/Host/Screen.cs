@@ -324,7 +324,7 @@ namespace Host
                     return null;
                 // A later child of a grid laid over the cell of the one tapped is drawn on top and takes the touch.
                 var over = e is Grid grid && child is View under ? grid.Children.SkipWhile(c => c != under).Skip(1)
-                    .LastOrDefault(c => c.IsVisible && c.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && Covers(c, under)) : null;
+                    .LastOrDefault(c => c.IsVisible && !c.InputTransparent && c.GestureRecognizers.OfType<TapGestureRecognizer>().Any() && Covers(c, under)) : null;
                 if (over != null)
                     return () => over.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(over);
                 var tap = (e as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
