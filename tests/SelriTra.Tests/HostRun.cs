@@ -3,6 +3,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
+using Xunit;
+
+// Each run drives a whole app and a shared server: one at a time keeps the timing of a small machine.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SelriTra.Tests
 {
