@@ -36,9 +36,10 @@ namespace SelriTra.Tests
             var error = host.StandardError.ReadToEndAsync();
             host.StandardInput.Write(commands.Replace("\r", "") + "\nquit\n");
             host.StandardInput.Close();
-            var output = host.StandardOutput.ReadToEnd();
-            host.WaitForExit(120000);
-            return output + error.Result;
+            var output = host.StandardOutput.ReadToEndAsync();
+            if (!host.WaitForExit(300000))
+                host.Kill(true);
+            return output.Result + error.Result;
         }
 
         public static string NewDataFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
