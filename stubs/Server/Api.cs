@@ -19,10 +19,10 @@ public sealed class Api
     static string Day(DateTime d) => d.ToString("yyyy-MM-ddT00:00:00", Inv);
     static string Money(string cur, int v) => cur + v.ToString("N0", Inv);
     static JsonNode Num(string id) => id == null ? null : long.TryParse(id, out var n) ? JsonValue.Create(n) : JsonValue.Create(id);
+    static bool Lists(JsonObject o, string key, string id) => o.A(key).Any(x => x.ToString().Is(id));
 
     // ---------- tournaments and matches ----------
     public JsonObject Edition(string id, int year) => db.Editions.FirstOrDefault(e => e.S("EventId") == id && e.I("EventYear") == year);
-    public JsonObject Latest(string id) => db.Editions.Where(e => e.S("EventId") == id).OrderByDescending(e => e.I("EventYear")).FirstOrDefault();
     bool IsCurrent(JsonObject e) => e.D("MainDrawStartDate").Date <= db.Today && db.Today <= e.D("PlayEndDate").Date;
     IEnumerable<JsonObject> Current => db.Editions.Where(IsCurrent).OrderBy(e => e.I("DisplayOrder"));
     static bool IsTeam(JsonObject e) => e != null && (e.S("EventType").Is("ATPC") || e.S("EventType").Is("UC"));
@@ -80,10 +80,10 @@ public sealed class Api
         }
     };
 
-    int PointsFor(JsonObject e, string round) =>
-        e?.O("PointsPrize")?.A("Singles").OfType<JsonObject>().FirstOrDefault(r => r.S("RoundName") == round)?.I("Points") ?? 0;
-    int PrizeFor(JsonObject e, string round) =>
-        e?.O("PointsPrize")?.A("Singles").OfType<JsonObject>().FirstOrDefault(r => r.S("RoundName") == round)?.I("Prize") ?? 0;
+    static int PointsPrizeFor(JsonObject e, string round, string key) =>
+        e?.O("PointsPrize")?.A("Singles").OfType<JsonObject>().FirstOrDefault(r => r.S("RoundName") == round)?.I(key) ?? 0;
+    int PointsFor(JsonObject e, string round) => PointsPrizeFor(e, round, "Points");
+    int PrizeFor(JsonObject e, string round) => PointsPrizeFor(e, round, "Prize");
 
     /// Furthest round a player reached in an edition: ("QF", out) / ("W", won the final) / ("SF", still in).
     (string round, bool alive) Reached(string pid, IEnumerable<JsonObject> ms)
@@ -169,18 +169,6 @@ public sealed class Api
 
     public JsonObject LiveMatchIds() =>
         Wrap(new JsonObject { ["EventIds"] = Current.Where(e => Of(e.S("EventId"), e.I("EventYear")).Any(m => St(m) == "P")).Select(e => (JsonNode)e.I("EventId")).Arr() });
-
-    public JsonObject TopMatches()
-    {
-        var data = Current.Select(e => new { e, ms = Of(e.S("EventId"), e.I("EventYear")).Where(m => St(m) == "P").ToList() })
-            .Where(x => x.ms.Count > 0)
-            .Select(x => (JsonNode)new JsonObject
-            {
-                ["EventYear"] = x.e.I("EventYear"), ["EventId"] = x.e.S("EventId"), ["EventDisplayName"] = x.e.S("EventDisplayName"),
-                ["EventType"] = x.e.S("EventType"), ["EventCity"] = x.e.O("Location")?.S("EventCity"), ["Matches"] = x.ms.Select(ToMatch).Arr()
-            });
-        return Wrap(data.Arr(), "");
-    }
 
     public JsonObject LiveScores(string id, int year)
     {
@@ -569,29 +557,6 @@ public sealed class Api
         return new JsonObject { ["Data"] = m == null ? null : Live(m) };
     }
 
-    /// Each side's earlier matches in the same event (scores/tournamentprogress, read by TournamentProgressConverter).
-    public JsonObject Progress(int year, string id, string matchId)
-    {
-        var m = Of(id, year).FirstOrDefault(x => x.S("MatchId").Is(matchId));
-        if (m == null) return Wrap(null);
-        JsonObject TeamOf(JsonObject team) => new JsonObject
-        {
-            ["PlayerId"] = Pid(team), ["PlayerFirstName"] = P(Pid(team))?.S("FirstName"), ["PlayerLastName"] = P(Pid(team))?.S("LastName"),
-            ["PartnerId"] = Pid(team, "Partner"), ["PartnerFirstName"] = P(Pid(team, "Partner"))?.S("FirstName"), ["PartnerLastName"] = P(Pid(team, "Partner"))?.S("LastName")
-        };
-        JsonArray Path(string pid) => Of(id, year).Where(x => pid != null && MatchNo(x) > MatchNo(m) && x.S("MatchId")[..2] == m.S("MatchId")[..2] && Side(x, pid) >= 0)
-            .OrderByDescending(MatchNo).Select(x => (JsonNode)new JsonObject
-            {
-                ["MatchId"] = x.S("MatchId"), ["Round"] = x.O("Round").Copy(), ["ResultString"] = Result(x, Side(x, pid)),
-                ["OpponentTeam"] = TeamOf(Team(x, 1 - Side(x, pid)))
-            }).Arr();
-        return Wrap(new JsonObject
-        {
-            ["CurrentMatchPlayerTeam1"] = TeamOf(Team(m, 0)), ["CurrentMatchPlayerTeam2"] = TeamOf(Team(m, 1)),
-            ["TournamentProgressMatchesTeam1"] = Path(Pid(Team(m, 0))), ["TournamentProgressMatchesTeam2"] = Path(Pid(Team(m, 1)))
-        });
-    }
-
     IEnumerable<JsonObject> Between(string pid, string oid, bool doubles) =>
         db.Matches.Where(m => St(m) == "F" && Doubles(m) == doubles && Side(m, pid) >= 0 && Side(m, oid) >= 0 && Side(m, pid) != Side(m, oid));
 
@@ -702,6 +667,8 @@ public sealed class Api
         return c;
     }
 
+    static bool InRange(JsonObject r, int from, int to) => r.I("Rank") >= from && (to <= 0 || r.I("Rank") <= to);
+
     JsonObject RankingsContent() => new JsonObject
     {
         ["RankingsContentModel"] = new JsonObject { ["RankingsSponsorUri"] = "{server}/images/sponsors/rank-light.png", ["TopCourtUri"] = null }
@@ -709,13 +676,13 @@ public sealed class Api
 
     public JsonObject Rankings(string org, string track, int from, int to)
     {
-        var players = Ranked(org, track).Where(r => r.I("Rank") >= from && (to <= 0 || r.I("Rank") <= to)).Select(r => (JsonNode)RankRow(r));
+        var players = Ranked(org, track).Where(r => InRange(r, from, to)).Select(r => (JsonNode)RankRow(r));
         return Wrap(new JsonObject { ["Rankings"] = new JsonObject { ["RankDate"] = db.Rankings.S("RankDate"), ["Players"] = players.Arr() } }, RankingsContent());
     }
 
     public JsonObject TeamRace(string org, int from, int to)
     {
-        var teams = Ranked(org, "teamrace").Where(r => r.I("Rank") >= from && (to <= 0 || r.I("Rank") <= to)).Select(r =>
+        var teams = Ranked(org, "teamrace").Where(r => InRange(r, from, to)).Select(r =>
         {
             var c = r.Copy();
             JsonObject p = P(r.S("PlayerId")), q = P(r.S("PartnerId"));
@@ -776,31 +743,6 @@ public sealed class Api
         return new JsonObject { ["Data"] = new JsonObject { ["RankDate"] = db.Today.ToString("yyyy-MM-ddTHH:mm:ss", Inv), ["Players"] = rows.Select(r => (JsonNode)r).Arr() } };
     }
 
-    public JsonObject PlayerRanking(string track, string pid)
-    {
-        var r = RankOf(pid, track);
-        return Wrap(new JsonObject { ["Rankings"] = r == null ? null : RankRow(r) }, RankingsContent());
-    }
-
-    public JsonObject PlayerRankingDetails(string pid)
-    {
-        var p = FindPlayer(pid);
-        if (p == null) return Wrap(null);
-        pid = p.S("PlayerId");
-        var d = new JsonObject { ["PlayerId"] = pid, ["FirstName"] = p.S("FirstName"), ["LastName"] = p.S("LastName"), ["NatlId"] = p.S("NatlId"), ["RankDate"] = db.Rankings.S("RankDate") };
-        foreach (var (track, name) in new[] { ("sglroll", "SglRoll"), ("sglrace", "SglRace"), ("dblroll", "DblRoll"), ("sglrace/nextgen", "NextGenRace") })
-        {
-            var r = RankOf(pid, track);
-            if (r == null) continue;
-            d[name + "Rank"] = r.I("Rank"); d[name + "Tie"] = r.S("IsTie") == "true"; d[name + "Points"] = r.I("Points");
-            d[name + "LastWeekPosMove"] = r["PrevRank"] == null ? null : r.I("PrevRank") - r.I("Rank");
-        }
-        d["DblSpecialist"] = RankOf(pid, "sglroll") == null;
-        return Wrap(new JsonObject { ["Rankings"] = d }, RankingsContent());
-    }
-
-    public JsonObject RankingsHome() => Wrap(null, new JsonObject { ["RankingsSponsorUri"] = "{server}/images/sponsors/rank-light.png", ["ShowJaltaNix"] = true });
-
     // ---------- player profile ----------
     JsonObject ProfileContent(string pid) => new JsonObject
     {
@@ -823,7 +765,7 @@ public sealed class Api
     public JsonObject Overview(string pid)
     {
         var p = FindPlayer(pid);
-        var videos = p == null ? new JsonArray() : VideoList(v => v.A("PlayerIds").Any(x => x.ToString() == p.S("PlayerId")));
+        var videos = p == null ? new JsonArray() : VideoList(v => Lists(v, "PlayerIds", p.S("PlayerId")));
         var content = new JsonObject
         {
             ["PlayerProfileDetails"] = ProfileContent(pid)["PlayerDetails"].Copy(),
@@ -1179,7 +1121,7 @@ public sealed class Api
         return Wrap(new JsonObject { ["Tournament"] = t }, new JsonObject
         {
             ["TournamentDetails"] = e.O("Details").Copy(),
-            ["RelatedVideos"] = VideoList(v => v.A("EventIds").Any(x => x.ToString() == id)),
+            ["RelatedVideos"] = VideoList(v => Lists(v, "EventIds", id)),
             ["ChannelName"] = "Highlights",
             ["SocialLinks"] = new JsonArray(new JsonObject { ["SocialId"] = "IG", ["SocialLink"] = "https://instagram.example/" + e.S("EventName").ToLowerInvariant().Replace(" ", "") })
         });
@@ -1279,8 +1221,7 @@ public sealed class Api
 
     public JsonObject LatestNews(string org, string lang) => NewsAnswer(News(org, lang));
     public JsonObject NewsByTag(string tag, string lang) => NewsAnswer(News("QUATEZO", lang).Where(a => a.S("TagId").Is(tag)));
-    public JsonObject NewsOfPlayer(string org, string pid, string lang) => NewsAnswer(News(org, lang).Where(a => a.A("PlayerIds").Any(x => x.ToString().Is(pid))));
-    public JsonObject NewsOfEvent(string org, string id, string lang) => NewsAnswer(News(org, lang).Where(a => a.A("EventIds").Any(x => x.ToString().Is(id))));
+    public JsonObject NewsOfPlayer(string org, string pid, string lang) => NewsAnswer(News(org, lang).Where(a => Lists(a, "PlayerIds", pid)));
     public JsonObject Tags() => new JsonObject
     {
         ["Content"] = new JsonObject { ["Tags"] = db.Media.A("Tags").Select(t => (JsonNode)new JsonObject { ["Id"] = t.S("Id"), ["Name"] = t["Name"].Copy() }).Arr() }
@@ -1290,8 +1231,8 @@ public sealed class Api
     {
         ["Content"] = new JsonObject { ["Articles"] = News("QUATEZO", lang).Where(pick).Select(a => (JsonNode)Article(a)).Arr() }
     };
-    public JsonObject FavouritesOfPlayer(string pid, string lang) => Favourites(a => a.A("PlayerIds").Any(x => x.ToString().Is(pid)), lang);
-    public JsonObject FavouritesOfEvent(string id, string lang) => Favourites(a => a.A("EventIds").Any(x => x.ToString().Is(id)), lang);
+    public JsonObject FavouritesOfPlayer(string pid, string lang) => Favourites(a => Lists(a, "PlayerIds", pid), lang);
+    public JsonObject FavouritesOfEvent(string id, string lang) => Favourites(a => Lists(a, "EventIds", id), lang);
 
     public JsonObject ArticleDetails(string org, string id, string lang)
     {
@@ -1326,8 +1267,8 @@ public sealed class Api
     {
         Func<JsonObject, bool> pick = by.ToLowerInvariant() switch
         {
-            "byplayer" => v => v.A("PlayerIds").Any(x => x.ToString().Is(id)),
-            "bytournament" => v => v.A("EventIds").Any(x => x.ToString().Is(id)),
+            "byplayer" => v => Lists(v, "PlayerIds", id),
+            "bytournament" => v => Lists(v, "EventIds", id),
             _ => v => v.S("Channel").Is(id) && v.S("Org") == "QUATEZO"
         };
         var list = VideoList(pick);
@@ -1385,8 +1326,4 @@ public sealed class Api
 
     public JsonObject PlayerImage(string pid, string type) =>
         new JsonObject { ["Data"] = FindPlayer(pid) == null ? null : $"{{server}}/images/{(type.Is("hero") ? "hero" : "headshots")}/{FindPlayer(pid).S("PlayerId")}.png" };
-    public JsonObject TournamentImage(string id) =>
-        new JsonObject { ["Data"] = Latest(id) == null ? null : "{server}" + Latest(id).S("TournamentImage") };
-    public JsonObject SponsorImage(string name) =>
-        new JsonObject { ["Data"] = string.IsNullOrEmpty(name) ? null : "{server}/images/partners/" + Uri.EscapeDataString(name.ToLowerInvariant()) + ".png" };
 }
