@@ -1,6 +1,6 @@
 // Stand-in for the FFImageLoading.Transformations package (RoundedTransformation, CornersTransformation).
 // These only hold the settings XAML and code give them; reshaping the bitmap is a platform renderer's
-// work, and there is none here. Key names the settings, as a cache would tell results apart.
+// work, and there is none here.
 using System;
 using FFImageLoading.Work;
 
@@ -9,13 +9,9 @@ namespace FFImageLoading.Transformations
     public class RoundedTransformation : ITransformation
     {
         public double Radius { get; set; }
-        public double CropWidthRatio { get; set; } = 1;
         public double CropHeightRatio { get; set; } = 1;
         public double BorderSize { get; set; }
         public string BorderHexColor { get; set; }
-
-        public string Key => FormattableString.Invariant(
-            $"RoundedTransformation,radius={Radius},cropWidthRatio={CropWidthRatio},cropHeightRatio={CropHeightRatio},borderSize={BorderSize},borderHexColor={BorderHexColor}");
     }
 
     public class CornersTransformation : ITransformation
@@ -27,9 +23,6 @@ namespace FFImageLoading.Transformations
         public double CropWidthRatio { get; set; } = 1;
         public double CropHeightRatio { get; set; } = 1;
         public CornerTransformType CornersTransformType { get; set; }
-
-        public string Key => FormattableString.Invariant(
-            $"CornersTransformation,size={TopLeftCornerSize};{TopRightCornerSize};{BottomLeftCornerSize};{BottomRightCornerSize},cropWidthRatio={CropWidthRatio},cropHeightRatio={CropHeightRatio},type={CornersTransformType}");
     }
 
     // Which corners are rounded.

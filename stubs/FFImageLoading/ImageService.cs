@@ -6,14 +6,9 @@ using FFImageLoading.Cache;
 
 namespace FFImageLoading
 {
-    public interface IImageService
+    public class ImageService
     {
-        Task InvalidateCacheAsync(CacheType cacheType);
-    }
-
-    public class ImageService : IImageService
-    {
-        public static IImageService Instance { get; } = new ImageService();
+        public static ImageService Instance { get; } = new ImageService();
 
         public Task InvalidateCacheAsync(CacheType cacheType) => Task.CompletedTask;
     }
@@ -23,8 +18,6 @@ namespace FFImageLoading.Cache
 {
     public enum CacheType
     {
-        Memory,
-        Disk,
         All
     }
 }
@@ -34,16 +27,12 @@ namespace FFImageLoading.Work
     // Higher values load first.
     public enum LoadingPriority
     {
-        Lowest = -10,
-        Low = -5,
         Normal = 0,
-        High = 5,
         Highest = 10
     }
 
-    // A change applied to a loaded image; the key tells apart cached results of different settings.
+    // A change applied to a loaded image.
     public interface ITransformation
     {
-        string Key { get; }
     }
 }

@@ -1,9 +1,8 @@
 // Stand-in for Xamarin.Essentials.Browser, Launcher and Share (the served package's netstandard build throws).
 // There is no phone screen to hand the link to, so each prints what the phone would open, one line on stdout:
 //   [browser] URL   [launcher] URI   [share] TITLE: SUBJECT TEXT URI
-// Launcher knows the apps of a stock phone (web browser, store, mail, phone, sms, maps); the schemes of
-// other installed apps can be listed, comma-separated, in the ESSENTIALS_APP_SCHEMES environment variable
-// (e.g. "twitter,instagram"). Opening a URI no app handles fails, as it does on the phone.
+// Launcher knows the apps of a stock phone (web browser, store, mail, phone, sms, maps); opening a URI
+// no app handles fails, as it does on the phone.
 // Failures (a malformed URI, no app) fault the returned task, as an awaited open would fail on the phone.
 using System;
 using System.Drawing;
@@ -16,7 +15,6 @@ namespace Xamarin.Essentials
     {
         public static Task OpenAsync(string uri) => OpenAsync(uri, null);
         public static async Task OpenAsync(string uri, BrowserLaunchOptions options) => await OpenAsync(new Uri(uri), options);
-        public static Task OpenAsync(Uri uri) => OpenAsync(uri, null);
 
         public static async Task OpenAsync(Uri uri, BrowserLaunchOptions options)
         {
@@ -39,7 +37,6 @@ namespace Xamarin.Essentials
 
     public enum BrowserTitleMode
     {
-        Default,
         Show
     }
 
@@ -58,12 +55,7 @@ namespace Xamarin.Essentials
             Console.Out.WriteLine("[launcher] " + uri.OriginalString);
         }
 
-        static bool CanOpen(Uri uri)
-        {
-            var installed = (Environment.GetEnvironmentVariable("ESSENTIALS_APP_SCHEMES") ?? string.Empty)
-                .Split(',').Select(s => s.Trim());
-            return phoneSchemes.Concat(installed).Contains(uri.Scheme, StringComparer.OrdinalIgnoreCase);
-        }
+        static bool CanOpen(Uri uri) => phoneSchemes.Contains(uri.Scheme, StringComparer.OrdinalIgnoreCase);
     }
 
     public static class Share

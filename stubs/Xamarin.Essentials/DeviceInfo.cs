@@ -5,8 +5,8 @@ namespace Xamarin.Essentials
 {
     public static class DeviceInfo
     {
-        public static DevicePlatform Platform => DevicePlatform.Android;
-        public static DeviceIdiom Idiom => DeviceIdiom.Phone;
+        public static DevicePlatform Platform => new DevicePlatform("Android");
+        public static DeviceIdiom Idiom => new DeviceIdiom("Phone");
         public static string Manufacturer => "Google";
         public static string Model => "Pixel 5";
         public static string VersionString => "13";
@@ -16,9 +16,7 @@ namespace Xamarin.Essentials
     {
         readonly string name;
 
-        DevicePlatform(string name) => this.name = name;
-
-        public static DevicePlatform Android { get; } = new DevicePlatform("Android");
+        internal DevicePlatform(string name) => this.name = name;
 
         public override string ToString() => name ?? string.Empty;
     }
@@ -27,9 +25,7 @@ namespace Xamarin.Essentials
     {
         readonly string name;
 
-        DeviceIdiom(string name) => this.name = name;
-
-        public static DeviceIdiom Phone { get; } = new DeviceIdiom("Phone");
+        internal DeviceIdiom(string name) => this.name = name;
 
         public override string ToString() => name ?? string.Empty;
     }
@@ -41,7 +37,7 @@ namespace Xamarin.Essentials
 
     public readonly struct DisplayInfo
     {
-        public DisplayInfo(double width, double height, double density)
+        internal DisplayInfo(double width, double height, double density)
         {
             Width = width;
             Height = height;

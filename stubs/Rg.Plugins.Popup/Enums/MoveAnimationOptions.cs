@@ -5,8 +5,6 @@ namespace Rg.Plugins.Popup.Enums
     {
         Center,
         Left,
-        Right,
-        Top,
         Bottom
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Rg.Plugins.Popup.Services.IPopupNavigation / PopupNavigation: the stack of popup pages shown over the app (bottom first).
+// Stand-in for Rg.Plugins.Popup.Services.PopupNavigation: the stack of popup pages shown over the app (bottom first).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,26 +8,13 @@ using Xamarin.Forms;
 
 namespace Rg.Plugins.Popup.Services
 {
-    public interface IPopupNavigation
-    {
-        IReadOnlyList<PopupPage> PopupStack { get; }
-
-        Task PushAsync(PopupPage page, bool animate = true);
-
-        Task PopAsync(bool animate = true);
-
-        Task PopAllAsync(bool animate = true);
-
-        Task RemovePageAsync(PopupPage page, bool animate = true);
-    }
-
     public static class PopupNavigation
     {
-        public static IPopupNavigation Instance { get; } = new PopupNavigationStack();
+        public static PopupNavigationStack Instance { get; } = new PopupNavigationStack();
     }
 
     // Nothing is animated here, so `animate` is ignored.
-    class PopupNavigationStack : IPopupNavigation
+    public class PopupNavigationStack
     {
         readonly List<PopupPage> stack = new List<PopupPage>();
 

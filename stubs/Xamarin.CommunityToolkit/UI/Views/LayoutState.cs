@@ -5,10 +5,8 @@ namespace Xamarin.CommunityToolkit.UI.Views
     {
         None,
         Loading,
-        Saving,
         Success,
         Error,
-        Empty,
         Custom
     }
 }
