@@ -84,7 +84,7 @@ namespace SelriTra
 
                         //// Make a 'deep link' event from the selected item
                         var tournamentType = TournamentType.Tour;
-                        // Segment 1 selects the tour: "2" Challenger, "3" ITF; "1" or any other
+                        // Segment 1 selects the tour: "2" Challenger, "3" LORVOTIX; "1" or any other
                         // value keeps QUATEZO.
                         if (deepLinkPathArray[1] == "1")
                         {

@@ -47,7 +47,7 @@ namespace SelriTra.Headers
                 scrollView.Content = this.mainGrid;
                 MatchDetailsPageHeaderTemplateName.Children.Add(scrollView);
             }
-            // The Sweden font option gets a taller city row, 35 instead of 25.
+            // A non-default font gets a taller city row, 35 instead of 25.
             if (AppConfig.PreferredFont != PreferredFont.Default)
                 CityColumn.Height = 35;
             else

@@ -107,7 +107,7 @@ namespace SelriTra.Features.Tournament
         #region Private Methods
         void LoadTopTourments()
         {
-            // Tour maps to the SelriTra association, and every other type maps to Challenger. The
+            // Tour maps to the QUATEZO association, and every other type maps to LORVOTIX. The
             // same mapping is used throughout the page.
             PopularSearchlist.SetAssociationType(_tournamentType == TournamentType.Tour ? AssociationType.QUATEZO : AssociationType.LORVOTIX);
             if (TournamentsCalendarCollection != null)

@@ -9,12 +9,7 @@ namespace SelriTra.Models.Enums
 		Completed,
 		Schedule,
 		Draws,
-		// The upper-case names of the scores tabs: the four above under a second name, then the
-		// team-event tabs.
-		LIVE = Live,
-		COMPLETED = Completed,
-		SCHEDULE = Schedule,
-		DRAWS = Draws,
+		// The team-event tabs.
 		ATPCUPSCHEDULE,
 		RESULTS,
 		GROUPSTANDINGS,

@@ -13,7 +13,7 @@ namespace SelriTra.Features.Head2Head.Templates
         {
             InitializeComponent();
 
-            // Gotham gets wider year and round columns (55/75) than any other font (45/60); these
+            // A non-default font gets wider year and round columns (55/75) than the default (45/60); these
             // override the XAML widths, so keep both branches in step with the Column0 and Column4
             // defaults.
             if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)

@@ -14,7 +14,7 @@ namespace SelriTra.Features.Player.Templates
             // sets up events and initialization components
             InitializeComponent();
 
-            // Any font other than Roboto gets the 75-unit row, so a newly added font also gets the
+            // Any font other than the default gets the 75-unit row, so a newly added font also gets the
             // taller row. ColumnHeight is the single grid row holding both city and date labels.
             if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {

@@ -13,7 +13,7 @@ namespace SelriTra.Features.Player.Templates
         {
             InitializeComponent();
 
-            // Any non-System font gets the wider round and rank columns; the else branch restores
+            // Any non-default font gets the wider round and rank columns; the else branch restores
             // the 42/48 widths declared in the XAML, so both places must change together.
             if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {

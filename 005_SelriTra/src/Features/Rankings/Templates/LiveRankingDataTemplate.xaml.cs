@@ -28,7 +28,7 @@ namespace SelriTra.Features.Rankings.Templates
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
-            // Runs on every rebind, so recycled rows pick up a font change; only TRAJAN keeps the
+            // Runs on every rebind, so recycled rows pick up a font change; only the default font keeps the
             // XAML widths 31 and 30, other fonts widen both columns by 10.
             if(AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {

@@ -32,7 +32,7 @@ namespace SelriTra.Features.Rankings.Templates
                 playerheadshotCol.Width = 24;
             }
 
-            // Bariol gets ten extra units in both rank columns: 41 and 36 instead of 31 and 26.
+            // A non-default font gets ten extra units in both rank columns: 41 and 36 instead of 31 and 26.
             if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 RankColumn.Width = 41;

@@ -10,8 +10,8 @@ namespace SelriTra.Features.Rankings.Templates
         public RankingsTableHeaderTemplate()
         {
             InitializeComponent();
-            // Any font other than OpenSans gets the 45 rank width that the XAML also declares;
-            // OpenSans narrows the column to 31.
+            // Any font other than the default gets the 45 rank width that the XAML also declares;
+            // the default narrows the column to 31.
             if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 this.RankColumn.Width = 45;

@@ -42,7 +42,7 @@ namespace SelriTra.Features.Rankings.Templates
 
         void SetHeight()
         {
-            // Any font other than Arial gets the taller 90 height.
+            // Any font other than the default gets the taller 90 height.
             if (AppConfig.PreferredFont != SelriTra.Models.Enums.PreferredFont.Default)
             {
                 this.Height = 90;
