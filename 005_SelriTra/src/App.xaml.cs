@@ -312,9 +312,9 @@ namespace SelriTra
 
         protected override async void OnAppLinkRequestReceived(Uri uri)
         {
-            // App links from the platform go through the same parser as HanldeDeeplink, so both
-            // routes accept the same path forms.
-            await OnDeeplinkReceived(uri.OriginalString.ToString());
+            // App links from the platform go through the same parser as the links MainActivity
+            // hands to DeepLinkingConfiguration.HandleDeepLink, so both routes accept the same path forms.
+            await DeepLinkingConfiguration.OnDeeplinkReceived(uri.OriginalString.ToString());
         }
 
         #endregion
