@@ -10,14 +10,5 @@ namespace SelriTra.Controls
         public string NullMessage { get; set; }
 
         public string EmptyMessage { get; set; }
-
-        public bool IsFavouriteTabSelected { get; set; } = true;
-    }
-
-    /// <summary>
-    /// The same list, typed by the kind of favourite it holds.
-    /// </summary>
-    public class PlayerSettingsLocalization<T> : PlayerSettingsLocalization
-    {
     }
 }

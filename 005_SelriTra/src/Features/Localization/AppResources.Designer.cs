@@ -52,7 +52,6 @@ namespace SelriTra.Features.Localization {
         
         internal static string AbandonedLabel => ResourceManager.GetString("AbandonedLabel", resourceCulture);
         internal static string ABNLabel => ResourceManager.GetString("ABNLabel", resourceCulture);
-        internal static string AlertTitleMsg => ResourceManager.GetString("AlertTitleMsg", resourceCulture);
         internal static string AllowNotificationsText => ResourceManager.GetString("AllowNotificationsText", resourceCulture);
         internal static string AllSets => ResourceManager.GetString("AllSets", resourceCulture);
         internal static string AllSurfaces => ResourceManager.GetString("AllSurfaces", resourceCulture);
@@ -62,14 +61,12 @@ namespace SelriTra.Features.Localization {
         internal static string ATPCHTOUR => ResourceManager.GetString("ATPCHTOUR", resourceCulture);
         internal static string Bio => ResourceManager.GetString("Bio", resourceCulture);
         internal static string Bye => ResourceManager.GetString("Bye", resourceCulture);
-        internal static string CalendarPageTitle => ResourceManager.GetString("CalendarPageTitle", resourceCulture);
         internal static string CancelTitle => ResourceManager.GetString("CancelTitle", resourceCulture);
         internal static string Career => ResourceManager.GetString("Career", resourceCulture);
         internal static string CareerWinLoss => ResourceManager.GetString("CareerWinLoss", resourceCulture);
         internal static string Challenger => ResourceManager.GetString("Challenger", resourceCulture);
         internal static string ChallengerTVText => ResourceManager.GetString("ChallengerTVText", resourceCulture);
         internal static string Clay => ResourceManager.GetString("Clay", resourceCulture);
-        internal static string CloseMsg => ResourceManager.GetString("CloseMsg", resourceCulture);
         internal static string Commentary => ResourceManager.GetString("Commentary", resourceCulture);
         internal static string Completed => ResourceManager.GetString("Completed", resourceCulture);
         internal static string CompletedScoresAlertLabel => ResourceManager.GetString("CompletedScoresAlertLabel", resourceCulture);
@@ -157,7 +154,6 @@ namespace SelriTra.Features.Localization {
         internal static string OffCourt => ResourceManager.GetString("OffCourt", resourceCulture);
         internal static string OkTitle => ResourceManager.GetString("OkTitle", resourceCulture);
         internal static string OnCourt => ResourceManager.GetString("OnCourt", resourceCulture);
-        internal static string OpenMsg => ResourceManager.GetString("OpenMsg", resourceCulture);
         internal static string Overview => ResourceManager.GetString("Overview", resourceCulture);
         internal static string PartnerLabel => ResourceManager.GetString("PartnerLabel", resourceCulture);
         internal static string Partners => ResourceManager.GetString("Partners", resourceCulture);
@@ -197,7 +193,6 @@ namespace SelriTra.Features.Localization {
         internal static string Results => ResourceManager.GetString("Results", resourceCulture);
         internal static string Schedule => ResourceManager.GetString("Schedule", resourceCulture);
         internal static string ScheduleScoresVisibiltyAlert => ResourceManager.GetString("ScheduleScoresVisibiltyAlert", resourceCulture);
-        internal static string Search => ResourceManager.GetString("Search", resourceCulture);
         internal static string Seeds => ResourceManager.GetString("Seeds", resourceCulture);
         internal static string Select => ResourceManager.GetString("Select", resourceCulture);
         internal static string SELRITRA => ResourceManager.GetString("SELRITRA", resourceCulture);
@@ -213,7 +208,6 @@ namespace SelriTra.Features.Localization {
         internal static string SinglesLive => ResourceManager.GetString("SinglesLive", resourceCulture);
         internal static string SinglesRace => ResourceManager.GetString("SinglesRace", resourceCulture);
         internal static string SinglesRankingDesc1 => ResourceManager.GetString("SinglesRankingDesc1", resourceCulture);
-        internal static string SponsorMessage => ResourceManager.GetString("SponsorMessage", resourceCulture);
         internal static string Stats => ResourceManager.GetString("Stats", resourceCulture);
         internal static string StoryOfTheSeason => ResourceManager.GetString("StoryOfTheSeason", resourceCulture);
         internal static string SuspendedMatchLabel => ResourceManager.GetString("SuspendedMatchLabel", resourceCulture);

@@ -5,8 +5,8 @@ namespace QUATEZO.Models.Configs
     /// </summary>
     public static class AppStaticConfiguration
     {
-        public static SelriTra.Models.AppSettings CurrentSettings { get => SelriTra.App.CurrentSettings; set => SelriTra.App.CurrentSettings = value; }
+        public static SelriTra.Models.AppSettings CurrentSettings => SelriTra.App.CurrentSettings;
 
-        public static SelriTra.Features.Config.AppSettingsContent JointAppSettingsContent { get => SelriTra.App.JointAppSettingsContent; set => SelriTra.App.JointAppSettingsContent = value; }
+        public static SelriTra.Features.Config.AppSettingsContent JointAppSettingsContent => SelriTra.App.JointAppSettingsContent;
     }
 }
