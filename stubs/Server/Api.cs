@@ -88,12 +88,13 @@ public sealed class Api
     /// Furthest round a player reached in an edition: ("QF", out) / ("W", won the final) / ("SF", still in).
     (string round, bool alive) Reached(string pid, IEnumerable<JsonObject> ms)
     {
-        var last = ms.Where(m => Side(m, pid) >= 0).OrderBy(MatchNo).FirstOrDefault();
+        var last = LastMatch(pid, ms);
         if (last == null) return (null, false);
         if (St(last) != "F") return (RoundOf(last), true);
         bool won = Winner(last) == Side(last, pid);
         return (won && RoundOf(last) == "F" ? "W" : RoundOf(last), false);
     }
+    JsonObject LastMatch(string pid, IEnumerable<JsonObject> ms) => ms.Where(m => Side(m, pid) >= 0).OrderBy(MatchNo).FirstOrDefault();
 
     // ---------- players ----------
     JsonObject P(string pid) => pid != null && db.PlayerById.TryGetValue(pid, out var p) ? p : null;
@@ -207,7 +208,7 @@ public sealed class Api
         return Wrap(new JsonObject
         {
             ["EventYear"] = year, ["EventId"] = e.I("EventId"), ["EventType"] = e.S("EventType"), ["EventDisplayName"] = e.S("EventDisplayName"),
-            ["SchedulePdfUrl"] = e.S("SchedulePdfUrl"),
+            ["SchedulePdfUrl"] = "{server}" + e.S("SchedulePdfUrl"),
             ["MatchDates"] = days.Select(g => (JsonNode)Day(g.Key)).Arr(),
             ["ScheduleDays"] = days.Select((g, i) => (JsonNode)new JsonObject
             {
@@ -296,6 +297,14 @@ public sealed class Api
         c["HasHeadToHead"] = known;
         c["HasHead2Head"] = known;
         if (IsTeam(e)) c["TeamTieResults"] = Tie(e, m.I("TieNumber"));
+        // Challenger TV has a video of every started Challenger match; a televised event's live matches are on the TV app.
+        c["HasChallengerTv"] = HasCtv(m);
+        if (St(m) == "P" && e?.S("Televised") == "true")
+        {
+            c["HasWatchLive"] = true;
+            c["IsWatchLive"] = true;
+            c["WatchLiveVideoMobileMatchKey"] = $"{m.I("EventYear")}-{m.S("EventId")}-{m.S("MatchId")}";
+        }
         var stats = new[] { Stats0(m, 0), Stats0(m, 1) };
         for (int side = 0; side < 2; side++)
         {
@@ -718,8 +727,13 @@ public sealed class Api
         {
             string pid = r.S("PlayerId");
             var p = P(pid);
-            var (e, city) = PlayingNow(pid);
-            var reached = singles && e != null && !IsTeam(e) ? Reached(pid, Of(e.S("EventId"), e.I("EventYear")).Where(m => !Doubles(m))) : (null, false);
+            var (e, _) = PlayingNow(pid);
+            var ms = singles && e != null && !IsTeam(e) ? Of(e.S("EventId"), e.I("EventYear")).Where(m => !Doubles(m)).ToList() : new List<JsonObject>();
+            var reached = Reached(pid, ms);
+            var last = LastMatch(pid, ms);
+            // The app shows the opponent's name from between the "<|>" markers.
+            var foe = last == null ? null : P(Pid(Team(last, 1 - Side(last, pid))));
+            string opponent = foe == null ? "" : $"<|>{foe.S("FirstName")[0]}. {foe.S("LastName")}<|>";
             int gain = reached.round == null ? 0 : PointsFor(e, reached.round);
             string next = reached.alive ? NextRound[Array.IndexOf(NextRound, reached.round) + 1] : null;
             return new JsonObject
@@ -728,7 +742,7 @@ public sealed class Api
                 ["CurrentTournament"] = e?.S("EventDisplayName"), ["RoundName"] = reached.round, ["OfficialRank"] = r.I("Rank"),
                 ["LivePoints"] = r.I("Points") + gain, ["NextRoundPoints"] = next == null ? null : PointsFor(e, next),
                 ["MaxPossiblePointsThisWeek"] = reached.alive ? r.I("Points") + PointsFor(e, "W") : r.I("Points") + gain,
-                ["PlayerProgressMessage"] = reached.round == null ? null : reached.alive ? $"Playing {reached.round} at {city}" : $"Out in {reached.round} at {city}",
+                ["PlayerProgressMessageEncoded"] = reached.round == null ? null : reached.round == "W" ? "Won the title" : reached.alive ? $"{reached.round} vs {opponent}" : $"Lost to {opponent} in {reached.round}",
                 ["IsPlayerStillInContention"] = reached.alive, ["ShowTopCourtIcon"] = false,
                 ["LiveRankingsPlayer"] = new JsonObject { ["PlayerId"] = pid, ["FirstName"] = p?.S("FirstName"), ["LastName"] = p?.S("LastName"), ["NatlId"] = p?.S("NatlId"), ["PlayerAgeAtRankDate"] = p == null ? null : Age(p) },
                 ["LiveRankingsPartner"] = P(r.S("PartnerId")) is JsonObject q ? new JsonObject { ["PlayerId"] = r.S("PartnerId"), ["FirstName"] = q.S("FirstName"), ["LastName"] = q.S("LastName"), ["NatlId"] = q.S("NatlId"), ["PlayerAgeAtRankDate"] = Age(q) } : null
@@ -1306,7 +1320,8 @@ public sealed class Api
         };
     }
 
-    IEnumerable<JsonObject> CtvMatches => db.Matches.Where(m => St(m) != "U" && EditionOf(m)?.S("EventType").Is("ch") == true);
+    bool HasCtv(JsonObject m) => St(m) != "U" && EditionOf(m)?.S("EventType").Is("ch") == true;
+    IEnumerable<JsonObject> CtvMatches => db.Matches.Where(HasCtv);
 
     public JsonObject Ctv(string type, Func<JsonObject, bool> pick) =>
         Wrap(new JsonObject { ["Type"] = type, ["ChallengerTVMatches"] = CtvMatches.Where(pick).OrderByDescending(m => m.D("MatchDate")).Select(m => (JsonNode)ToCtv(m)).Arr() });

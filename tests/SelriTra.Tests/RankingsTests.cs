@@ -10,13 +10,19 @@ namespace SelriTra.Tests
             var data = HostRun.NewDataFolder();
             var first = HostRun.Run("tap I Agree\ntap Done\ntap Rankings\ntap Singles Live\ntap D. Okafor\ntap FavoriteImageName", data);
             Assert.Matches(@"- 1 \| M\. Bellini .*\n\s*- 2 \| \+1 \| D\. Okafor", first);
-            Assert.Matches(@"- 1 \| M\. Bellini \| - \|.*\| 9100 \|", first);
+            Assert.Contains("- 1 | M. Bellini | Harbour City Open - SF vs K. Arai |", first);
+            Assert.Contains("- 4 | T. Novak | Harbour City Open - Lost to K. Arai in QF |", first);
             Assert.Contains("== PlayerProfilePage", first);
             Assert.Contains("[notifications] set; channels: 101002:newsandhighlights", first);
 
             var second = HostRun.Run("tap Rankings\ntap D. Okafor\nlink http://www.tennis-app.example/Player//999999", data);
             Assert.Contains("[NotificationImageName]", second);
             Assert.Contains("No data available.", second);
+
+            // LORVOTIX shows no ads, so its list has no empty ad rows.
+            var lorvotix = HostRun.Run("tap Rankings\ntap LORVOTIXTourStackedDark", data);
+            Assert.Contains("- 10 | L. Weber |", lorvotix);
+            Assert.DoesNotContain("- | . | -", lorvotix);
         }
     }
 }

@@ -19,8 +19,8 @@ namespace SelriTra.Tests
         {
             // The server's data is dated around today: completed matches yesterday and the day before.
             string Day(int back) => DateTime.Today.AddDays(-back).ToString("ddd, MMM d", new CultureInfo("en"));
-            var output = HostRun.Run("tap I Agree\ntap Done\ntap ZaltaVan Challenger\ntap ZaltaVan Tour\ntap Harbour City Open\n"
-                + $"tap Completed\ntap {Day(1)}\ntap {Day(2)}\nback\ntap Riverside Classic\ntap Live");
+            var output = HostRun.Run("tap I Agree\ntap Done\ntap ZaltaVan Challenger\ntap ZaltaVan Tour\ntap Harbour City Open\ntap WATCH\ntap Schedule\ntap DownloadBtn\n"
+                + $"tap Completed\ntap {Day(1)}\ntap {Day(2)}\nback\ntap Riverside Classic\ntap Live\nback\ntap ZaltaVan Challenger\ntap Valley Challenger\ntap WATCH");
 
             Assert.Contains("Valley Challenger", After(output, "tap ZaltaVan Challenger"));
             var tour = After(output, "tap ZaltaVan Tour");
@@ -28,6 +28,10 @@ namespace SelriTra.Tests
             Assert.Contains("Riverside Classic", tour);
             Assert.DoesNotContain("Valley Challenger", tour);
             Assert.Contains("M. Bellini | K. Arai | 6 | 3 | 30", After(output, "tap Harbour City Open"));
+            // A televised event's live match goes to the TV app, here its store page; a Challenger match to its Challenger TV video.
+            Assert.Contains("> tap WATCH\n[launcher] https://play.google.com/store/", output);
+            Assert.Contains("[video: Popescu vs Keller - Final ", After(output, "tap WATCH"));
+            Assert.Contains("[browser] " + HostRun.Server.Value + "/-/media/schedule/580-2026.pdf", After(output, "tap DownloadBtn"));
             Assert.Contains("P. Ruiz", After(output, "tap Completed"));
             var earlier = After(output, "tap " + Day(2));
             Assert.Contains("S. Whitfield", earlier);

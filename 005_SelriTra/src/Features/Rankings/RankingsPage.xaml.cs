@@ -479,11 +479,12 @@ namespace SelriTra.Features.Rankings
             {
                 for (int i = 0; i < RankingsPlayers.Count; i = i + 100)
                 {
-                    // Same grouping as the live list: 100 players per group, an ad row at the end
+                    // 100 players per group; where the association shows ads, an ad row at the end
                     // of each group, and one after the top ten in the first group only.
                     var rankings = RankingsPlayers.Skip(i).Take(100).ToList();
-                    rankings.Add(new PlayerRanking() { HasAds = showRankingAds });
-                    if(i==0)
+                    if (showRankingAds)
+                        rankings.Add(new PlayerRanking() { HasAds = showRankingAds });
+                    if(i==0 && showRankingAds)
                         rankings.Insert(10, new PlayerRanking() { HasAds = showRankingAds });
                     
                     PlayerRankingsItems.Add(
