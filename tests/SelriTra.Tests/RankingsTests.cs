@@ -8,11 +8,13 @@ namespace SelriTra.Tests
         public void RankingsListPlayersInOrderAndAStarredPlayerStaysStarredAfterARestart()
         {
             var data = HostRun.NewDataFolder();
-            var first = HostRun.Run("tap I Agree\ntap Done\ntap Rankings\ntap Singles Live\ntap D. Okafor\ntap FavoriteImageName", data);
+            var first = HostRun.Run("tap I Agree\ntap Done\ntap Rankings\ntap Singles Live\ntap D. Okafor\ntap FavoriteImageName\ntap E. Lindqvist", data);
             Assert.Matches(@"- 1 \| M\. Bellini .*\n\s*- 2 \| \+1 \| D\. Okafor", first);
             Assert.Matches(@"- 1 \| M\. Bellini \| - \|.*\| 9100 \|", first);
             Assert.Contains("== PlayerProfilePage", first);
             Assert.Contains("[notifications] set; channels: 101002:newsandhighlights", first);
+            // The opponent's name on the profile's last match opens the opponent's profile.
+            Assert.Contains("screenName=QUATEZO/PlayerProfile/Erik Lindqvist/101007/Overview", first);
 
             var second = HostRun.Run("tap Rankings\ntap D. Okafor\nlink http://www.tennis-app.example/Player//999999", data);
             Assert.Contains("[NotificationImageName]", second);

@@ -192,9 +192,9 @@ namespace SelriTra.Features.JaltaNixScores
 
         async void MatchScoreFrame_PlayerTapped(object sender, EventArgs e)
         {
-            // A parameter that is not a string becomes null. Both null and empty ids are ignored
-            // without navigating.
-            var playerid = (e as TappedEventArgs).Parameter as string;
+            // The score card sends the tapped player. Both null and empty ids are ignored without
+            // navigating.
+            var playerid = ((e as TappedEventArgs).Parameter as JointPlayerInfo)?.PlayerId;
             if (playerid != null && !string.IsNullOrEmpty(playerid))
                 await NavigateToAsync(new PlayerProfilePage(playerid, AssociationType.QUATEZO));
         }

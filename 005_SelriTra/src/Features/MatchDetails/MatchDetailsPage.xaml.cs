@@ -463,8 +463,8 @@ namespace SelriTra.Features.MatchDetails
 
         private async void OnPlayer_Tapped(object sender, EventArgs e)
         {
-            var id = (e as TappedEventArgs).Parameter as string;
-            // Only string parameters are used; empty or missing ids do not navigate.
+            var id = ((e as TappedEventArgs).Parameter as JointPlayerInfo)?.PlayerId;
+            // The score card sends the tapped player; empty or missing ids do not navigate.
             if (id != null && !string.IsNullOrEmpty(id))
             {
                 await NavigateToAsync(new PlayerProfilePage(id, _navParams.AssociationType));

@@ -1300,7 +1300,7 @@ namespace SelriTra.Features.Player
 
         void OnPlayerTapped(object sender, EventArgs e)
         {
-            var playerIdParam = (e as TappedEventArgs).Parameter as string;
+            var playerIdParam = ((e as TappedEventArgs).Parameter as JointPlayerInfo)?.PlayerId;
 
             if (playerIdParam != null && !string.IsNullOrEmpty(playerIdParam))
             {

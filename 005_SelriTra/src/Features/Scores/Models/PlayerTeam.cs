@@ -102,5 +102,9 @@ namespace SelriTra.Features.Scores.Models
 
         public string PlayerHeadshotUrl => $"{App.CurrentSettings.BaseImageUrl}/-/media/alias/player-headshot/{PlayerId}";
         public string PartnerHeadshotUrl => $"{App.CurrentSettings.BaseImageUrl}/-/media/alias/player-headshot/{PartnerId}";
+
+        // The score card's name tap sends these, as it sends the live models' players.
+        public JointPlayerInfo Player => new JointPlayerInfo { PlayerId = PlayerId };
+        public JointPlayerInfo Partner => new JointPlayerInfo { PlayerId = PartnerId };
     }
 }
