@@ -187,6 +187,7 @@ namespace SelriTra.Features.MyFeed
                 // Subscriptions are rebuilt from the service's channels only after both the remove
                 // and the add, so notifications follow the new favourites before the page closes.
                 await NotificationService.SetSubscriptions(FavouriteService.GetSubscribedChannels());
+                MessagingCenter.Send<string>("Update Favorite Tournament", "UpdateFavoriteTournaments");
                 await OnBackPress();
             }
         }

@@ -391,6 +391,7 @@ namespace SelriTra.Features.Tournament
                     await _notificationService.SetSubscriptions(
                         _favouriteService.GetSubscribedChannels());
                 }
+                MessagingCenter.Send<string>("Update Favorite Tournament", "UpdateFavoriteTournaments");
             }
         }
 
@@ -433,13 +434,13 @@ namespace SelriTra.Features.Tournament
 
         async void PopularSearchlist_OnSearchTournment(object sender, TournamentCalendar tournamentCalendarItem)
         {
-            // Unlike the list tap, this sets no AssociationType, so the profile page uses its own
-            // default.
+            // As the list tap, this passes the page's AssociationType.
             TournamentProfileNP tournamentProfileParam = new TournamentProfileNP
             {
                 EventYear = App.CurrentSettings.CurrentEventYear,
                 EventId = tournamentCalendarItem.EventId,
-                EventDisplayName = tournamentCalendarItem.EventDisplayName
+                EventDisplayName = tournamentCalendarItem.EventDisplayName,
+                AssociationType = _tournamentType.Equals(TournamentType.Tour) ? AssociationType.QUATEZO : AssociationType.LORVOTIX
             };
 
             await NavigateToAsync(new TournamentProfilePage(tournamentProfileParam));

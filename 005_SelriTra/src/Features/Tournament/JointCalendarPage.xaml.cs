@@ -700,12 +700,13 @@ namespace SelriTra.Features.Tournament
         async void PopularSearchlist_OnSearchTournment(object sender, TournamentCalendar tournamentCalendarItem)
         {
             // The profile opened from the popular list uses the configured event year rather than
-            // the item's year. No association type is passed.
+            // the item's year, and the page's association type.
             TournamentProfileNP tourNavigationParameter = new TournamentProfileNP
             {
                 EventYear = App.CurrentSettings.CurrentEventYear,
                 EventId = tournamentCalendarItem.EventId,
                 EventDisplayName = tournamentCalendarItem.EventDisplayName,
+                AssociationType = AssociationType
             };
             await NavigateToAsync(new TournamentProfilePage(tourNavigationParameter));
         }
