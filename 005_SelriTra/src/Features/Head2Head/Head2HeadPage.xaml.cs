@@ -165,9 +165,9 @@ namespace SelriTra.Features.Head2Head
         {
             base.OnAppearing();
             stateLayoutManager.CurrentState = LayoutState.Loading;
-            // The flag is set when returning from a player profile or a search pick. In that case
-            // the data is kept and no reload happens, but the loading state is still cleared
-            // below.
+            // The flag is set when returning from a player profile, an event, a match or a search
+            // pick. In that case the data is kept and no reload happens, but the loading state is
+            // still cleared below.
             if (!jumpFromPlayerSerach)
             {
                 // With no players supplied, the first two entries of the singles ranking become
@@ -544,6 +544,8 @@ namespace SelriTra.Features.Head2Head
                 // after the reload finishes.
                 jumpFromPlayerSerach = true;
                 _navParams.PlayerId = player.PlayerId;
+                // The previous pairing's breakdown is dropped, so Matches Played loads the new one.
+                _h2hEventBreakdownData = null;
                 // The popup is closed only if one is still open, which avoids popping an empty
                 // stack.
                 if (Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Any())
@@ -568,6 +570,7 @@ namespace SelriTra.Features.Head2Head
             {
                 jumpFromPlayerSerach = true;
                 _navParams.OpponentId = player.PlayerId;
+                _h2hEventBreakdownData = null;
                 if (Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.Any())
                 {
                     await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
@@ -695,6 +698,7 @@ namespace SelriTra.Features.Head2Head
                     EventDisplayName = eventDetail.EventDisplayName,
                     AssociationType = _associationType
                 };
+                jumpFromPlayerSerach = true;
                 await NavigateToAsync(new TournamentProfilePage(tournamentProfileNP));
             }
         }
@@ -729,6 +733,7 @@ namespace SelriTra.Features.Head2Head
                         EventType = eventDetail.EventType,
                         EventCity = eventDetail.EventCity
                     };
+                    jumpFromPlayerSerach = true;
                     await NavigateToAsync(new MatchDetailsPage(matchDetailNavParams));
                 }
                 else
