@@ -193,6 +193,8 @@ namespace SelriTra.Controls
                 var item = (BindingContext as PlayerInfo);
                 if (item != null)
                 {
+                    // The field, not the property, so the heart stays as the lines below set it.
+                    _isFavorite = item.IsFavorite;
                     if (IsVisibileFavButton)
                     {
                         FavoriteIcon.IsVisible = true;

@@ -182,6 +182,10 @@ namespace SelriTra.Features.More
                 {
                     await _notificationService.SetSubscriptions(_favouriteService.GetSubscribedChannels());
                 }
+                if (TournamentSearchBar.IsFavListEnable)
+                {
+                    PopularSearchlist1.SetFavTournments();
+                }
             }
         }
 
@@ -465,6 +469,10 @@ namespace SelriTra.Features.More
                         // 20 reports the maximum, and any other count or null shows plain success.
                         await OpenPlayerFavouritePopup(_favouriteService.GetFavoritePlayersList(AssociationType)?.Count);
                     }
+                }
+                if (PlayerSearchBar.IsFavListEnable)
+                {
+                    PopularSearchlist.SetFavPlayers();
                 }
             }
         }
