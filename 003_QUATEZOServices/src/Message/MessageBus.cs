@@ -38,10 +38,10 @@ namespace QUATEZO.Services.Message
 
         public void UnregisterAll()
         {
-            // Reset clears every recipient of the shared messenger, including those registered by
-            // other code.
+            // Removes only this bus's handlers; recipients registered by other code are kept, and
+            // collected recipients are trimmed.
             WeakReferenceMessenger.Default.UnregisterAll(this);
-            WeakReferenceMessenger.Default.Reset();
+            WeakReferenceMessenger.Default.Cleanup();
         }
     }
 }
