@@ -448,7 +448,7 @@ namespace SelriTra
         /// </summary>
         public static bool HasDarkTheme => AppConfig.PreferredTheme != PreferredTheme.SystemDefault ?
                                             AppConfig.PreferredTheme == PreferredTheme.Dark :
-                                            Application.Current.RequestedTheme == OSAppTheme.Dark;
+                                            AppInfo.RequestedTheme == Xamarin.Essentials.AppTheme.Dark;
 
         //Dynamically changes current app theme resources by removeing all dictionaries then adding again according to user selection
         public void LoadStyles(bool isForceRestart = false)

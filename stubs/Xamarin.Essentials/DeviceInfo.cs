@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Essentials.DeviceInfo and DeviceDisplay (the served package's netstandard build throws).
 // It describes the phone the host stand-in plays: an Android phone with a 1080x2340 px screen at density 2.75
-// (about 393x851 logical units), held upright.
+// (about 393x851 logical units), held upright, in the light system theme (AppInfo).
 namespace Xamarin.Essentials
 {
     public static class DeviceInfo
@@ -11,6 +11,13 @@ namespace Xamarin.Essentials
         public static string Model => "Pixel 5";
         public static string VersionString => "13";
     }
+
+    public static class AppInfo
+    {
+        public static AppTheme RequestedTheme => AppTheme.Light;
+    }
+
+    public enum AppTheme { Unspecified, Light, Dark }
 
     public readonly struct DevicePlatform
     {
