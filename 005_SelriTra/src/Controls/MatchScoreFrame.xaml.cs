@@ -126,9 +126,8 @@ namespace SelriTra.Controls
                     // or earlier values fall to the default Stats text below.
                     if(string.Compare(match.EventType, "UC", true) == 1)
                     {
-                        // Org is not null-checked on this path, unlike the Match branch below, so
-                        // a null Org throws here.
-                        if (match.Org.Equals("QUATEZO"))
+                        // As in the Match branch below, a null Org falls to the default Stats text.
+                        if (match.Org == null || match.Org.Equals("QUATEZO"))
                         {
                             this.StatsButton.Title = Features.Localization.AppResources.Stats.ToUpper();
                             this.StatsButton.ImageSource = string.Empty;
