@@ -14,7 +14,8 @@ namespace SelriTra.Controls
         public static readonly BindableProperty AssociationTypeProperty = BindableProperty.Create(nameof(AssociationType), typeof(AssociationType), typeof(QUATEZOAdGrid), null, BindingMode.TwoWay);
         public static readonly BindableProperty QUATEZOAdUnitProperty= BindableProperty.Create(nameof(QUATEZOAdUnit), typeof(string), typeof(QUATEZOAdGrid), string.Empty, BindingMode.TwoWay);
         public static readonly BindableProperty LORVOTIXAdUnitProperty= BindableProperty.Create(nameof(LORVOTIXAdUnit), typeof(string), typeof(QUATEZOAdGrid), string.Empty, BindingMode.TwoWay);
-        public static readonly BindableProperty EventTypeProperty = BindableProperty.Create(nameof(EventType), typeof(string), typeof(QUATEZOAdMobView), string.Empty, BindingMode.TwoWay);
+        public static readonly BindableProperty EventTypeProperty = BindableProperty.Create(nameof(EventType), typeof(string), typeof(QUATEZOAdMobView), string.Empty, BindingMode.TwoWay,
+            propertyChanged: (bindable, oldValue, newValue) => ((QUATEZOAdGrid)bindable).AdMobViewControl.EventType = (string)newValue);
 
         public QUATEZOAdGrid()
         {
@@ -50,8 +51,8 @@ namespace SelriTra.Controls
             set
             {
                 SetValue(EventTypeProperty, value);
-                // EventType is not bound in the XAML. The banner receives it only when this
-                // property is assigned from code, not when it is set by a binding.
+                // EventType is not bound in the XAML. The property-changed callback passes it to
+                // the banner when it is set by a binding as well.
                 AdMobViewControl.EventType = value;
             }
         }
