@@ -293,7 +293,7 @@ namespace SelriTra.Controls
             Team2PartnerLabelName.SetBinding(VisualElement.IsVisibleProperty, DoublesBinding());
             Team2PartnerLabelName.SetBinding(Label.TextProperty, new Binding("OpponentPartner.PlayerNameShort"));
             Team2PartnerLabelName.Style = playerNameStyle;
-            AddPlayerTap(Team2PartnerLabelName, "OpponentPartner.PlayerId");
+            AddPlayerTap(Team2PartnerLabelName, "OpponentPartner");
             team2Grid.Children.Add(Team2PartnerLabelName);
 
             team2Grid.Children.Add(CreateSeedLabel("SeedTeam2", "EntryTypeTeam2"));
