@@ -394,8 +394,8 @@ namespace SelriTra.Controls
             }
 
 
-            // Needs FavoritePopularTournaments to be set by SetPopularTournments first.
-            if (FavoritePopularTournaments.Where(playr => playr.EventId.Equals(tourcal.EventId)).FirstOrDefault() != null)
+            // Skipped until FavoritePopularTournaments is set by SetPopularTournments.
+            if (FavoritePopularTournaments?.Where(playr => playr.EventId.Equals(tourcal.EventId)).FirstOrDefault() != null)
             {
                 FavoritePopularTournaments.Where(playr => playr.EventId.Equals(tourcal.EventId)).FirstOrDefault().IsFavorite = tourcal.IsFavorite;
             }
