@@ -149,14 +149,15 @@ namespace SelriTra.Controls
             }
         }
 
+        private bool showPlayerSerachBar;
         public bool ShowPlayerSerachBar
         {
             get
             {
-                return ShowPlayerSerachBar;
+                return showPlayerSerachBar;
             }
 
-            set { }
+            set { showPlayerSerachBar = value; }
         }
 
         public List<GroupedList<string, QUATEZOCheckMenuItem>> FilterItemsList
