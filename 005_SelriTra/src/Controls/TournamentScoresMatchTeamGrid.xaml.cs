@@ -73,10 +73,10 @@ namespace SelriTra.Controls
         }
 
         /// <summary>
-        /// Static, so one call to SetMatchStats switches every instance, including grids created
-        /// later, into match-stats mode.
+        /// Static; set by SetMatchStats. Each grid tracks its own match-stats mode separately.
         /// </summary>
         public static bool IsMatchStats = false;
+        private bool isMatchStats;
         /// <summary>
         /// Resets the partner and team 2 name colors to the app's PrimaryTextColor resource. The
         /// ResourceDictionary indexer throws if that key is absent.
@@ -85,7 +85,7 @@ namespace SelriTra.Controls
         {
             // Skipped in match-stats mode so the white text set by SetMatchStats is not
             // overwritten.
-            if (!IsMatchStats)
+            if (!(bindable is TournamentScoresMatchTeamGrid grid && grid.isMatchStats))
             {
                 TournamentScoresMatchTeamGrid test = bindable as TournamentScoresMatchTeamGrid;
                 if (test != null)
@@ -128,6 +128,7 @@ namespace SelriTra.Controls
             // below.
             TournamentScoresMatchTeamGridName.Triggers.Clear();
             IsMatchStats = true;
+            isMatchStats = true;
             Player2Countryimg.IsVisible = Player1Headshot.IsVisible = Player1Countryimg.IsVisible = Player2DoublesCountryimg.IsVisible = Player1DoublesHeadshot.IsVisible = Player2DoublesHeadshot.IsVisible = Player1DoublesCountryimg.IsVisible = Player2Headshot.IsVisible = false;
             player1Grid.BackgroundColor = plyer1.BackgroundColor = Color.FromRgba(135, 0, 255, .10);
             // A higher alpha than team 1's row keeps the two rows distinguishable.
