@@ -9,11 +9,13 @@ namespace SelriTra.Controls
 
         /// <summary>
         /// Two-way by default, so a view model bound here can receive a value written back from the
-        /// control. Every change adds a tap recognizer that captures the command at that moment.
+        /// control. Every change replaces the tap recognizer with one that uses the new command.
         /// </summary>
         public static readonly BindableProperty SelectedVideoCommandProperty = BindableProperty.Create(nameof(SelectedVideoCommand), typeof(ICommand), typeof(VideoPortraitFrame), defaultValue: null, defaultBindingMode: BindingMode.TwoWay, propertyChanged: OnSelectedVideoCommandChanged);
 
         public static readonly BindableProperty FeaturedVideoProperty = BindableProperty.Create(nameof(FeaturedVideo), typeof(Article), typeof(VideoPortraitFrame), defaultValue: null, defaultBindingMode: BindingMode.TwoWay);
+
+        private TapGestureRecognizer _selectedVideoTap;
 
         public ICommand SelectedVideoCommand
         {
@@ -50,9 +52,8 @@ namespace SelriTra.Controls
         }
 
         /// <summary>
-        /// Each assignment of a new command adds another TapGestureRecognizer without removing the
-        /// earlier ones. The parameter is the BindingContext at that moment, not whatever it
-        /// becomes later.
+        /// Each assignment of a new command replaces the TapGestureRecognizer added earlier. The
+        /// parameter follows the current BindingContext.
         /// </summary>
         private static void OnSelectedVideoCommandChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -62,11 +63,15 @@ namespace SelriTra.Controls
             if (newValue == oldValue && newValue != null)
                 return;
 
+            if (control._selectedVideoTap != null)
+                control.GestureRecognizers.Remove(control._selectedVideoTap);
+
             var t = new TapGestureRecognizer
             {
-                Command = control.SelectedVideoCommand,
-                CommandParameter = control.BindingContext
+                Command = control.SelectedVideoCommand
             };
+            t.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding(nameof(BindingContext), source: control));
+            control._selectedVideoTap = t;
             control.GestureRecognizers.Add(t);
         }
 
