@@ -72,6 +72,7 @@ namespace SelriTra
                 switch (deepLinkPathArray[0])
                 {
                     case "VideoArticle":
+                    case "videoArticle":
                     case "videoarticle":
                         //// Go to the Media Page (challenger Tv)
                         await Shell.Current.Navigation.PushAsync(new ChallengerTvDetailPage(deepLinkPathArray[2], string.Empty, AppStaticConfiguration.CurrentSettings.CurrentEventYear, VideoBy.VideoId), true);

@@ -21,6 +21,8 @@ sleep
 resume
 {Link}Head2Head//101002//101001
 back
+{Link}videoArticle//ctv//9100
+back
 tap Calendar
 push {{""Target"":""tournamentcurrentschedule"",""TournamentInfo"":{{""MatchYear"":2026,""TournamentId"":""9100"",""EventType"":""Challenger""}}}}
 back
@@ -34,6 +36,7 @@ back
             }
             Assert.Contains("== AppHealthPage", After("resume"));
             Assert.Matches(@"== Head2HeadPage(.|\n)*MARCO\s+BELLINI(.|\n)*DANIEL\s+OKAFOR", After(Link + "Head2Head"));
+            Assert.Contains("[video: Popescu vs Keller - Final ", After(Link + "videoArticle"));
             Assert.Contains("screenName=QUATEZO/Scores/Valley Challenger/9100/Schedule", After("push"));
             Assert.Contains("*Calendar*", After(Link + "Foo"));
             Assert.Contains("== JointCalendarPage", After(Link + "Foo"));
