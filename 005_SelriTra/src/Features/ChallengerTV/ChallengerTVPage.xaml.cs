@@ -20,6 +20,7 @@ namespace SelriTra.Features.ChallengerTV
     {
         private readonly IChallengerTvService VideosService;
         private List<ChallengerTvMatch> ChallengerTvMatches;
+        private TapGestureRecognizer ChannelStack1TapRecognizer;
 
         public ChallengerTVPage()
         {
@@ -142,12 +143,15 @@ namespace SelriTra.Features.ChallengerTV
 
             TopVideoSeeAllButton.CommandParameter = GroupedList[0][0];
 
-            // This is added again on every call, and the XAML header is never cleared. After
-            // several refreshes one tap can fire SeeAllBtn_Clicked more than once.
-            var tapGestureRecognizer = new TapGestureRecognizer();
-            tapGestureRecognizer.Tapped += SeeAllBtn_Clicked;
-            tapGestureRecognizer.CommandParameter = GroupedList[0][0];
-            ChannelStack1.GestureRecognizers.Add(tapGestureRecognizer);
+            // The header recognizer is added once and reused, and only its parameter is updated
+            // on each load.
+            if (ChannelStack1TapRecognizer == null)
+            {
+                ChannelStack1TapRecognizer = new TapGestureRecognizer();
+                ChannelStack1TapRecognizer.Tapped += SeeAllBtn_Clicked;
+                ChannelStack1.GestureRecognizers.Add(ChannelStack1TapRecognizer);
+            }
+            ChannelStack1TapRecognizer.CommandParameter = GroupedList[0][0];
 
             // Starts at 1 because group 0 is bound to the XAML row above.
             for (int i = 1; i < GroupedList.Count; i++)
