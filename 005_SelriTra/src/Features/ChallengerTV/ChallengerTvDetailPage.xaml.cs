@@ -304,9 +304,10 @@ namespace SelriTra.Features.ChallengerTV
         /// </summary>
         private async void NavFilterControl_OnSearchTap(object sender, string searchPlayer)
         {
+            var navFilterControl = sender as FilterHeaderControl;
             try
             {
-                this.NavFilterControl.ShowIndicator = true;
+                navFilterControl.ShowIndicator = true;
                 if (!string.IsNullOrEmpty(searchPlayer) && searchPlayer.Length >= 3)
                 {
                     var playersList = await this._playerService.SearchPlayers(searchPlayer, controlTemplate.CurrentAssociationType == AssociationType.QUATEZO ? AssociationType.QUATEZO : AssociationType.LORVOTIX);
@@ -316,11 +317,11 @@ namespace SelriTra.Features.ChallengerTV
                         // LastOrDefault tests every element and each one is flagged.
                         playersList
                             .LastOrDefault((Func<PlayerInfo, bool>)(item => item.IsLastItem = true));
-                        this.NavFilterControl.PlayersItemSource = playersList;
+                        navFilterControl.PlayersItemSource = playersList;
                     }
                 }
                 else if (string.IsNullOrEmpty(searchPlayer) || (searchPlayer?.Length < 3))
-                    this.NavFilterControl.PlayersItemSource = null;
+                    navFilterControl.PlayersItemSource = null;
             }
             catch (Exception ex)
             {
@@ -328,7 +329,7 @@ namespace SelriTra.Features.ChallengerTV
             }
             finally
             {
-                this.NavFilterControl.ShowIndicator = false;
+                navFilterControl.ShowIndicator = false;
             }
 
         }
@@ -340,7 +341,7 @@ namespace SelriTra.Features.ChallengerTV
         private async void FilterItemSelectedEvent(object sender, EventArgs e)
         {
             var filterControl = sender as FilterHeaderControl;
-            NavFilterControl.FilterValue = filterControl.SelectedItem.Title;
+            filterControl.FilterValue = filterControl.SelectedItem.Title;
             if (_currentMenuItem == filterControl.SelectedItem.Id)
                 return;
             _currentMenuItem = filterControl.SelectedItem.Id;
