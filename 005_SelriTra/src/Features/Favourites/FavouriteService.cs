@@ -97,10 +97,10 @@ namespace SelriTra.Features.Favourites
                 playerInfo.Notifications = playerSettings.Notifications;
                 var notificationsSelected = FindPlayerChannelsUserSelected(playerInfo);
 
-                // Drops every channel whose name starts with the id, then adds the current
-                // selection, so toggles replace rather than accumulate. Prefix matching also hits
-                // other ids that start with this one, e.g. "12" matches "123:results".
-                _favouriteAlerts.SubscribedChannels.RemoveAll(item => item.StartsWith(playerInfo.PlayerDetails.PlayerId, StringComparison.Ordinal));
+                // Drops every channel whose name starts with the id and a colon, then adds the current
+                // selection, so toggles replace rather than accumulate. Other ids that start with
+                // this one are kept, e.g. "12" does not match "123:results".
+                _favouriteAlerts.SubscribedChannels.RemoveAll(item => item.StartsWith(playerInfo.PlayerDetails.PlayerId + ":", StringComparison.Ordinal));
                 _favouriteAlerts.SubscribedChannels.AddRange(notificationsSelected);
                 _isFavouritesModified = true;
                 SaveAlertsToFile();
@@ -126,9 +126,9 @@ namespace SelriTra.Features.Favourites
                 _favouriteAlerts.FavPlayersSettings.Remove(playerSettings);
                 _isFavouritesModified = true;
                 NotificationService.UnSubscribeToChannels(channelNameList.ToArray());
-                // All stops at the first channel that is not in the list, so later ones stay
-                // recorded.
-                channelNameList.All(ch => _favouriteAlerts.SubscribedChannels.Remove(ch));
+                // Every computed channel is removed from the recorded list, even if an earlier one
+                // was missing.
+                channelNameList.ForEach(ch => _favouriteAlerts.SubscribedChannels.Remove(ch));
                 SaveAlertsToFile();
             }
         }
@@ -214,7 +214,7 @@ namespace SelriTra.Features.Favourites
                 var notificationsSelected = FindTournamentChannelsUserSelected(tournamentInfo);
                 // Prefix removal as for players; tournaments only ever have the news and
                 // highlights channel.
-                _favouriteAlerts.SubscribedChannels.RemoveAll(item => item.StartsWith(tournamentInfo.TournamentDetails.EventId, StringComparison.Ordinal));
+                _favouriteAlerts.SubscribedChannels.RemoveAll(item => item.StartsWith(tournamentInfo.TournamentDetails.EventId + ":", StringComparison.Ordinal));
                 _favouriteAlerts.SubscribedChannels.AddRange(notificationsSelected);
                 SaveAlertsToFile();
             }
@@ -237,7 +237,7 @@ namespace SelriTra.Features.Favourites
                 _favouriteAlerts.FavTournamentsSettings.Remove(tournamentSettings);
                 _isFavouritesModified = true;
                 NotificationService.UnSubscribeToChannels(channelNameList.ToArray());
-                // Stops at the first missing channel, as for players.
+                // Stops at the first missing channel.
                 channelNameList.All(ch => _favouriteAlerts.SubscribedChannels.Remove(ch));
                 SaveAlertsToFile();
             }
