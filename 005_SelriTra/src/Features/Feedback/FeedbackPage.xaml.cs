@@ -112,7 +112,12 @@ namespace SelriTra.Features.Feedback
                         Message = PledgeEditor.Text
                     };
 
-                    await _feedbackService.SubmitFeedbackAsync(requestObj);
+                    var response = await _feedbackService.SubmitFeedbackAsync(requestObj);
+                    if (string.IsNullOrEmpty(response))
+                    {
+                        await OpenErrorPopup(MessageTypes.ErrorMsg, AppResources.ErrorMsg, false);
+                        return;
+                    }
                     ActivityStatusGridName.Message = AppResources.FeedbackSuccessMessage;
                     ActivityStatusGridName.MessageType = MessageTypes.InformationMsg;
                     ActivityStatusGridName.ShowMessage = true;
