@@ -172,7 +172,7 @@ namespace SelriTra.Features.Head2Head
             {
                 // With no players supplied, the first two entries of the singles ranking become
                 // the default pair.
-                if (!hasNavParameter) // If no navigation parameter do first time user action
+                if (!hasNavParameter && _navParams == null) // If no navigation parameter do first time user action
                 {
                     if (_associationType.Equals(AssociationType.QUATEZO))
                     {
@@ -443,7 +443,7 @@ namespace SelriTra.Features.Head2Head
                             }
                             else
                             {
-                                matchPlayerImages = new MatchPlayerImages
+                                matchPlayerImages = matchPlayerImages?.IsHeadshotGladiator == true ? matchPlayerImages : new MatchPlayerImages
                                 {
                                     PlayerImageUrl = string.Format(App.CurrentSettings.LORVOTIXHeadshotImgUrl, playerStats?.PlayerId),
                                     OpponentImageUrl = string.Format(App.CurrentSettings.LORVOTIXHeadshotImgUrl, opponentStats?.PlayerId),
