@@ -120,6 +120,8 @@ namespace SelriTra.Features.JaltaNixScores.Models
                 // instead of returning false.
                 if (!TopMatch.TeamCountryCode.Contains(AppResources.TBD)
                     && string.Compare(TopMatch.TeamCountryCode, AppResources.TBD, true) != 0
+                    && string.Compare(TopMatch.OpponentTeamCountryCode, AppResources.TBD, true) != 0
+                    && string.Compare(TopMatch.TeamCountryCode, AppResources.Bye, true) != 0
                     && !TopMatch.OpponentTeamCountryCode.Contains(AppResources.Bye)
                     && string.Compare(TopMatch.OpponentTeamCountryCode, AppResources.Bye, true) != 0
                     && !TopMatch.TeamCountryCode.Contains(AppResources.Qualifier_Lucky_Loser)
