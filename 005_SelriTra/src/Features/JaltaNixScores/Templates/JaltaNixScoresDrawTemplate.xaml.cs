@@ -22,10 +22,10 @@ namespace SelriTra.Features.JaltaNixScores.Templates
             Refreshing?.Invoke(sender, e);
         }
 
-        public readonly BindableProperty JaltaNixDrawProperty = BindableProperty.Create(
+        public static readonly BindableProperty JaltaNixDrawProperty = BindableProperty.Create(
                                                             "JaltaNixDraw",
                                                             typeof(Models.TeamCupKnockOut),
-                                                            typeof(Models.TeamCupKnockOut));
+                                                            typeof(JaltaNixScoresDrawTemplate));
 
         public Models.TeamCupKnockOut JaltaNixDraw
         {
