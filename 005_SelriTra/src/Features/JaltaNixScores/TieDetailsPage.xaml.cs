@@ -158,10 +158,10 @@ namespace SelriTra.Features.JaltaNixScores
                     EventId = TieDetailsNP.EventId.ToString(),
                     EventYear = TieDetailsNP.EventYear.ToString(),
                     MatchId = matchScores.MatchId,
-                    PlayerId = matchScores.PlayerTeam1.PlayerId,
-                    PartnerId = matchScores.PlayerTeam1.PartnerId,
-                    OpponentId = matchScores.PlayerTeam2.PlayerId,
-                    OpponentPartnerId = matchScores.PlayerTeam2.PartnerId,
+                    PlayerId = matchScores.PlayerTeam1?.PlayerId,
+                    PartnerId = matchScores.PlayerTeam1?.PartnerId,
+                    OpponentId = matchScores.PlayerTeam2?.PlayerId,
+                    OpponentPartnerId = matchScores.PlayerTeam2?.PartnerId,
                     HasMatchCompleted = (matchScores.Team1IsWinner || matchScores.Team2IsWinner),
                     AssociationType = AssociationType.QUATEZO
                 };
