@@ -61,9 +61,9 @@ public class TournamentProgressConverter : JsonConverter<object>
 
                     if (team1IsMain)
                     {
-                        // idx walks the shorter list and advances only after a round name matches,
-                        // so both lists must share one round order. For example, team 1 with R64,
-                        // R32, R16 and team 2 with R32, R16 give three rows, and R64 has no team 2
+                        // idx walks the shorter list: each round name is looked up from idx on, so
+                        // both lists must share one round order. For example, team 1 with R64,
+                        // R32, R16 and team 2 with Q1, R32, R16 give three rows, and R64 has no team 2
                         // side. Entries of the shorter list that never match are left out.
                         var idx = 0;
                         foreach (var t in firstTeamMatches)
@@ -80,8 +80,10 @@ public class TournamentProgressConverter : JsonConverter<object>
                                 PlayerName = t.OpponentTeam.PlayerName,
                                 PartnerName = t.OpponentTeam.PartnerName
                             };
-                            if (secondTeamMatches.Count > idx && secondTeamMatches[idx].Round.ShortName == t.Round.ShortName)
+                            var matchIdx = secondTeamMatches.FindIndex(idx, s => s.Round.ShortName == t.Round.ShortName);
+                            if (matchIdx >= 0)
                             {
+                                idx = matchIdx;
                                 newMatch.OpponentMatchId = secondTeamMatches[idx].MatchId;
                                 newMatch.OpponentResultString = secondTeamMatches[idx].ResultString;
                                 newMatch.OpponentPlayerId = secondTeamMatches[idx].OpponentTeam.PlayerId;
@@ -110,8 +112,10 @@ public class TournamentProgressConverter : JsonConverter<object>
                                 OpponentPlayerName = t.OpponentTeam.PlayerName,
                                 OpponentPartnerName = t.OpponentTeam.PartnerName
                             };
-                            if (firstTeamMatches.Count > idx && firstTeamMatches[idx].Round.ShortName == t.Round.ShortName)
+                            var matchIdx = firstTeamMatches.FindIndex(idx, f => f.Round.ShortName == t.Round.ShortName);
+                            if (matchIdx >= 0)
                             {
+                                idx = matchIdx;
                                 newMatch.MatchId = firstTeamMatches[idx].MatchId;
                                 newMatch.ResultString = firstTeamMatches[idx].ResultString;
                                 newMatch.PlayerId = firstTeamMatches[idx].OpponentTeam.PlayerId;
