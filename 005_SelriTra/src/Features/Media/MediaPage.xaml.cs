@@ -196,13 +196,12 @@ namespace SelriTra.Features.Media
             }
             else
             {
-                // Non-news articles open as videos with the QUATEZO video list and tour, whichever
-                // tour is selected.
+                // Non-news articles open as videos with the video list and tour that are selected.
                 await NavigateToAsync(
                     new VideoDetailPage(
                         article,
-                        QUATEZOVideoArticles,
-                        AssociationType.QUATEZO));
+                        _associationType == AssociationType.QUATEZO ? QUATEZOVideoArticles : LORVOTIXVideoArticles,
+                        _associationType));
             }
         }
 
