@@ -173,9 +173,14 @@ namespace SelriTra.Features.Media
 
         private async void GetNewsByTagId(string tagId)
         {
+            var requestedMenuItem = CurrentMenuItem;
             try
             {              
                 var response = await MediaService.GetNewsByTag(tagId, _associationType);
+                if (requestedMenuItem != CurrentMenuItem)
+                {
+                    return;
+                }
                 // Any missing level of the response or an empty article list shows the empty-state
                 // message instead of a list.
                 if (response?.NewsResponse?.NewsSection != null && response != null && response.NewsResponse?.NewsSection.Articles.Count > 0)
@@ -192,7 +197,10 @@ namespace SelriTra.Features.Media
             }
             catch (Exception)
             {
-                ShowInformationMsg();
+                if (requestedMenuItem == CurrentMenuItem)
+                {
+                    ShowInformationMsg();
+                }
             }
         }
 
