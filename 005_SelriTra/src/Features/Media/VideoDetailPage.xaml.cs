@@ -207,7 +207,10 @@ namespace SelriTra.Features.Media
         {
             _featureArticle = null;
             LiveBtnIcon.Clicked -= OnWatchTVTapped;
-            ShareBntIcon.Clicked -= OnShareTapped;
+            if (ShareBntIcon != null)
+            {
+                ShareBntIcon.Clicked -= OnShareTapped;
+            }
             if (NavFilterControl != null)
             {
                 NavFilterControl.FilterControlSelectedTapped -= NavFilterControl_FilterControlSelectedTapped;
