@@ -160,9 +160,9 @@ namespace SelriTra.Features.MyFeed
         #region Events
         /// <summary>
         /// Replaces the tapped favourite with currentTournament. The card raises both
-        /// FavoriteSelectedTapped and its tap gesture into this handler. The currentTournament
-        /// check makes any call after OnBackPress has cleared it do nothing, so a second event
-        /// cannot add the tournament twice.
+        /// FavoriteSelectedTapped and its tap gesture into this handler. The first call clears
+        /// currentTournament before its first await, so the currentTournament check makes a
+        /// second event do nothing and it cannot add the tournament twice.
         /// </summary>
         async void OnReplaceTapped(object sender, EventArgs args)
         {
@@ -170,6 +170,8 @@ namespace SelriTra.Features.MyFeed
             var FavTournament = (sender as EventCard).BindingContext as TournamentCalendar;
             if (FavTournament != null && currentTournament != null)
             {
+                var tournamentToAdd = currentTournament;
+                currentTournament = null;
                 // Remove comes before add so the saved list never holds more than the ten it held
                 // when replace mode was chosen.
                 FavouriteService.RemoveFavoriteTournament(FavTournament); //Remove Fav tournament
@@ -177,12 +179,12 @@ namespace SelriTra.Features.MyFeed
                 //Replace current tournament with removed fav tournament
                 FavouriteService.AddFavoriteTournament(new TournamentSettings()
                 {
-                    TournamentDetails = currentTournament, //Tournament
+                    TournamentDetails = tournamentToAdd, //Tournament
                     Notifications = new TournamentNotifications() //And notification value
                 }, _associationtype);
                 // The list view is updated by hand to match the service, because the collection is
                 // a copy made in OnAppearing.
-                FavTournaments.Add(currentTournament); //Add list for binding
+                FavTournaments.Add(tournamentToAdd); //Add list for binding
                 TournamentsListView.ItemsSource = FavTournaments;
                 // Subscriptions are rebuilt from the service's channels only after both the remove
                 // and the add, so notifications follow the new favourites before the page closes.
