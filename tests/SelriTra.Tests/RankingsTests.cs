@@ -8,7 +8,8 @@ namespace SelriTra.Tests
         public void RankingsListPlayersInOrderAndAStarredPlayerStaysStarredAfterARestart()
         {
             var data = HostRun.NewDataFolder();
-            var first = HostRun.Run("tap I Agree\ntap Done\ntap Rankings\ntap Singles Live\ntap D. Okafor\ntap FavoriteImageName\ntap E. Lindqvist", data);
+            var first = HostRun.Run("tap I Agree\ntap Done\ntap Rankings\ntap Singles Live\ntap D. Okafor\ntap FavoriteImageName"
+                + "\ntap Overview\ntap Bio\ntap Bio\ntap Overview\ntap E. Lindqvist\ntap Overview\ntap Bio", data);
             Assert.Matches(@"- 1 \| M\. Bellini .*\n\s*- 2 \| \+1 \| D\. Okafor", first);
             Assert.Contains("- 1 | M. Bellini | Harbour City Open - SF vs K. Arai |", first);
             Assert.Contains("- 4 | T. Novak | Harbour City Open - Lost to K. Arai in QF |", first);
@@ -16,6 +17,8 @@ namespace SelriTra.Tests
             Assert.Contains("[notifications] set; channels: 101002:newsandhighlights", first);
             // The opponent's name on the profile's last match opens the opponent's profile.
             Assert.Contains("screenName=QUATEZO/PlayerProfile/Erik Lindqvist/101007/Overview", first);
+            // The Bio seen for the first player is not shown again for the second.
+            Assert.Contains("[web: Personal Erik Lindqvist was born", first.Substring(first.LastIndexOf("> tap Bio")));
 
             var second = HostRun.Run("tap Rankings\ntap D. Okafor\nlink http://www.tennis-app.example/Player//999999", data);
             Assert.Contains("[NotificationImageName]", second);

@@ -1325,6 +1325,15 @@ namespace SelriTra.Features.Player
 
             _playerId = playerId;
 
+            // Cached tab data belongs to the previous player, so it is dropped here.
+            PlayerProfileBioDataResult = null;
+            ActivityData = null;
+            SinglesActivityData = null;
+            DoublesActivityData = null;
+            TitlesAndFinalsData = null;
+            PlayerProfileRankingsHistoryData = null;
+            PlayerProfileRankingsBreakdownData = null;
+
             // Showing Activity Indicator to inform user about App Processing
             ActivityIndicator.IsBusy = true;
             // Passing true bypasses every per-tab cache, so the new player's data is fetched.
@@ -2066,7 +2075,7 @@ namespace SelriTra.Features.Player
             _rankingsHistoryYear = Convert.ToInt16(selectedYear);
             // Picking the latest ranked year goes back to LatestYear mode, so the label keeps
             // following LastRankYear.
-            _rankingsHistoryFilter = _rankingsHistoryYear == PlayerProfileRankingsHistoryData.LastRankYear ? YearFilterType.LatestYear : YearFilterType.Year;
+            _rankingsHistoryFilter = _rankingsHistoryYear == PlayerProfileRankingsHistoryData?.LastRankYear ? YearFilterType.LatestYear : YearFilterType.Year;
             // Clearing the cache forces LoadPlayerRankingsHistory to fetch the newly picked year.
             PlayerProfileRankingsHistoryData = null;
             await LoadPlayerRankingsHistory(false);
