@@ -211,9 +211,9 @@ namespace SelriTra.Features.Rankings.Models
                 // error.
                 string[] names = msg[1]?.Split(">");
 
-                // The third segment is read when there is a partner or when the message has
-                // exactly three parts.
-                if (!hasPartner && msg.Length != 3)
+                // The third segment is read when it exists and there is a partner or the message
+                // has exactly three parts.
+                if ((!hasPartner && msg.Length != 3) || msg.Length < 3)
                 {
                     result = msg[0]?.Replace("<", "") + names[1]?.Replace(">", "").Replace("<", "");
                 }
