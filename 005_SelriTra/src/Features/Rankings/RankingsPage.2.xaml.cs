@@ -61,9 +61,9 @@ namespace SelriTra.Features.Rankings
         private async void SearchIcon_Tapped(object sender, System.EventArgs e)
         {
             // This registers the "OpponentInfo" handler before the search popup opens, so a player
-            // chosen in the popup opens that player's profile. It is never unsubscribed here, and
-            // MessagingCenter.Subscribe does not replace an earlier subscription with the same
-            // subscriber and message. Each tap therefore adds one more handler.
+            // chosen in the popup opens that player's profile. MessagingCenter.Subscribe does not
+            // replace an earlier subscription with the same subscriber and message, so
+            // SubScribeMsgCenter removes any earlier one first.
             SubScribeMsgCenter(true);
             PlayerSearchNP player = new PlayerSearchNP();
             player.ShowHeader = false;
@@ -76,6 +76,7 @@ namespace SelriTra.Features.Rankings
         {
             if (hasPlayer)
             {
+                MessagingCenter.Unsubscribe<PlayerInfo>(this, "OpponentInfo");
                 MessagingCenter.Subscribe<PlayerInfo>(this, "OpponentInfo", async (player) =>
                 {
                     // associationType is read when the message arrives, not when the handler is
