@@ -321,10 +321,8 @@ namespace SelriTra.Features.Scores
                                 }
                                 else
                                 {
-                                    // The filter label shows the first tab, but a null date is
-                                    // passed on. LoadSchedules then loads the last tab, so the
-                                    // label and the content can differ when more than one tab
-                                    // exists.
+                                    // The filter label shows the first tab, and a null date is
+                                    // passed on. LoadSchedules then loads the first tab as well.
                                     ScheduleTab.FilterValue = ScheduleTab.ScheduleDateTabs.FirstOrDefault().Title;
                                 }
                             }
@@ -367,10 +365,10 @@ namespace SelriTra.Features.Scores
 
             if (selectedDate == null)
             {
-                // With no date chosen, this falls back to the last tab. Because tabs are sorted
-                // newest first, that is the oldest date offered. selectedDate must be non-null
+                // With no date chosen, this falls back to the first tab. Because tabs are sorted
+                // newest first, that is the newest date offered. selectedDate must be non-null
                 // before the lookup below, because .Value is read inside the predicate.
-                selectedDate = ScheduleTab.ScheduleDateTabs?.Last()?.DateItem;
+                selectedDate = ScheduleTab.ScheduleDateTabs?.First()?.DateItem;
             }
 
             // Days are compared by date only, so a time of day on either side does not affect the
@@ -492,9 +490,9 @@ namespace SelriTra.Features.Scores
                 var selectedOption = filterControl?.SelectedItem;
                 if (selectedOption != null)
                 {
-                    // DCR is not included here, although the load above sends DCR to the QUATEZO
-                    // schedule tab. DCR date taps therefore go to the regular schedule tab.
-                    if (string.Compare(CurrentTournamentHeaderInfo.EventType, "ATPC", true) == 0 || string.Compare(CurrentTournamentHeaderInfo.EventType, "UC", true) == 0)
+                    // DCR is included here, matching the load above, which sends DCR to the
+                    // QUATEZO schedule tab.
+                    if (string.Compare(CurrentTournamentHeaderInfo.EventType, "ATPC", true) == 0 || string.Compare(CurrentTournamentHeaderInfo.EventType, "UC", true) == 0 || string.Compare(CurrentTournamentHeaderInfo.EventType, "DCR", true) == 0)
                     {
                         var prevSelectedItems = QuatezoScheduleTab.ScheduleDateTabs.FirstOrDefault(tab => tab.IsSelected);
                         if (prevSelectedItems != null)
