@@ -311,13 +311,13 @@ namespace SelriTra.Features.Scores
             if (!selectedDate.HasValue)
             {
                 // With no date given, the active schedule day is used. If there is none, the last
-                // date tab is used. With no tabs at all, Last() throws and selectedDate.Value is
-                // null.
-                selectedDate = AvailableScheduleData.TournamentSchedules.ActiveScheduleDay ?? QuatezoScheduleTab.ScheduleDateTabs?.Last().DateItem;
+                // date tab is used. With no tabs at all, no date is found and the schedule notice
+                // is shown.
+                selectedDate = AvailableScheduleData.TournamentSchedules.ActiveScheduleDay ?? QuatezoScheduleTab.ScheduleDateTabs?.LastOrDefault()?.DateItem;
             }
             // Only the date part is compared, so a time of day on either side does not prevent a
             // match.
-            var availableSchedule = ScoresScheduleRepository.FirstOrDefault(m => m.MatchDate.Date == selectedDate.Value.Date);
+            var availableSchedule = selectedDate.HasValue ? ScoresScheduleRepository.FirstOrDefault(m => m.MatchDate.Date == selectedDate.Value.Date) : null;
             if (availableSchedule != null && availableSchedule.ScheduleCourts.Any())
             {
                 availableSchedule.ScheduleCourts.ForEach(t =>
