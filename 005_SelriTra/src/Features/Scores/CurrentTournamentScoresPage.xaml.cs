@@ -454,8 +454,9 @@ namespace SelriTra.Features.Scores
             {
                 var eventId = scores.LiveScores.Data.EventId;
                 // A pushed update is applied only when it is for the tournament in the header and
-                // the live tab (slot 0) is selected. Updates for other events are ignored.
-                if (CurrentTournamentHeaderInfo?.EventId == eventId && _secondaryCurrentTab.Slot == 0)
+                // the live tab (slot 0) is selected, or was jumped to before any tab was tapped.
+                // Updates for other events are ignored.
+                if (CurrentTournamentHeaderInfo?.EventId == eventId && (_secondaryCurrentTab?.Slot ?? (int)_scoreCategoryType) == 0)
                 {
                     // Pushed messages may arrive off the UI thread, so the live list is rebuilt on
                     // the main thread.
@@ -569,7 +570,11 @@ namespace SelriTra.Features.Scores
                         counter++;
                     }                 
                     LiveTab.LiveTournamentScores = LiveTournamentScores;
-                }            
+                }
+                else
+                {
+                    LiveTab.LiveTournamentScores = null;
+                }
                 // The check uses the tab's current list, which is the one just assigned when the
                 // response had matches.
                 if (LiveTab.LiveTournamentScores != null && LiveTab.LiveTournamentScores.Any())
