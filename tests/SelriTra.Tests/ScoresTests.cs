@@ -27,7 +27,7 @@ namespace SelriTra.Tests
             Assert.Contains("Nations Team Cup", tour);
             Assert.Contains("Riverside Classic", tour);
             Assert.DoesNotContain("Valley Challenger", tour);
-            Assert.Contains("M. Bellini | K. Arai | 6 | 3 | 30", After(output, "tap Harbour City Open"));
+            Assert.Contains("M. Bellini | 1 | K. Arai | 6 | 3 | 30", After(output, "tap Harbour City Open"));
             // A televised event's live match goes to the TV app, here its store page; a Challenger match to its Challenger TV video.
             Assert.Contains("> tap WATCH\n[launcher] https://play.google.com/store/", output);
             Assert.Contains("[video: Popescu vs Keller - Final ", After(output, "tap WATCH"));

@@ -300,7 +300,7 @@ namespace SelriTra.Features.Scores.Models
                 // - Men".
                 if(string.Compare(EventType, "GS", true) == 0 || string.Compare(EventType, "Grand Slam", true) == 0)
                 {
-                    if (!Org.Equals("QUATEZO"))
+                    if (string.Compare(Org, "QUATEZO", true) != 0)
                     {
                         return eventSponsorTitle.Split('-')[0] + " - Women";
                     }
@@ -698,6 +698,12 @@ namespace SelriTra.Features.Scores.Models
         }
 
         [JsonPropertyName("Seed")]
+        public long? Seed
+        {
+            get { return _SeedPlayerTeam; }
+            set { _SeedPlayerTeam = value; }
+        }
+
         private long? _SeedPlayerTeam { get; set; }
 
         public string SeedPlayerTeam
