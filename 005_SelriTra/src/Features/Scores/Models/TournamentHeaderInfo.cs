@@ -70,11 +70,11 @@ namespace SelriTra.Features.Scores.Models
             {
                 if (string.Compare(EventType, "GS", true) == 0 || string.Compare(EventType, "Grand Slam", true) == 0)
                 {
-                    // For GS or Grand Slam events, Org and the title must not be null. When Org is
+                    // For GS or Grand Slam events, the title must not be null. When Org is
                     // not "QUATEZO", the text before the first '-' is kept and " - Women" is
                     // added, so "Open - Men" becomes "Open  - Women". Otherwise " - Men" is added
                     // to the whole title.
-                    return !Org.Equals("QUATEZO") ? eventSponsorTitle.Split('-')[0] + " - Women" : eventSponsorTitle + " - Men";
+                    return !string.Equals(Org, "QUATEZO") ? eventSponsorTitle.Split('-')[0] + " - Women" : eventSponsorTitle + " - Men";
                 }
                 return eventSponsorTitle;
             }
