@@ -433,12 +433,20 @@ namespace SelriTra.Features.Scores.Services
                 IsBusyWithLiveScores = false;
             }
             // If StopLiveScores ran during the await, the field is null and polling stays stopped.
-            if (LiveScoreTimer != null)
+            var timer = LiveScoreTimer;
+            if (timer != null)
             {
                 // The setting is in seconds, so a value of 30 gives a 30000 ms interval. A value
                 // of zero or less would be rejected by the timer.
-                LiveScoreTimer.Interval = App.CurrentSettings.LiveUpdatesPollingFrequencySeconds * 1000;
-                LiveScoreTimer.Start();
+                try
+                {
+                    timer.Interval = App.CurrentSettings.LiveUpdatesPollingFrequencySeconds * 1000;
+                    timer.Start();
+                }
+                catch (ObjectDisposedException)
+                {
+                    // StopLiveScores disposed this timer meanwhile, so polling stays stopped.
+                }
             }
         }
     }
