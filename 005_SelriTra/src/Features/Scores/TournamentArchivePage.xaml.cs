@@ -602,9 +602,9 @@ namespace SelriTra.Features.Scores
                 {
                     case 0: // Completed
                         await LoadCompleteArchive();
-                        // For ATPC, completed results are shown by country tie in ResultTab
+                        // For ATPC and DCR, completed results are shown by country tie in ResultTab
                         // instead of the per-day list.
-                        if (String.Compare(_eventType, "ATPC", true) != 0)
+                        if (String.Compare(_eventType, "ATPC", true) != 0 && String.Compare(_eventType, "DCR", true) != 0)
                         {
                             CompletedScoresTemplate.IsVisible = true;
                         }
