@@ -484,10 +484,27 @@ namespace SelriTra.Features.Scores
             return matchTeam;
         }
 
+        private DrawMatchTeam NewTBDTeam()
+        {
+            return new DrawMatchTeam
+            {
+                PlayerId = TBDTeam.PlayerId,
+                PlayerDisplayName = TBDTeam.PlayerDisplayName,
+                PlayerDisplayNameShort = TBDTeam.PlayerDisplayNameShort,
+                ShowPlayerFlag = false,
+                IsWinner = false
+            };
+        }
+
         private DrawMatchTeam GetWinnerMatchTeam(DrawMatchData match, DrawMatch newMatch)
         {
             if (!string.IsNullOrEmpty(match.WinningPlayerId))
             {
+                // The shared TBD placeholder is replaced by its own instance before it is changed.
+                if (newMatch.Team1 == TBDTeam)
+                    newMatch.Team1 = NewTBDTeam();
+                if (newMatch.Team2 == TBDTeam)
+                    newMatch.Team2 = NewTBDTeam();
                 // Any reason code other than a retirement, default or a "Play"-type code marks a
                 // walkover-style result: the winner shows a status label and not scores. A null
                 // reason code falls into the else branch, where scores are shown.
