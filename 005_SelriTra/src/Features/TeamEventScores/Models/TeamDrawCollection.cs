@@ -65,6 +65,10 @@ namespace SelriTra.Features.TeamEventScores.Models
         /// </summary>
         public bool TopMatchHasTeams => !TopMatch.TeamCountryCode.Contains(AppResources.TBD) &&
                                                      string.Compare(TopMatch.TeamCountryCode, AppResources.TBD, true) != 0 &&
+                                                     !TopMatch.OpponentTeamCountryCode.Contains(AppResources.TBD) &&
+                                                     string.Compare(TopMatch.OpponentTeamCountryCode, AppResources.TBD, true) != 0 &&
+                                                     !TopMatch.TeamCountryCode.Contains(AppResources.Bye) &&
+                                                     string.Compare(TopMatch.TeamCountryCode, AppResources.Bye, true) != 0 &&
                                                      !TopMatch.OpponentTeamCountryCode.Contains(AppResources.Bye) &&
                                                      string.Compare(TopMatch.OpponentTeamCountryCode, AppResources.Bye, true) != 0 &&
                                                      !TopMatch.TeamCountryCode.Contains(AppResources.Qualifier_Lucky_Loser) &&
