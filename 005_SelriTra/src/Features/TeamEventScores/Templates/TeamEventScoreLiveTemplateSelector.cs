@@ -19,7 +19,7 @@ namespace SelriTra.Features.TeamEventScores.Templates {
             {
                 return PromotionTemplate;
             }
-            return base.SelectTemplate (item, container);
+            return null;
         }
     }
 }
