@@ -127,6 +127,13 @@ namespace SelriTra.Features.Tournament
             // OnBackPress. Only then is the data loaded and the favourites message subscribed.
             if (CalendarCollectionView.ItemsSource is null)
             {
+                if (TabMenu.ItemsSource is null)
+                {
+                    TabMenu.ItemsSource = AssociationType == AssociationType.QUATEZO ? selriTraTabs : lorvotixTourTabs;
+                    _currentTabKey = AssociationType == AssociationType.QUATEZO ? "SelriTra" : "LORVOTIXTour";
+                    TabMenu.ItemTapped -= OnTabMenuItemTapped;
+                    TabMenu.ItemTapped += OnTabMenuItemTapped;
+                }
                 await LoadData();
                 OnTabChange(true);
                 LoadTopTourments();
@@ -468,7 +475,10 @@ namespace SelriTra.Features.Tournament
             // A pull during a running load is ignored. IsRefreshing is set so the loaders fetch
             // instead of reusing the cache.
             if (ActivityIndicator.IsBusy)
+            {
+                RefreshView.IsRefreshing = false;
                 return;
+            }
             RefreshView.IsRefreshing = true;
             ActivityIndicator.ShowMessage = false;
             await LoadData();
