@@ -49,10 +49,10 @@ namespace SelriTra.Features.Tournament.Models
         /// Initial plus last name, e.g. "Jane Doe" gives "J. Doe"; a null first name leaves ".
         /// Doe".
         /// </summary>
-        public string PlayerName => PlayerFirstName?.Substring(0, 1) + ". " + PlayerLastName;
+        public string PlayerName => PlayerFirstName?.Substring(0, Math.Min(1, PlayerFirstName.Length)) + ". " + PlayerLastName;
 
         public string PartnerName =>
-            string.IsNullOrEmpty(PartnerId) ? "" : PartnerFirstName?.Substring(0, 1) + ". " + PartnerLastName;
+            string.IsNullOrEmpty(PartnerId) ? "" : PartnerFirstName?.Substring(0, Math.Min(1, PartnerFirstName.Length)) + ". " + PartnerLastName;
 
         /// <summary>
         /// The lowercased country code names the flag resource; "missing" is the fallback when no
