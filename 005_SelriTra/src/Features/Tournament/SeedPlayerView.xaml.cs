@@ -44,10 +44,9 @@ namespace SelriTra.Features.Tournament
         public ICommand PlayerSelectCommand { get { return (ICommand)GetValue(PlayerSelectCommandProperty); } set { SetValue(PlayerSelectCommandProperty, value); } }
         void Player_Clicked(Object sender, EventArgs e)
         {
-            // Raising the event with no subscriber throws NullReferenceException, so the host must
-            // attach a handler before the player name can be tapped. The selection commands are
-            // not invoked here.
-            PlayerSelectedTapped(sender, e);
+            // The event is raised only when a handler is attached, so the player name can be
+            // tapped without one. The selection commands are not invoked here.
+            PlayerSelectedTapped?.Invoke(sender, e);
         }
 
 
@@ -55,8 +54,8 @@ namespace SelriTra.Features.Tournament
         public ICommand PartnerSelectCommand { get { return (ICommand)GetValue(PartnerSelectCommandProperty); } set { SetValue(PartnerSelectCommandProperty, value); } }
         void Partner_Clicked(Object sender, EventArgs e)
         {
-            // Same rule as the player tap: a handler must be attached first.
-            PartnerSelectedTapped(sender, e);
+            // Same rule as the player tap: the event is raised only when a handler is attached.
+            PartnerSelectedTapped?.Invoke(sender, e);
         }
 
         public string Org
