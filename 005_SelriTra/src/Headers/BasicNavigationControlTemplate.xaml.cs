@@ -126,7 +126,7 @@ namespace SelriTra.Headers
                 }
                 else
                 {
-                    CloseBtn.IsVisible = !value;
+                    CloseBtn.IsVisible = value;
                 }
             }
         }
