@@ -17,7 +17,7 @@ using System.Threading.Tasks;
 using QUATEZO.Models.Enums;
 using SelriTra.ViewModels;
 
-[assembly: Dependency(typeof(ExtendedWebViewRenderer))]
+[assembly: ExportRenderer(typeof(Xamarin.Forms.WebView), typeof(ExtendedWebViewRenderer))]
 namespace Core.Droid
 {
     public class ExtendedWebViewRenderer : WebViewRenderer
@@ -47,7 +47,8 @@ namespace Core.Droid
             }
             // Starts at 100, matching the native minimum height, until OnPageFinished sizes it
             // from the loaded content.
-            e.NewElement.HeightRequest = 100;
+            if (e.NewElement != null)
+                e.NewElement.HeightRequest = 100;
             if (e.OldElement == null)
             {
                 // The client is attached only on first attach, when there is no old element.
@@ -79,7 +80,13 @@ namespace Core.Droid
         public override bool ShouldOverrideUrlLoading(Android.Webkit.WebView view, IWebResourceRequest request)
         {
             var intent = new Intent(Intent.ActionView, request.Url);
-            _context.StartActivity(intent);
+            try
+            {
+                _context.StartActivity(intent);
+            }
+            catch (ActivityNotFoundException)
+            {
+            }
             return true;
         }
         /// <summary>
