@@ -164,7 +164,8 @@ namespace SelriTra.Droid
             // main navigation stack gets OnBackPress, if it is a ContentBasePage.
             if (Popup.SendBackPressed(() => base.OnBackPressed()))
             {
-                await PopupNavigation.Instance.PopAsync();
+                // SendBackPressed has already handled the top popup.
+                return;
             }
             else
             {
