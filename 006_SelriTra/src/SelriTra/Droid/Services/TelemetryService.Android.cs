@@ -70,8 +70,6 @@ namespace SelriTra.Droid.Services
                 screenBundle.PutString(FirebaseAnalytics.Param.ScreenName, screenName);
                 screenBundle.PutString(FirebaseAnalytics.Param.ScreenClass, className);
                 analytics.LogEvent(FirebaseAnalytics.Event.ScreenView, screenBundle);
-            
-                analytics.LogEvent("screen_view", screenBundle);
             }));
         }
 
