@@ -6,7 +6,7 @@ namespace Com.Symetec.Android {
 
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.symetec.android']/interface[@name='PushActionHandlerInterface']"
 	[global::Android.Runtime.Register ("com/symetec/android/PushActionHandlerInterface", DoNotGenerateAcw=true)]
-	public interface IPushActionHandlerInterface : global::Java.Interop.IJavaPeerable {
+	public interface IPushActionHandlerInterface : global::Android.Runtime.IJavaObject, global::Java.Interop.IJavaPeerable {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.symetec.android']/interface[@name='PushActionHandlerInterface']/method[@name='handle' and count(parameter)=3 and parameter[1][@type='android.content.Context'] and parameter[2][@type='com.symetec.android.PushMessage'] and parameter[3][@type='java.lang.String']]"
 		[global::Android.Runtime.Register ("handle", "(Landroid/content/Context;Lcom/symetec/android/PushMessage;Ljava/lang/String;)V", "GetHandle_Landroid_content_Context_Lcom_symetec_android_PushMessage_Ljava_lang_String_Handler:Com.Symetec.Android.IPushActionHandlerInterfaceInvoker, Symetec.Android.Binding")]
