@@ -223,7 +223,7 @@ namespace Com.Symetec.Android
 		/// </summary>
 		public IInAppDeepLinkHandlerInterfaceInvoker (nint handle, global::Android.Runtime.JniHandleOwnership transfer) : base (Validate (handle), transfer)
 		{
-			IntPtr local_ref = JNIEnv.GetObjectClass (Handle);
+			IntPtr local_ref = JNIEnv.GetObjectClass (((global::Java.Lang.Object) this).Handle);
 			class_ref = JNIEnv.NewGlobalRef (local_ref);
 			JNIEnv.DeleteLocalRef (local_ref);
 		}
@@ -264,7 +264,7 @@ namespace Com.Symetec.Android
 			JValue* __args = stackalloc JValue [2];
 			__args [0] = new JValue (context);
 			__args [1] = new JValue (buttonPress);
-			JNIEnv.CallVoidMethod  (Handle, id_handle_Landroid_content_Context_Lcom_symetec_android_InAppDeepLinkHandlerInterface_InAppButtonPress_, __args);
+			JNIEnv.CallVoidMethod  (((global::Java.Lang.Object) this).Handle, id_handle_Landroid_content_Context_Lcom_symetec_android_InAppDeepLinkHandlerInterface_InAppButtonPress_, __args);
 		}
 
 	}
