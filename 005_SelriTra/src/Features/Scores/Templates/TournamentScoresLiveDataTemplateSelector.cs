@@ -10,7 +10,7 @@ namespace SelriTra.Features.Scores.Templates
         public DataTemplate PromotionTemplate { get; set; }
         /// <summary>
         /// Returns the live-match layout for JointLiveMatch, the promotion layout for
-        /// Promotion, and the base selection for anything else.
+        /// Promotion, and no template for anything else.
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
@@ -25,7 +25,7 @@ namespace SelriTra.Features.Scores.Templates
                 default:
                     // Both template properties must be set in XAML, or a matching item gets a null
                     // template.
-                    return base.SelectTemplate(item, container);
+                    return null;
             }
         }
     }
