@@ -10,6 +10,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SelriTra.Controls
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DrawMatchGrid : Grid
     {
         public static readonly BindableProperty TextColorProperty =

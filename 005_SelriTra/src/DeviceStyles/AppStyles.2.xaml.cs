@@ -1,8 +1,0 @@
-using Xamarin.Forms;
-
-namespace SelriTra.DeviceStyles
-{
-    public partial class AppStyles : ResourceDictionary
-    {
-    }
-}
