@@ -4,7 +4,7 @@ namespace SelriTra.Controls
 {
     public partial class TournamentScoresMatchTeamGrid : Grid
     {
-        // The views that InitializeComponent (.2) builds in code.
+        // The views that InitializeComponent (in the .Layout file) builds in code.
         TournamentScoresMatchTeamGrid TournamentScoresMatchTeamGridName;
         ColumnDefinition playerheadshotCol, opponetHeadshotCol;
         Grid player1Grid, player2Grid, plyer1, plyer2;

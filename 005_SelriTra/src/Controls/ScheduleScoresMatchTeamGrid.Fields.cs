@@ -7,7 +7,7 @@ namespace SelriTra.Controls
     public partial class ScheduleScoresMatchTeamGrid : Grid
     {
         #region Private Objects
-        // The views that InitializeComponent (.2) builds in code.
+        // The views that InitializeComponent (in the .Layout file) builds in code.
         ScheduleScoresMatchTeamGrid ScheduleScoresMatchTeamGridName;
         ColumnDefinition playerheadshotCol, opponetHeadshotCol;
         PlayerHeadshotControl Player1Headshotimg, Player1DoublesHeadshotimg, Player2Headshotimg, Player2DoublesHeadshotimg;
