@@ -87,10 +87,10 @@ namespace SelriTra.Controls
             // overwritten.
             if (!(bindable is TournamentScoresMatchTeamGrid grid && grid.isMatchStats))
             {
-                TournamentScoresMatchTeamGrid test = bindable as TournamentScoresMatchTeamGrid;
-                if (test != null)
+                TournamentScoresMatchTeamGrid teamGrid = bindable as TournamentScoresMatchTeamGrid;
+                if (teamGrid != null)
                 {
-                    test.Team1PartnerLabelName.TextColor = test.Team2PlayerLabelName.TextColor = test.Team2PartnerLabelName.TextColor = (Color)Xamarin.Forms.Application.Current.Resources["PrimaryTextColor"];
+                    teamGrid.Team1PartnerLabelName.TextColor = teamGrid.Team2PlayerLabelName.TextColor = teamGrid.Team2PartnerLabelName.TextColor = (Color)Xamarin.Forms.Application.Current.Resources["PrimaryTextColor"];
                 }
             }
         }
