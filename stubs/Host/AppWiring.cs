@@ -1,4 +1,4 @@
-// Host stand-in: the app-specific part of 006's MainActivity: registers the platform services, creates `new App()`,
+// Host stand-in: the app-specific part of SelriTra.Droid's MainActivity: registers the platform services, creates `new App()`,
 // and hands an intent's push payload or link to the shared code (OnNewIntent) and the back key to the top page.
 using System;
 using SelriTra;
@@ -21,7 +21,7 @@ namespace Host
             receivePush = json => Intent(() =>
             {
                 // Read as the payload model is written (System.Text.Json names: "EventType" is TournamentType);
-                // 006 uses Newtonsoft here, which leaves TournamentType unset.
+                // SelriTra.Droid uses Newtonsoft here, which leaves TournamentType unset.
                 var notification = System.Text.Json.JsonSerializer.Deserialize<QUATEZOPushData>(json);
                 if (Application.Current != null)
                     NotificationsConfiguration.HandleNotifications(notification);

@@ -1,4 +1,4 @@
-// Host stand-in: the headless Xamarin.Forms platform that the Android head (Forms.Init in 006's MainActivity) installs on a phone:
+// Host stand-in: the headless Xamarin.Forms platform that the Android head (Forms.Init in SelriTra.Droid's MainActivity) installs on a phone:
 // one UI thread with a work queue and timers, Device.PlatformServices reporting Android, a phone-sized screen, system resources.
 using System;
 using System.Collections.Concurrent;

@@ -1,4 +1,4 @@
-// Host stand-in for the phone: does for the shared code what 006's MainActivity does (start the app, hand it links,
+// Host stand-in for the phone: does for the shared code what SelriTra.Droid's MainActivity does (start the app, hand it links,
 // pushes and the back key, sleep and resume it), shows the screen as text after each step and takes the user's
 // hands from stdin, one command a line:
 //   tap TEXT | tap outside (a popup's background) | look TEXT (its font size and colours) | type TEXT | pull | back | link URL | push JSON | sleep | resume | wait SECONDS | show | quit
