@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using Xunit;
 
 namespace SelriTra.Tests
@@ -16,8 +18,10 @@ namespace SelriTra.Tests
             // A player's name on the match's score card opens that player's profile.
             Assert.Contains("screenName=QUATEZO/PlayerProfile/Sam Whitfield/101008/Overview", draw);
 
-            var archive = HostRun.Run("tap Calendar\ntap Spring Masters\ntap Results\ntap Sat, Apr 18th\ntap Sun, Apr 19th\ntap D. Okafor", data);
-            var lastDay = archive.Substring(archive.LastIndexOf("> tap Sun, Apr 19th"), archive.LastIndexOf("> tap D. Okafor") - archive.LastIndexOf("> tap Sun, Apr 19th"));
+            // The server moves the data's dates by the days since 13 December 2026; the final was played on 19 April.
+            string Day(int april) => new DateTime(2026, 4, april).AddDays((DateTime.Today - new DateTime(2026, 12, 13)).Days).ToString("ddd, MMM d", new CultureInfo("en"));
+            var archive = HostRun.Run($"tap Calendar\ntap Spring Masters\ntap Results\ntap {Day(18)}\ntap {Day(19)}\ntap D. Okafor", data);
+            var lastDay = archive.Substring(archive.LastIndexOf("> tap " + Day(19)), archive.LastIndexOf("> tap D. Okafor") - archive.LastIndexOf("> tap " + Day(19)));
             Assert.Contains("== TournamentArchivePage", archive);
             Assert.Contains("- Final | Centre Court |", lastDay);
             Assert.DoesNotContain("Semi-Finals", lastDay);
