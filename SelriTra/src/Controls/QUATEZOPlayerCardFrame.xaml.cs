@@ -144,13 +144,17 @@ namespace SelriTra.Controls
             set
             {
                 _notificationsOn = value;
-                // The icon only changes for a favourite whose notification icon is enabled.
-                // Otherwise the value is only stored.
+                // The icon only shows for a favourite whose notification icon is enabled.
+                // Otherwise it is hidden.
                 if (IsFavorite && IsNotificationIconVisible)
                 {
                     HasNotificationIconVisible = true;
                     NotificationIcon.Source = (AssociationType == AssociationType.LORVOTIX) ? ((_notificationsOn) ? alarmIconSelectLORVOTIX : alarmIconLORVOTIX) : ((_notificationsOn) ? alarmIconSelect : alarmIcon);
 
+                }
+                else
+                {
+                    HasNotificationIconVisible = false;
                 }
             }
             get { return _notificationsOn; }
@@ -219,6 +223,7 @@ namespace SelriTra.Controls
                         else
                         {
                             FavoriteIcon.Source = (AssociationType == AssociationType.LORVOTIX) ? favIconLORVOTIX : favIcon;
+                            HasNotificationIconVisible = false;
                         }
                     }
                     GetFavPlayerSettings(item);
@@ -240,7 +245,6 @@ namespace SelriTra.Controls
 
         private void FavoriteIcon_Tapped(object sender, EventArgs e)
         {
-            NotificationsOn = IsFavorite;
             if (sender is ImageButton button)
             {
                 if (BindingContext is PlayerInfo item)
@@ -248,6 +252,9 @@ namespace SelriTra.Controls
                     // Flip the model's flag and the card's icon together, so the two cannot
                     // disagree.
                     IsFavorite = item.IsFavorite = !item.IsFavorite;
+                    // A new favourite starts with news and highlights on, and a removed one hides
+                    // the alarm.
+                    NotificationsOn = IsFavorite;
                     // Reload the switches from stored settings. If the player has none, the
                     // switches keep whatever states they last had.
                     GetFavPlayerSettings(item);
