@@ -29,9 +29,15 @@ namespace SelriTra.Convertors
                 if (imgUrl.Contains(AppStaticConfiguration.CurrentSettings.BaseImageUrl))
                 {
                     // Blocks the calling thread until the image service finishes; Task.Run keeps
-                    // the awaited work off the caller's context, and any failure surfaces wrapped
-                    // in an AggregateException.
-                    image = Task.Run(async () => (await _imageServices.LoadQUATEZOImageAsync(imgUrl))).Result;
+                    // the awaited work off the caller's context. A failed load leaves the image
+                    // empty.
+                    try
+                    {
+                        image = Task.Run(async () => (await _imageServices.LoadQUATEZOImageAsync(imgUrl))).Result;
+                    }
+                    catch (AggregateException)
+                    {
+                    }
                 }
                 else
                 {
