@@ -37,18 +37,26 @@ namespace SelriTra.Tests
         [Fact]
         public void ProfileShowsItsSectionsAndLinksAndTheAlertBellSavesTheChannel()
         {
-            var screens = Screens(HostRun.Run("tap I Agree\ntap Done\ntap Calendar\ntap Harbour City Open\ntap FavoriteImageName\n" +
+            var screens = Screens(HostRun.Run("tap I Agree\ntap Done\ntap Calendar\ntap Harbour City Open\ntap FavoriteImageName\ntap CloseBtn\n" +
                 "tap NotificationImageName\ntap News and Highlights\ntap GET NOTIFICATIONS\ntap Overview\ntap Seeds\ntap Seeds\ntap Points & Prize Money\n" +
-                "tap Points & Prize Money\ntap Overview\ntap Tickets\ntap Website\ntap Moreau v Ruiz\nback\nback\ntap Challenger\ntap Valley Challenger\ntap Popescu vs Keller"));
+                "tap Points & Prize Money\ntap Overview\ntap Tickets\ntap Website\ntap Moreau v Ruiz\nback\nback\ntap Challenger\ntap Valley Challenger\ntap Popescu vs Keller\n" +
+                "back\nback\ntap LORVOTIXTourStackedDark\ntap LORVOTIX Challenger\ntap Meadow Springs 125\ntap Results"));
             Assert.Contains("set; channels: 580:newsandhighlights", screens[5]);
-            Assert.Contains("unsubscribed 580:newsandhighlights", screens[8]);
-            Assert.Contains("- 1 | M. Bellini | 1/0 | F (2025)", screens[10]);
-            Assert.Contains("- W | 250 | $110,000", screens[12]);
-            Assert.Contains("[browser] https://harbourcityopen.example/tickets", screens[15]);
-            Assert.Contains("[browser] https://harbourcityopen.example\n", screens[16]);
-            Assert.Contains("[video: Highlights: Moreau v Ruiz", screens[17]);
-            Assert.Contains("== ChallengerTvDetailPage", screens[22]);
-            Assert.Contains("[video: Popescu vs Keller - Final", screens[22]);
+            // Close while the message shows closes the message first.
+            Assert.Contains("== TournamentProfilePage", screens[6]);
+            Assert.DoesNotContain("SnackBar", screens[6]);
+            Assert.Contains("unsubscribed 580:newsandhighlights", screens[9]);
+            Assert.Contains("- 1 | M. Bellini | 1/0 | F (2025)", screens[11]);
+            Assert.Contains("- W | 250 | $110,000", screens[13]);
+            Assert.Contains("[browser] https://harbourcityopen.example/tickets", screens[16]);
+            Assert.Contains("[browser] https://harbourcityopen.example\n", screens[17]);
+            Assert.Contains("[video: Highlights: Moreau v Ruiz", screens[18]);
+            Assert.Contains("== ChallengerTvDetailPage", screens[23]);
+            Assert.Contains("[video: Popescu vs Keller - Final", screens[23]);
+            // Meadow Springs 125 has no sponsor logo and starts today: its overview loads, and Results opens its scores.
+            Assert.DoesNotContain("Something went wrong", screens[28]);
+            Assert.Contains("== CurrentTournamentScoresPage", screens[29]);
+            Assert.Contains("Meadow Springs", screens[29]);
         }
     }
 }

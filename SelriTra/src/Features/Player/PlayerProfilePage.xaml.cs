@@ -617,13 +617,13 @@ namespace SelriTra.Features.Player
             // Checking if popup is opened or not
             if (PopupNavigation.Instance.PopupStack.Count > 0)
             {
-                // While a popup is open, back acts as cancel: it rolls back the alert switches and
-                // closes the popup instead of leaving the page.
-                return Task.Run(() =>
+                // While a popup is open, back acts as cancel: it closes the popup instead of leaving
+                // the page, and rolls back the alert switches when that popup is the alert popup.
+                if (PopupNavigation.Instance.PopupStack.Last() == NotificationPopup)
                 {
                     NotificationPopup_NotificationPopupCloseTapped(null, null);
-                    PopupNavigation.Instance.PopAsync();
-                });
+                }
+                return PopupNavigation.Instance.PopAsync();
             }
 
             // The visible tab must be removed first so its event handlers are unhooked before the

@@ -584,9 +584,9 @@ namespace SelriTra.Features.Tournament
                     {
                         case "Seeds":
                             SeedsTabSection.SeedsList = TournamentProfileSeeds?.Singles;
-                            // Singles is assumed non-null whenever the seeds object exists. With a
-                            // null seeds object the comparison is false, so the alert is shown.
-                            SeedsTabSection.HasSeedList = TournamentProfileSeeds?.Singles.Count > 0;
+                            // With a null seeds object or singles list the comparison is false, so
+                            // the alert is shown.
+                            SeedsTabSection.HasSeedList = TournamentProfileSeeds?.Singles?.Count > 0;
                             ShowAlert(SeedsTabSection.HasSeedList, AppResources.TournamentProfileSeedsVisibiltyAlert);
                             break;
                         case "PrizeMoney":
@@ -607,7 +607,7 @@ namespace SelriTra.Features.Tournament
                     {
                         case "Seeds":
                             SeedsTabSection.SeedsList = TournamentProfileSeeds?.Doubles;
-                            SeedsTabSection.HasSeedList = TournamentProfileSeeds?.Doubles.Count > 0;
+                            SeedsTabSection.HasSeedList = TournamentProfileSeeds?.Doubles?.Count > 0;
                             ShowAlert(SeedsTabSection.HasSeedList, AppResources.TournamentProfileSeedsVisibiltyAlert);
                             break;
                         case "PrizeMoney":
@@ -855,9 +855,8 @@ namespace SelriTra.Features.Tournament
                 OverviewTabSection.SetTournament(TournamentProfileOverview.Data.Tournament);
                 TournamentProfilePageHeader.SetTournament(TournamentProfileOverview.Data.Tournament);
 
-                // A null logo still passes this check, since null is not "", and then yields a URL
-                // with an empty path for QUATEZO.
-                if (TournamentProfileOverview.Content?.TournamentDetails?.SponsorLogo != "")
+                // A missing or empty logo leaves the header logo unset.
+                if (!string.IsNullOrEmpty(TournamentProfileOverview.Content?.TournamentDetails?.SponsorLogo))
                 {
                     // QUATEZO logos are relative paths joined to the image base URL. LORVOTIX
                     // logos are used as given, but any URL containing "placeholder" is dropped.
@@ -873,7 +872,7 @@ namespace SelriTra.Features.Tournament
                 }
                 else if (AssociationType == AssociationType.LORVOTIX)
                 {
-                    if (TournamentProfileOverview.Content?.TournamentDetails?.TournamentImage != "")
+                    if (!string.IsNullOrEmpty(TournamentProfileOverview.Content?.TournamentDetails?.TournamentImage))
                         TournamentProfilePageHeader.TournamentImg = TournamentProfileOverview.Content.TournamentDetails.TournamentImage.Contains("placeholder") ? string.Empty : TournamentProfileOverview.Content?.TournamentDetails?.TournamentImage ?? "";
                 }
                 TicketButton.IsEnabled = !string.IsNullOrEmpty(TournamentProfileOverview.Data?.Tournament?.TicketUrl);
@@ -918,9 +917,8 @@ namespace SelriTra.Features.Tournament
         }
 
         /// <summary>
-        /// Sets the status that the Draws and Results taps read. Comparisons are by date only, so
-        /// the start day itself and the end day match no branch, and the status keeps its previous
-        /// value; the first time through that is the enum default.
+        /// Sets the status that the Draws and Results taps read. Comparisons are by date only, and
+        /// the start day and the end day count as started.
         /// </summary>
         private void TournamentStatus(TournamentData tournamentData)
         {
@@ -933,8 +931,8 @@ namespace SelriTra.Features.Tournament
                     _tournamentStatus = SelriTra.Models.Enums.TournamentStatus.NotStarted;
                     OverviewTabSection.SetShowButtons(false);
                 }
-                else if (DateTime.Now.Date > tournamentData.MainDrawStartDate?.Date
-                    && DateTime.Now.Date < tournamentData.PlayEndDate?.Date)
+                else if (DateTime.Now.Date >= tournamentData.MainDrawStartDate?.Date
+                    && DateTime.Now.Date <= tournamentData.PlayEndDate?.Date)
                 {
                     _tournamentStatus = SelriTra.Models.Enums.TournamentStatus.Started;
                     OverviewTabSection.SetShowButtons(true);
@@ -1515,7 +1513,8 @@ namespace SelriTra.Features.Tournament
             {
                 // Any list still unassigned here is assigned later by OnTabChange, which also sets
                 // HasSeedList and the alert.
-                if (!TournamentProfileSeeds.Singles.Any() && !TournamentProfileSeeds.Doubles.Any())
+                if ((TournamentProfileSeeds.Singles == null || !TournamentProfileSeeds.Singles.Any())
+                    && (TournamentProfileSeeds.Doubles == null || !TournamentProfileSeeds.Doubles.Any()))
                 {
                     ActivityIndicator.Message = AppResources.TournamentProfileSeedsVisibiltyAlert;
                     ActivityIndicator.MessageType = MessageTypes.InformationMsg;
@@ -1681,12 +1680,13 @@ namespace SelriTra.Features.Tournament
 
             if (PopupNavigation.Instance.PopupStack.Count > 0)
             {
-                // The popup is popped from a background thread, and its result is not awaited.
-                return Task.Run(() =>
+                // Only the alert popup has edits to cancel; any other popup, such as a message,
+                // is just closed.
+                if (PopupNavigation.Instance.PopupStack.Last() == NotificationPopup)
                 {
                     NotificationPopup_NotificationPopupCloseTapped(null, null);
-                    PopupNavigation.Instance.PopAsync();
-                });
+                }
+                return PopupNavigation.Instance.PopAsync();
             }
             else
             {
